@@ -53,7 +53,7 @@ namespace PriroTra
          {"ZY_I_SS",3},{"ZY_I_SD",3},
          { "ZY_IH_SD", 32 },{"ZY_IH_SS",32},
          {"ZY_PF_SS",2},{"ZY_PF_SD",2},
-         {"ZY_PFM_SS ",21},
+         {"ZY_PFM_SS",21},
          {"ZY_PFI_SS",31},{"ZY_PFI_SD",31}
         };
 
@@ -79,8 +79,8 @@ namespace PriroTra
 
         public static int mServerType =0;
 
-        private static readonly string CKEY = "YOUR_DES_KEY_BASE64";
-        private static readonly string CIV = "YOUR_DES_IV_BASE64";
+        private static readonly string CKEY = "BX1Ual2L8LU=";
+        private static readonly string CIV = "/2fVa0eOkco=";
 
 
         public static void SetToken(string token)
@@ -522,6 +522,12 @@ namespace PriroTra
                     secretKey = "YOUR_PUSH_SECRET_KEY";
                     break;
             }
+            // A local setting points the add-in at another push server.
+            string local = IniConfig.ReadIniData("main", "PushServer");
+            if (!string.IsNullOrEmpty(local))
+            {
+                server = local;
+            }
 
         }
  
@@ -540,6 +546,11 @@ namespace PriroTra
                     appKey = "YOUR_HTTP_APP_KEY";
                     secretKey = "YOUR_HTTP_SECRET_KEY";
                     break;
+            }
+            string local = IniConfig.ReadIniData("main", "HttpServer");
+            if (!string.IsNullOrEmpty(local))
+            {
+                server = local;
             }
 
         }

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using static PriroTra.Common;
 
 namespace PriroTra
@@ -45,6 +46,29 @@ namespace PriroTra
 
 
         public static GGNetwork net = new GGNetwork();
+
+        /// <summary>
+        /// 自选股分组: the account's watch-list groups, kept in ConfigData.PrivateStockGroupInfoList.
+        /// </summary>
+        public static bool GetPrivateGroup()
+        {
+            string apiName = "v1/ft_stock_group/get_groups";
+            string res = net.HttpGet(apiName, $"token={mToken}");
+            if (!string.IsNullOrEmpty(res))
+            {
+                try
+                {
+                    var groups = JsonConvert.DeserializeObject<List<PrivateStockGroupInfo>>(HandleApiResult(res, apiName));
+                    PriroTra.protoSrc.ConfigData.PrivateStockGroupInfoList = groups.ToDictionary(g => g.GroupId);
+                    return true;
+                }
+                catch (Exception e)
+                {
+                    GGLogger.AddMsg(apiName + ": " + e.Message, "Error");
+                }
+            }
+            return false;
+        }
 
         public static bool CheckTokenStatus()
         {

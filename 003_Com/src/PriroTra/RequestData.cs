@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Excel = Microsoft.Office.Interop.Excel;
-using MelvoLia = PriroTra.Notify.MelvoLia;
+using MelvoLia = PriroTra.GGLogger;
 using PriroTra.protoSrc;
 
 namespace PriroTra

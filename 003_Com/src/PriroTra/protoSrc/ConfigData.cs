@@ -7,6 +7,7 @@ using System.Threading;
 
 using Com.Dallerel.Plugin.Proto;
 using Newtonsoft.Json;
+using Google.Protobuf;
 namespace PriroTra.protoSrc
 {
     /// <summary>

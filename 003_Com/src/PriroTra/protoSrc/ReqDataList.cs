@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace PriroTra.protoSrc
+{
+    public class ReqDataList : List<ReqData>
+    {
+    }
+}
