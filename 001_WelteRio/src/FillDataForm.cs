@@ -38,6 +38,7 @@ namespace WelteRio
         public void Init(FillDataType type)
         {
             fillBtn.Enabled = false;
+            fillPanel.Controls.Clear();
             BaseSelectForm form;
             // form stays null when this type has no cached form yet.
             codeSelWndDic.TryGetValue(type, out form);

@@ -87,6 +87,11 @@ namespace WelteRio
             Ui_ProxyPort.Text = IniConfig.ReadIniData("main", "ProxyPort");
             Ui_ProxyUserName.Text = IniConfig.ReadIniData("main", "ProxyUser");
             Ui_ProxyPasswd.Text = IniConfig.ReadIniData("main", "ProxyPasswd");
+            int port;
+            if (!string.IsNullOrEmpty(Ui_ProxyAddress.Text) && int.TryParse(Ui_ProxyPort.Text, out port))
+            {
+                Common.mProxySettings.Init(Ui_ProxyAddress.Text, port, Ui_ProxyUserName.Text, Ui_ProxyPasswd.Text);
+            }
         }
         private void LoginButton_Click(object sender, EventArgs e)
         {

@@ -567,6 +567,7 @@ namespace WelteRio
                 case ReportConfigType.Quote:
                 case ReportConfigType.Profit:
                 case ReportConfigType.FinaliData:
+                case ReportConfigType.REPORT_TS_STOCK:
                     {
                         searTypelist.Add(KeySpiritType.ALL_SH_SZ_STOCK);
                         break;

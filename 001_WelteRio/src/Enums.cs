@@ -1,0 +1,224 @@
+namespace WelteRio
+{
+    /// <summary>
+    /// What a report, fill or selection page is for. The files name each job differently; the
+    /// names of one job are one value.
+    /// </summary>
+    public enum ReportConfigType
+    {
+        // 股票截面
+        Stock_Point_Data = 1,
+        Stock_IndicatorData = Stock_Point_Data,
+        EpsSection = Stock_Point_Data,
+        R_SECTION = Stock_Point_Data,
+        EnumConfigByDate = Stock_Point_Data,
+        FinaliData = Stock_Point_Data,
+        StockType = Stock_Point_Data,
+        // 行业截面
+        Industry_Point_Data = 2,
+        Industry_IndicatorData = Industry_Point_Data,
+        FinanceSection = Industry_Point_Data,
+        R_FUND_SECTION = Industry_Point_Data,
+        EnumConfigByFixedCode = Industry_Point_Data,
+        Quote = Industry_Point_Data,
+        EstateIndustryType = Industry_Point_Data,
+        // 指数截面
+        Index_Point_Data = 3,
+        IndexMarket_IndicatorData = Index_Point_Data,
+        DerivativeSection = Index_Point_Data,
+        R_REPORT = Index_Point_Data,
+        EnumConfigByDateDict = Index_Point_Data,
+        KlineQuote = Index_Point_Data,
+        StockIndexType = Index_Point_Data,
+        // 指数行业截面
+        IndexIndustry_Point_Data = 4,
+        IndexIndustry_IndicatorData = IndexIndustry_Point_Data,
+        EarningReportSection = IndexIndustry_Point_Data,
+        R_PERFORMANCE = IndexIndustry_Point_Data,
+        EnumConfigByFixedCodeDict = IndexIndustry_Point_Data,
+        IndexSingleStockAndSingleBlock = IndexIndustry_Point_Data,
+        // 股票序列
+        Stock_Time_Data = 5,
+        REPORT_TS_STOCK = Stock_Time_Data,
+        Eps = Stock_Time_Data,
+        R_TIME_SERIES = Stock_Time_Data,
+        TimeSeriesIndex = Stock_Time_Data,
+        // 行业序列
+        Industry_Time_Data = 6,
+        REPORT_TS_SECTOR_STOCK = Industry_Time_Data,
+        Finance = Industry_Time_Data,
+        R_FUND_TIME_SERIES = Industry_Time_Data,
+        TimeSeriesIndex2 = Industry_Time_Data,
+        Profit = Industry_Time_Data,
+        // 指数序列
+        Index_Time_Data = 7,
+        REPORT_TS_MARKET_STOCK = Index_Time_Data,
+        DerivativeDetail = Index_Time_Data,
+        R_MACRO = Index_Time_Data,
+        TimeSeriesEX = Index_Time_Data,
+        BackTest = Index_Time_Data,
+        // 指数行业序列
+        IndexIndustry_Time_Data = 8,
+        REPORT_TS_INDEXSECTOR_STOCK = IndexIndustry_Time_Data,
+        EarningReport = IndexIndustry_Time_Data,
+        R_MACRO_KEY = IndexIndustry_Time_Data,
+        TimeSeriesEX2 = IndexIndustry_Time_Data,
+        // 研究员、机构
+        ConFeCompre = 9,
+        AnalystType = ConFeCompre,
+        BrokerPredictEps = 10,
+        InstitutionType = BrokerPredictEps,
+
+        Stock_IndicatorCurve = 11,
+        Industry_IndicatorCurve,
+        IndexMarket_IndicatorCurve,
+        IndexIndustry_IndicatorCurve,
+        REPORT_TS_SECTOR_MEM,
+        REPORT_TS_MARKET_MEM,
+        REPORT_TS_INDEXSECTOR_MEM,
+        GICS,
+        Broker
+    }
+
+    public enum FillDataType
+    {
+        StockCodeType,
+        Stock_Data = StockCodeType,
+        EstateIndustryCodeType,
+        Industry_Data = EstateIndustryCodeType,
+        StockIndexCodeType,
+        Index_Data = StockIndexCodeType,
+        DateFillType,
+        Date_Data = DateFillType,
+        OrgCodeType,
+        Organ_Data = OrgCodeType,
+        ResearchCodeType,
+        ResearcherInfo_Data = ResearchCodeType
+    }
+
+    /// <summary>
+    /// 日期类型: all calendar days, or the trading days of one exchange.
+    /// </summary>
+    public enum DateType
+    {
+        AllDateType,
+        ShanghaiDateType,
+        ShenzhenDateType,
+        SZDateType = ShenzhenDateType
+    }
+
+    public enum DateIntervalType
+    {
+        DayIntervalType,
+        WeekIntervalType,
+        MouthIntervalType,
+        SeasonIntervalType,
+        HalfYearIntervalType,
+        YearIntervalType,
+        CusDayIntervalType
+    }
+
+    /// <summary>
+    /// The arguments a worksheet function takes before its parameters; the values lie outside
+    /// every parameter id of the service.
+    /// </summary>
+    public enum LocalParamCode
+    {
+        StockId = 1,
+        UserStockGroup = StockId,
+        IndustryId = 2,
+        BlockCode = IndustryId,
+        StockSummary = IndustryId,
+        IndexId = 3,
+        FundId = 4,
+        FundCode = FundId,
+        InsId = 5,
+        PrivateIdxId = 6,
+        FieldName = 7,
+        IndexName = FieldName,
+        Date = FieldName,
+        LoginUser = 8
+    }
+
+    /// <summary>
+    /// How a parameter's default value counts: as it is, or in units back from today.
+    /// </summary>
+    public enum DefaultType
+    {
+        Auto = 0,
+        Fixed = 1,
+        Day = 2,
+        Week = 3,
+        Month = 4,
+        Quarter = 5,
+        Year = 6,
+        CustomDay = 7
+    }
+
+    /// <summary>
+    /// Parameter ids of the service: the date parameters, the begin and end dates of a series and
+    /// the series settings 301-304.
+    /// </summary>
+    public enum ParamsListType
+    {
+        SFRQ = 101,
+        BFRQ = 102,
+        PFRQ = 103,
+        BBRQ = 104,
+        BBRQZ = 106,
+        DATA_DATE = 107,
+        EFFECTIVE_DATE = 108,
+        SDATE = 111,
+        START = 115,
+        END = 116,
+        INCREASE_RATIO = 301,
+        INCREASE_BASE = 302,
+        DEC_SCALE = 303,
+        GROWTH_MODE = 304
+    }
+
+    /// <summary>
+    /// Industry classifications, by the security types of the security table.
+    /// </summary>
+    public enum IndustryType
+    {
+        IND1 = 205,
+        IND2 = 206,
+        IND10001 = 202,
+        IND10002 = 203
+    }
+
+    public enum StockType
+    {
+        INDEX = 102
+    }
+
+    /// <summary>
+    /// 机构类型, by the organisation table's type numbers; SP_OT_TOT stands for all of them.
+    /// </summary>
+    public enum SP_OrganType
+    {
+        SP_OT_TOT = 0,
+        SP_OT_Securities = 1,
+        SP_OT_Institution = 2,
+        SP_OT_Fund = 3,
+        SP_OT_Hongkong = 4,
+        SP_OT_Internatinal = 5
+    }
+
+    /// <summary>
+    /// 时间序列设置: what TimeSeriesSettingsForm.GetSettings reads off its controls.
+    /// </summary>
+    public class TimeSeriesSettings
+    {
+        // 1 trading days, 0 calendar days
+        public int mDateType = 1;
+        public string mExchangeId = "";
+        public string mBeginDate = "";
+        public string mEndDate = "";
+        // 0 previous value, 1 NULL, 2 empty
+        public int mFillType = 1;
+        // 1 day, -1 week, -2 month, -3 quarter, -4 half-year, -5 year, N every N days
+        public int mDateInterval = 1;
+    }
+}
