@@ -221,4 +221,54 @@ namespace WelteRio
         // 1 day, -1 week, -2 month, -3 quarter, -4 half-year, -5 year, N every N days
         public int mDateInterval = 1;
     }
+
+    /// <summary>
+    /// 排列方向 of a report's output.
+    /// </summary>
+    public enum Orientatio
+    {
+        Horizontally,
+        HORIZONTAL = Horizontally,
+        Horizontal = Horizontally,
+        Vertically,
+        VERTICAL = Vertically,
+        Vertical = Vertically
+    }
+
+    /// <summary>
+    /// 分组方式 of a time-series report: by security or by indicator.
+    /// </summary>
+    public enum GroupingMethod
+    {
+        GroupCodes,
+        ByCode = GroupCodes,
+        GroupIndicators,
+        ByIndicator = GroupIndicators
+    }
+
+    /// <summary>
+    /// A chosen indicator: its id, and its parameters as ParamEditForm returns them (a 2-D array
+    /// of parameter id and value), or null when it has none.
+    /// </summary>
+    public class IndexParam
+    {
+        public string mId = "";
+        public object mParam;
+    }
+
+    /// <summary>
+    /// 输出设置: what SectionOutputForm and TimeSeriesOutputForm read off their controls.
+    /// </summary>
+    public class OutputSettings
+    {
+        public Orientatio mOrientatio;
+        public GroupingMethod mGroupingMethod;
+        // 1 ascending, 2 descending
+        public int mDateSort;
+        public bool mShowCodeAndName;
+        public bool mShowIndicatorName;
+        public bool mShowParams;
+        public bool mShowUnit;
+        public bool mShowDate;
+    }
 }

@@ -2,6 +2,7 @@ using WelteRio.Properties;
 using PriroTra;
 using PriroTra.protoSrc;
 using GGUserForm;
+using VelriRa;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

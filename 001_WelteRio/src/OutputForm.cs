@@ -873,6 +873,9 @@ namespace WelteRio
             this.panel.Name = "panel";
             this.panel.Size = new System.Drawing.Size(0x2ac, 0x347);
             this.panel.TabIndex = 2;
+            // A read-only grid shows no new-row line on .NET; Mono's grid keeps one and fails
+            // sizing its cells, so it is turned off outright.
+            this.dataGridView.AllowUserToAddRows = false;
             this.dataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             this.dataGridView.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
             this.dataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;

@@ -72,19 +72,6 @@ namespace WelteRio.Tests
             });
         }
 
-        private void Connected()
-        {
-            Assert.Equal(ConnectStatus.Success, fx.Connect("demo", "demo123"));
-            ServerFixture.WaitFor(() => ConfigData.StockInfoTimestamp == fx.Server.Data.Timestamp && ConfigData.OrganTimeStamp == fx.Server.Data.Timestamp
-                && ConfigData.researcherTimeStamp == fx.Server.Data.Timestamp && ConfigData.DateInfoTimeStamp == fx.Server.Data.Timestamp, "tables loaded");
-        }
-
-        private static TreeNode Node(TreeNodeCollection nodes, params string[] path)
-        {
-            var node = nodes.Cast<TreeNode>().Single(n => n.Text == path[0]);
-            return path.Length == 1 ? node : Node(node.Nodes, path.Skip(1).ToArray());
-        }
-
         /// <summary>
         /// Opens the fill dialog for a type, picks tree leaves and rows of the selection page as a
         /// user does, and returns what Fill hands on.
@@ -112,13 +99,6 @@ namespace WelteRio.Tests
             return got;
         }
 
-        private static void PickAll(BaseSelectForm page, params string[] path)
-        {
-            var tree = Ui.Get<TreeView>(page, "treeViewToBeElected1");
-            tree.SelectedNode = Node(tree.Nodes, path);
-            Ui.Get<Button>(page, "buttonAddAll").PerformClick();
-        }
-
         private static string[] Column(object[,] a, int col)
         {
             return Enumerable.Range(0, a.GetLength(0)).Select(r => (string)a[r, col]).ToArray();
@@ -127,11 +107,11 @@ namespace WelteRio.Tests
         [Fact]
         public void FillingStockCodesFromTheTreeAndTheSearchBox()
         {
-            Connected();
+            fx.ConnectWithTables();
             var got = Fill(FillDataType.StockCodeType, (form, page) =>
             {
                 var tree = Ui.Get<TreeView>(page, "treeViewToBeElected1");
-                tree.SelectedNode = Node(tree.Nodes, "行业", "申银万国一级").Nodes.Cast<TreeNode>().Single(n => n.Name == "801780");
+                tree.SelectedNode = Ui.Node(tree.Nodes, "行业", "申银万国一级").Nodes.Cast<TreeNode>().Single(n => n.Name == "801780");
                 var rows = Ui.Get<ListView>(page, "listViewToBeElected");
                 rows.Items["600036"].Selected = true;
                 Ui.Get<Button>(page, "buttonAddOne").PerformClick();
@@ -146,24 +126,24 @@ namespace WelteRio.Tests
         [Fact]
         public void FillingIndustryAndIndexCodesListsWhatTheDataHolds()
         {
-            Connected();
-            var industries = Fill(FillDataType.EstateIndustryCodeType, (f, page) => PickAll(page, "行业", "申银万国一级"), "codeRadioBtn", "horizontalRadioBtn", "ascRadioBtn");
+            fx.ConnectWithTables();
+            var industries = Fill(FillDataType.EstateIndustryCodeType, (f, page) => Ui.PickAll(page, "行业", "申银万国一级"), "codeRadioBtn", "horizontalRadioBtn", "ascRadioBtn");
             Assert.Equal(new[] { 1, 3 }, new[] { industries.GetLength(0), industries.GetLength(1) });
             Assert.Equal(new object[] { "'801120", "'801180", "'801780" }, industries.Cast<object>().ToArray());
-            var indexes = Fill(FillDataType.StockIndexCodeType, (f, page) => PickAll(page, "指数"), "nameRadioBtn", "verticalRadioBtn", "ascRadioBtn");
+            var indexes = Fill(FillDataType.StockIndexCodeType, (f, page) => Ui.PickAll(page, "指数"), "nameRadioBtn", "verticalRadioBtn", "ascRadioBtn");
             Assert.Equal(new[] { "沪深300", "中证500", "深证成指" }, Column(indexes, 0));
         }
 
         [Fact]
         public void FillingOrganisationsAndResearchers()
         {
-            Connected();
-            var organs = Fill(FillDataType.OrgCodeType, (f, page) => PickAll(page, "机构", "所有机构"), "verticalRadioBtn");
+            fx.ConnectWithTables();
+            var organs = Fill(FillDataType.OrgCodeType, (f, page) => Ui.PickAll(page, "机构", "所有机构"), "verticalRadioBtn");
             Assert.Equal(new[] { "'华东证券研究所", "'南方证券研究所", "'长江基金" }, Column(organs, 0).OrderBy(s => s).ToArray());
             var researchers = Fill(FillDataType.ResearchCodeType, (f, page) =>
             {
                 Ui.Get<CheckBox>(page, "optionCheck").Checked = true;
-                PickAll(page, "券商研究所", "华东证券研究所");
+                Ui.PickAll(page, "券商研究所", "华东证券研究所");
             }, "codeNameRadioBtn", "verticalRadioBtn");
             // Only core researchers while the option is ticked.
             Assert.Equal(new[] { "'70" }, Column(researchers, 0));
@@ -173,7 +153,7 @@ namespace WelteRio.Tests
         [Fact]
         public void FillingADateSeriesOnTheTradingDaysOfOneExchange()
         {
-            Connected();
+            fx.ConnectWithTables();
             var got = Fill(FillDataType.DateFillType, (form, _) =>
             {
                 var page = Ui.Get<Panel>(form, "fillPanel").Controls[0];

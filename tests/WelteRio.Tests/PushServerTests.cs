@@ -75,29 +75,6 @@ namespace WelteRio.Tests
             Assert.True(Common.mWebSocket.IsConnect());
         }
 
-        private List<ReqData> Ask(params ReqData[] reqs)
-        {
-            Assert.Equal(ConnectStatus.Success, fx.Connect("demo", "demo123"));
-            ServerFixture.WaitFor(() => ConfigData.IndexInfoTimestamp == fx.Server.Data.Timestamp && ConfigData.ParamsTimeStamp == fx.Server.Data.Timestamp, "tables loaded");
-            var rd = new RequestData();
-            var fresh = new BlockingCollection<FreshType>();
-            rd.mHandleFreshEvent += (s, e) => fresh.Add(e.mFreshType);
-            int topic = 1;
-            foreach (var r in reqs)
-            {
-                r.TopicId = topic;
-                r.Address = "[Book1]Sheet1!$A$" + topic;
-                rd.AddRequestData(topic++, r);
-            }
-            var got = new List<ReqData>();
-            while (got.Count < reqs.Length && fresh.TryTake(out _, 10000))
-            {
-                got.AddRange(rd.GetFreshData());
-                got.AddRange(rd.GetFreshErrorData());
-            }
-            return got.OrderBy(r => r.TopicId).ToList();
-        }
-
         private double Close(string code, DateTime day)
         {
             return fx.Server.Data.Values[(code, "close")][day].Value;
@@ -106,7 +83,7 @@ namespace WelteRio.Tests
         [Fact]
         public void ASingleValueComesBackAsTheDataHoldsIt()
         {
-            var got = Ask(new ReqData { FuncName = "ZY_S_SS", Code = "600000", Index = "close", DateParamsList = { "2024-03-01" }, OptionParamDic = { ["adjust"] = "1" } },
+            var got = fx.Ask(new ReqData { FuncName = "ZY_S_SS", Code = "600000", Index = "close", DateParamsList = { "2024-03-01" }, OptionParamDic = { ["adjust"] = "1" } },
                 new ReqData { FuncName = "ZY_S_SS", Code = "600004", Index = "isst", DateParamsList = { "20240301" } },
                 new ReqData { FuncName = "ZY_S_SS", Code = "600519", Index = "sname" },
                 new ReqData { FuncName = "ZY_IH_SS", Code = "000300", IndustryCode = "801780", Index = "count", DateParamsList = { "2024-03-01" } },
@@ -123,7 +100,7 @@ namespace WelteRio.Tests
         public void ASeriesComesBackInTheOrderAndLayoutThatItsParametersAsk()
         {
             var options = new Dictionary<string, object> { ["date_type"] = "1", ["exchange"] = "001001", ["fill"] = "1", ["interval"] = "1", ["date_sort"] = "2", ["show_date"] = "1", ["layout"] = "2" };
-            var got = Ask(new ReqData { FuncName = "ZY_S_SD", Code = "600036", Index = "close", DateParamsList = { "2024-03-01", "2024-03-08" }, OptionParamDic = options },
+            var got = fx.Ask(new ReqData { FuncName = "ZY_S_SD", Code = "600036", Index = "close", DateParamsList = { "2024-03-01", "2024-03-08" }, OptionParamDic = options },
                 new ReqData { FuncName = "ZY_S_SD", Code = "600036", Index = "close", DateParamsList = { "2024-03-01", "2024-03-08" },
                     OptionParamDic = new Dictionary<string, object>(options) { ["date_sort"] = "1", ["layout"] = "1", ["interval"] = "-1", ["date_type"] = "2" } });
             var days = new[] { 1, 4, 5, 6, 7, 8 }.Select(d => new DateTime(2024, 3, d)).ToArray();
@@ -142,7 +119,7 @@ namespace WelteRio.Tests
         [Fact]
         public void AnUnknownCodeAndAnUnknownIndicatorShowTheirMessages()
         {
-            var got = Ask(new ReqData { FuncName = "ZY_S_SS", Code = "999999", Index = "close", DateParamsList = { "2024-03-01" } },
+            var got = fx.Ask(new ReqData { FuncName = "ZY_S_SS", Code = "999999", Index = "close", DateParamsList = { "2024-03-01" } },
                 new ReqData { FuncName = "ZY_S_SS", Code = "600000", Index = "nosuch", DateParamsList = { "2024-03-01" } },
                 new ReqData { FuncName = "ZY_X_SS", Code = "600000", Index = "close" });
             Assert.Equal("查询无数据", got[0].Display);

@@ -1,7 +1,9 @@
 extern alias server;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -53,6 +55,43 @@ namespace WelteRio.Tests
             Common.mWebSocket.WebsocketStatusEvent += (s, e) => statuses.Add(e.Status);
             Common.mWebSocket.StartConnect(true);
             return NextStatus(statuses);
+        }
+
+        /// <summary>
+        /// Connects as demo and waits until the reference tables are loaded.
+        /// </summary>
+        public void ConnectWithTables()
+        {
+            Assert.Equal(ConnectStatus.Success, Connect("demo", "demo123"));
+            WaitFor(() => new[] { ConfigData.IndexLevelTimestamp, ConfigData.IndexInfoTimestamp, ConfigData.StockInfoTimestamp, ConfigData.BelongCodeTimeStamp,
+                ConfigData.DateInfoTimeStamp, ConfigData.ParamsTimeStamp, ConfigData.OrganTimeStamp, ConfigData.researcherTimeStamp }.All(t => t == Server.Data.Timestamp), "tables loaded");
+        }
+
+        /// <summary>
+        /// Connects as demo and hands the requests to a new RequestData as the worksheet functions
+        /// do; returns what comes back, in the requests' order.
+        /// </summary>
+        public List<ReqData> Ask(params ReqData[] reqs)
+        {
+            Assert.Equal(ConnectStatus.Success, Connect("demo", "demo123"));
+            WaitFor(() => ConfigData.IndexInfoTimestamp == Server.Data.Timestamp && ConfigData.ParamsTimeStamp == Server.Data.Timestamp, "tables loaded");
+            var rd = new RequestData();
+            var fresh = new BlockingCollection<FreshType>();
+            rd.mHandleFreshEvent += (s, e) => fresh.Add(e.mFreshType);
+            int topic = 1;
+            foreach (var r in reqs)
+            {
+                r.TopicId = topic;
+                r.Address = "[Book1]Sheet1!$A$" + topic;
+                rd.AddRequestData(topic++, r);
+            }
+            var got = new List<ReqData>();
+            while (got.Count < reqs.Length && fresh.TryTake(out _, 10000))
+            {
+                got.AddRange(rd.GetFreshData());
+                got.AddRange(rd.GetFreshErrorData());
+            }
+            return got.OrderBy(r => r.TopicId).ToList();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -72,6 +73,51 @@ namespace WelteRio.Tests
         public static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static TreeNode Node(TreeNodeCollection nodes, params string[] path)
+        {
+            var node = nodes.Cast<TreeNode>().Single(n => n.Text == path[0]);
+            return path.Length == 1 ? node : Node(node.Nodes, path.Skip(1).ToArray());
+        }
+
+        /// <summary>
+        /// Picks a node of a selection page's tree and adds all that it lists.
+        /// </summary>
+        public static void PickAll(Control page, params string[] path)
+        {
+            var tree = Get<TreeView>(page, "treeViewToBeElected1");
+            tree.SelectedNode = Node(tree.Nodes, path);
+            Get<Button>(page, "buttonAddAll").PerformClick();
+        }
+
+        /// <summary>
+        /// Stands in for the user at the next modal dialog the code opens: handle gets each open
+        /// modal form until it returns true. A message box's text comes from MessageText.
+        /// </summary>
+        public static void Answer(Func<Form, bool> handle)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (handle(f))
+                    {
+                        timer.Dispose();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// The text of a message box as Mono's WinForms shows it, or null for another form.
+        /// </summary>
+        public static string MessageText(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm" ? Get<string>(f, "msgbox_text") : null;
         }
     }
 }
