@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using PriroTra;
 using GGUserForm;
+using VelriRa;
+using protoSrc = PriroTra.protoSrc;
 
 namespace WelteRio
 {

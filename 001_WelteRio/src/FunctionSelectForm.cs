@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Dorrovan.UserForm.Tools;
 
 namespace WelteRio
 {

@@ -8,8 +8,8 @@ namespace VelriRa
     /// <summary>
     /// The search box of the selection pages: typing raises TextChange, the arrow keys and Enter
     /// steer the result list beside it, and a result chosen there comes back through
-    /// SearchResultSelected and goes out as SelectFinish. The quote box asks for the chosen text
-    /// to be kept whole.
+    /// SearchResultSelected and goes out as SelectFinish. The 引用 box asks for the value to go
+    /// into the formula bare, as a cell reference, instead of quoted.
     /// </summary>
     public class SearchTextBox : UserControl
     {
@@ -31,7 +31,7 @@ namespace VelriRa
         public SearchTextBox()
         {
             textBox = new GGTextBox { Dock = DockStyle.Fill };
-            puoteCheck = new CheckBox { Text = "引号", Dock = DockStyle.Right, Width = 56 };
+            puoteCheck = new CheckBox { Text = "引用", Dock = DockStyle.Right, Width = 56 };
             Controls.Add(textBox);
             Controls.Add(puoteCheck);
             Size = new Size(200, 24);

@@ -348,9 +348,35 @@ namespace PriroTra.protoSrc
             industryIndex = 11, //行业板块指标
             privateTg = 21, //私募通用
             privateIndex = 31, //私募指标
-            indexIndustry = 32//指数行业
+            indexIndustry = 32,//指数行业
+            // The names FunctionSelectForm lists as its roots.
+            行情 = stockIndex,
+            行情_综合 = privateProduct,
+            基本面 = indexIndex,
+            基本面_盈利 = industryIndex,
+            财务报表 = privateTg,
+            财务报表_摘要 = privateIndex,
+            预期 = indexIndustry
 
         };
+        /// <summary>
+        /// How a parameter is entered: ParamsInfo.Format 1 date, 2 text, 3 list; the search box
+        /// is the input of local code parameters.
+        /// </summary>
+        public enum ParamsFormat
+        {
+            Date = 1,
+            Text = 2,
+            Combo = 3,
+            SearchTextBox = 4
+        }
+        /// <summary>
+        /// ParamsInfo.DefaultType of a parameter without a default.
+        /// </summary>
+        public enum ParamsDefaultType
+        {
+            Normal = 0
+        }
         /// <summary>
         /// Selects which indicator function names SearchIndexName accepts: all, those in
         /// Common.SectionFnc, or those in Common.TimeFnc.
