@@ -434,6 +434,40 @@ namespace PriroTra
             }
         }
 
+        //选中区域
+        public void RefreshSelectedCell()
+        {
+            try
+            {
+                Excel.Range selection = (Excel.Range)Common.mApplication.Selection;
+                List<ReqData> reqList = new List<ReqData>();
+                lock (mDataLock)
+                {
+                    foreach (Excel.Range cell in selection)
+                    {
+                        // The external address, "[Book]Sheet!$A$1", is the key AddRequestData
+                        // stored.
+                        if (mSelReqData.TryGetValue(cell.Address[true, true, Excel.XlReferenceStyle.xlA1, true], out int topId))
+                        {
+                            RefreshData(topId, ref reqList);
+                        }
+                    }
+                }
+                if (reqList.Count > 0)
+                {
+                    mHandleFreshEvent(this, new FreshEventArgs(FreshType.FreshSheet));
+
+                    ReceiveReqData(reqList);
+                }
+            }
+            catch (Exception ex)
+            {
+                StackTrace st = new StackTrace(0);
+                String function = st.GetFrame(0).ToString();
+                MelvoLia.AddMsg(function + ": " + ex.ToString(), "Error");
+            }
+        }
+
         //活动book
         public void RefreshActiveBook()
         {
