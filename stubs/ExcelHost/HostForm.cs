@@ -67,6 +67,8 @@ namespace ExcelHost
             grid.CellEndEdit += (s, e) => sheet.Enter(e.RowIndex + 1, e.ColumnIndex + 1, Convert.ToString(grid[e.ColumnIndex, e.RowIndex].Value));
             grid.SelectionChanged += (s, e) =>
             {
+                if (App.Active != sheet)
+                    return;
                 if (grid.CurrentCell != null)
                     App.Current = sheet.Cell(grid.CurrentCell.RowIndex + 1, grid.CurrentCell.ColumnIndex + 1);
                 var selected = grid.SelectedCells.Cast<DataGridViewCell>().ToList();
