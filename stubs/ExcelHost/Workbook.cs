@@ -318,8 +318,6 @@ namespace ExcelHost
             return cell;
         }
 
-        public IEnumerable<HostCell> All => cells.Values;
-
         /// <summary>
         /// What typing into a cell does: "=..." enters a formula, anything else a value.
         /// </summary>

@@ -71,11 +71,6 @@ namespace WelteRio.Tests
             return ((HostRange)host.App.Active.get_Range(address, null)).Value2;
         }
 
-        private double Close(string code, DateTime day)
-        {
-            return fx.Server.Data.Values[(code, "close")][day].Value;
-        }
-
         [Fact]
         public void LoggingInAndOutFromTheRibbonSetsItsLabelsAndEnabledStates()
         {
@@ -111,10 +106,10 @@ namespace WelteRio.Tests
                 sheet.Enter(2, 2, "=ZY_S_SD(\"600036\",\"close\",\"2024-03-01\",\"2024-03-08\",\"adjust=1,date_type=1,exchange=001001,fill=1,interval=1,date_sort=1,show_date=1,layout=1\")");
                 host.App.Book.Sheets[1].Enter(1, 1, "=ZY_S_SS(\"600036\",\"close\",\"2024-03-01\")");
                 Ui.WaitFor(() => Cell(host, "B1") is double && Cell(host, "B2") is double && Cell(host, "B7") != null, "values come in");
-                Assert.Equal(Close("600000", March1), (double)Cell(host, "B1"), 6);
+                Assert.Equal(fx.Close("600000", March1), (double)Cell(host, "B1"), 6);
                 // The series runs down from its cell, its dates beside it.
                 var days = new[] { 1, 4, 5, 6, 7, 8 }.Select(d => new DateTime(2024, 3, d)).ToArray();
-                Assert.Equal(days.Select(d => Close("600036", d)).ToArray(), Enumerable.Range(2, 6).Select(r => Convert.ToDouble(Cell(host, "B" + r))).ToArray());
+                Assert.Equal(days.Select(d => fx.Close("600036", d)).ToArray(), Enumerable.Range(2, 6).Select(r => Convert.ToDouble(Cell(host, "B" + r))).ToArray());
                 Assert.Equal(days.Select(d => d.ToString("yyyy-MM-dd")).ToArray(), Enumerable.Range(2, 6).Select(r => Cell(host, "A" + r)).ToArray());
 
                 // Each refresh asks the server again and shows what it now holds.
@@ -125,7 +120,7 @@ namespace WelteRio.Tests
                     string code = book == 0 ? "600000" : "600036";
                     fx.Server.Data.Values[(code, "close")][March1] += 1;
                     host.Button(button).PerformClick();
-                    Ui.WaitFor(() => ((HostRange)host.App.Book.Sheets[book].get_Range(address, null)).Value2 is double v && Math.Abs(v - Close(code, March1)) < 1e-6, button + " shows the new value");
+                    Ui.WaitFor(() => ((HostRange)host.App.Book.Sheets[book].get_Range(address, null)).Value2 is double v && Math.Abs(v - fx.Close(code, March1)) < 1e-6, button + " shows the new value");
                 }
                 Quit(host);
             });

@@ -75,11 +75,6 @@ namespace WelteRio.Tests
             Assert.True(Common.mWebSocket.IsConnect());
         }
 
-        private double Close(string code, DateTime day)
-        {
-            return fx.Server.Data.Values[(code, "close")][day].Value;
-        }
-
         [Fact]
         public void ASingleValueComesBackAsTheDataHoldsIt()
         {
@@ -88,11 +83,11 @@ namespace WelteRio.Tests
                 new ReqData { FuncName = "ZY_S_SS", Code = "600519", Index = "sname" },
                 new ReqData { FuncName = "ZY_IH_SS", Code = "000300", IndustryCode = "801780", Index = "count", DateParamsList = { "2024-03-01" } },
                 new ReqData { FuncName = "ZY_IH_SS", Code = "000300", IndustryCode = "801780", Index = "close", DateParamsList = { "2024-03-01" } });
-            Assert.Equal(Close("600000", March1), (double)got[0].Display, 6);
+            Assert.Equal(fx.Close("600000", March1), (double)got[0].Display, 6);
             Assert.Equal("是", got[1].Display);
             Assert.Equal("贵州茅台", got[2].Display);
             Assert.Equal(3.0, got[3].Display);
-            double mean = new[] { "600000", "600036", "000001" }.Average(c => Close(c, March1));
+            double mean = new[] { "600000", "600036", "000001" }.Average(c => fx.Close(c, March1));
             Assert.Equal(mean, (double)got[4].Display, 2);
         }
 
@@ -105,15 +100,15 @@ namespace WelteRio.Tests
                     OptionParamDic = new Dictionary<string, object>(options) { ["date_sort"] = "1", ["layout"] = "1", ["interval"] = "-1", ["date_type"] = "2" } });
             var days = new[] { 1, 4, 5, 6, 7, 8 }.Select(d => new DateTime(2024, 3, d)).ToArray();
             // Reversed, in a row: the newest value is the cell's own, the rest follow it.
-            Assert.Equal(Close("600036", days[5]), (double)got[0].Display, 6);
+            Assert.Equal(fx.Close("600036", days[5]), (double)got[0].Display, 6);
             Assert.Equal(new[] { 1, 5 }, new[] { got[0].Result.GetLength(0), got[0].Result.GetLength(1) });
-            Assert.Equal(days.Take(5).Reverse().Select(d => Close("600036", d)).ToArray(), got[0].Result.Cast<object>().Select(v => (double)v).ToArray());
+            Assert.Equal(days.Take(5).Reverse().Select(d => fx.Close("600036", d)).ToArray(), got[0].Result.Cast<object>().Select(v => (double)v).ToArray());
             Assert.Equal("2024-03-08", got[0].ResponseDate.GetValue(0, 0));
             // Weekly on calendar days, in a column: the last day of each week (Sunday 3, then Friday 8).
             Assert.Equal(new[] { "2024-03-03", "2024-03-08" }, got[1].ResponseDate.Cast<object>().ToArray());
             Assert.Equal("NULL", got[1].Display);
             Assert.Equal(new[] { 1, 1 }, new[] { got[1].Result.GetLength(0), got[1].Result.GetLength(1) });
-            Assert.Equal(Close("600036", days[5]), (double)got[1].Result.GetValue(0, 0), 6);
+            Assert.Equal(fx.Close("600036", days[5]), (double)got[1].Result.GetValue(0, 0), 6);
         }
 
         [Fact]

@@ -133,11 +133,6 @@ namespace WelteRio.Tests
             return req;
         }
 
-        private double Close(string code, DateTime day)
-        {
-            return fx.Server.Data.Values[(code, "close")][day].Value;
-        }
-
         [Fact]
         public void TheStockSectionReportWritesTitlesCodesNamesAndFormulas()
         {
@@ -151,7 +146,7 @@ namespace WelteRio.Tests
                 "=ZY_S_SS(\"600000\",\"close\",\"2024-03-01\",\"adjust=1\")", "=ZY_S_SS(\"600036\",\"close\",\"2024-03-01\",\"adjust=1\")" }, Row(got, 2));
             Assert.Equal(new[] { "证券简称", "=ZY_S_SS(\"000001\",\"sname\")", "=ZY_S_SS(\"600000\",\"sname\")", "=ZY_S_SS(\"600036\",\"sname\")" }, Row(got, 3));
             var values = fx.Ask(Request((string)got[2, 3]), Request((string)got[3, 1]));
-            Assert.Equal(Close("600036", march1), (double)values[0].Display, 6);
+            Assert.Equal(fx.Close("600036", march1), (double)values[0].Display, 6);
             Assert.Equal("平安银行", values[1].Display);
         }
 
@@ -183,7 +178,7 @@ namespace WelteRio.Tests
             // Weekly on Shenzhen's trading days, newest first: the last trading day of each week.
             var series = fx.Ask(Request((string)got[3, 3]))[0];
             Assert.Equal(new[] { "2024-03-08", "2024-03-01" }, series.ResponseDate.Cast<object>().ToArray());
-            Assert.Equal(Close("600036", new DateTime(2024, 3, 8)), (double)series.Display, 6);
+            Assert.Equal(fx.Close("600036", new DateTime(2024, 3, 8)), (double)series.Display, 6);
         }
 
         [Fact]

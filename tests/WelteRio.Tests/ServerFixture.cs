@@ -58,6 +58,14 @@ namespace WelteRio.Tests
         }
 
         /// <summary>
+        /// The daily close the data holds for a security.
+        /// </summary>
+        public double Close(string code, DateTime day)
+        {
+            return Server.Data.Values[(code, "close")][day].Value;
+        }
+
+        /// <summary>
         /// Connects as demo and waits until the reference tables are loaded.
         /// </summary>
         public void ConnectWithTables()
