@@ -175,7 +175,7 @@ namespace WelteRio
                                         dateTimePicker.Anchor = AnchorStyles.Bottom | AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                                         dateTimePicker.Format = DateTimePickerFormat.Custom;                                        
                                         dateTimePicker.CustomFormat = "yyyy-MM-dd";
-                                        dateTimePicker.TextChanged += OnDateTimeChanged;
+                                        dateTimePicker.ValueChanged += OnDateTimeChanged;
                                         dateTimePicker.Height = DPIGeter.GetWidth(24);
                                         valueControl = dateTimePicker as Control;
                                         mapValueControl.Add(paramId, valueControl);                                        

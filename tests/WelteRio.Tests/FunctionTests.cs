@@ -44,10 +44,11 @@ namespace WelteRio.Tests
                     // Down, then Enter, in the box.
                     popup.SelectNext();
                     popup.KeyEnter();
+                    // The date is picked last: its own change must reach the formula.
+                    ((ComboBox)controls[110]).SelectedValue = "2";
                     ((DateTimePicker)controls[begin ? 115 : 101]).Value = new DateTime(2024, 3, 1);
                     if (begin)
                         ((DateTimePicker)controls[116]).Value = new DateTime(2024, 3, 8);
-                    ((ComboBox)controls[110]).SelectedValue = "2";
                     Ui.Get<Button>(form, "buttonOk").PerformClick();
                 }
             });
