@@ -18,6 +18,8 @@ namespace ExcelHost
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // As Excel does, what the add-in throws while handling a click is shown, and the host goes on.
+            Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.GetBaseException().Message, "ExcelHost");
             string addIn = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WelteRio.dll");
             var form = new HostForm();
             form.Load += (s, e) => form.LoadAddIn(addIn, "WelteRio.Connect");
