@@ -7,6 +7,8 @@ cd "$(dirname "$0")/.."
 port="${1:-8093}"
 dotnet build WelteRio.sln -v q -nologo
 export MONO_IOMAP=all
+# The forms were laid out for 6x12 font metrics: stubs/fonts.conf draws their default font in AR PL UMing CN.
+export FONTCONFIG_FILE="$PWD/stubs/fonts.conf"
 host=stubs/ExcelHost/bin/Debug/net48
 # The add-in keeps its settings in config/config.ini beside its folder, section [main].
 ini="$host/../config/config.ini"
