@@ -151,6 +151,8 @@ namespace PriroTra
             
                 for (int i = 0; i < nics.Length; i++)
                 {
+                    if (nics[i].NetworkInterfaceType == NetworkInterfaceType.Loopback || nics[i].NetworkInterfaceType == NetworkInterfaceType.Tunnel)
+                        continue;
                     return BitConverter.ToString(nics[i].GetPhysicalAddress().GetAddressBytes()).Replace('-', ':');
                 }
             }
@@ -194,7 +196,10 @@ namespace PriroTra
                 {
                     foreach (ZipArchiveEntry entry in archive.Entries)
                     {
-                        entry.ExtractToFile(Path.Combine(RootPath, entry.FullName), overwrite: true);
+                        string target = Path.GetFullPath(Path.Combine(RootPath, entry.FullName));
+                        if (!target.StartsWith(Path.GetFullPath(RootPath) + Path.DirectorySeparatorChar))
+                            return false;
+                        entry.ExtractToFile(target, overwrite: true);
                     }
                     return true;
                 }
@@ -234,10 +239,10 @@ namespace PriroTra
             var strs = param.Split('&');
             foreach (string s in strs)
             {
-                var kvs = s.Split('=');
+                var kvs = s.Split(new[] { '=' }, 2);
                 if (kvs.Count() > 1)
                 {
-                    sortDic.Add(kvs[0], kvs[1]);
+                    sortDic[kvs[0]] = kvs[1];
                 }
             }
 
@@ -281,8 +286,8 @@ namespace PriroTra
                     result += temp_c.ToString();
                 }
                 else{
-                    var encoded = Encoding.UTF8.GetBytes(temp_c.ToString());
-                    result += "%" + string.Format("{0:X000}", encoded[encoded.Count() - 1]);
+                    foreach (var b in Encoding.UTF8.GetBytes(temp_c.ToString()))
+                        result += "%" + b.ToString("X2");
                 }
             }
 

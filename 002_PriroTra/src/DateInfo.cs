@@ -31,7 +31,7 @@ namespace PriroTra
 
         public bool Equals(DateInfo other)
         {
-            return Date == other.Date;
+            return (System.Object)other != null && Date == other.Date;
         }
 
         public override int GetHashCode()

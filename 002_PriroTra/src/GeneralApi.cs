@@ -16,7 +16,7 @@ namespace PriroTra
             string result = net.HttpGet(apiName, paramStr);
             if (!string.IsNullOrEmpty(result))
             {
-                var strArg = HandleApiResult(result,apiName);
+                var strArg = HandleApiResult(result,apiName, out errorMsg);
                 if (!String.IsNullOrEmpty(strArg))
                 {
                     mLoginInfo = JsonConvert.DeserializeObject<LoginInfo>(strArg);
@@ -58,7 +58,7 @@ namespace PriroTra
             {
                 try
                 {
-                    var groups = JsonConvert.DeserializeObject<List<PrivateStockGroupInfo>>(HandleApiResult(res, apiName));
+                    var groups = JsonConvert.DeserializeObject<List<PrivateStockGroupInfo>>(HandleApiResult(res, apiName, out _));
                     PriroTra.protoSrc.ConfigData.PrivateStockGroupInfoList = groups.ToDictionary(g => g.GroupId);
                     return true;
                 }
@@ -115,7 +115,7 @@ namespace PriroTra
             string res = net.HttpGet(apiName, paramStr);
             if(!string.IsNullOrEmpty(res))
             {
-                string resultStr = HandleApiResult(res,apiName);
+                string resultStr = HandleApiResult(res,apiName, out _);
                 if(!string.IsNullOrEmpty(resultStr))
                 {
                     var resDic = JsonConvert.DeserializeObject<Dictionary<string, object>>(resultStr);
@@ -148,12 +148,12 @@ namespace PriroTra
         }
 
 
-        private static string HandleApiResult(string res, string apiName)
+        private static string HandleApiResult(string res, string apiName, out string errmsg)
         {
+            errmsg = "";
             try
             {
                 var resDic = JsonConvert.DeserializeObject<Dictionary<string, object>>(res);
-                string errmsg = "";
                 if (resDic.ContainsKey("code"))
                 {
                     if (Convert.ToInt32(resDic["code"]) == 0)
@@ -177,11 +177,12 @@ namespace PriroTra
                     errmsg = Convert.ToString(resDic["message"]);
                     GGLogger.AddMsg(apiName + ":" + errmsg, "info");
                 }
-                return errmsg;
+                return "";
             }
             catch (Exception)
             {
-                return "抱歉，解析异常";
+                errmsg = "抱歉，解析异常";
+                return "";
             }
         }
 

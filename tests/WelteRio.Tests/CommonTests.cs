@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using PriroTra;
 using PriroTra.protoSrc;
@@ -48,6 +50,19 @@ namespace WelteRio.Tests
             string sign = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes("secret")).ComputeHash(Encoding.UTF8.GetBytes(signed)));
             Assert.Equal(Uri.EscapeDataString(sign), pairs[3][1]);
             Assert.Equal("x%20y", pairs[2][1]);
+        }
+
+        [Fact]
+        public void UnzipFileKeepsTheUpdateInsideTheAddInFolder()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), "welterio-update.zip");
+            File.Delete(zip);
+            using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                archive.CreateEntry("../welterio-escaped.txt");
+            }
+            Assert.False(Common.UnzipFile(zip));
+            Assert.False(File.Exists(Path.Combine(Common.RootPath, "..", "welterio-escaped.txt")));
         }
 
         [Fact]

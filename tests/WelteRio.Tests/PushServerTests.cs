@@ -27,6 +27,11 @@ namespace WelteRio.Tests
             string msg = "";
             Assert.False(GeneralApi.LoginServer("demo", "wrong", ref msg));
             Assert.Equal("账号或密码错误", msg);
+            // A non-zero code in the reply's envelope is a refusal with the server's message.
+            IniConfig.WriteIniData("main", "HttpServer", fx.Server.BaseUrl + "old/");
+            Assert.False(GeneralApi.LoginServer("demo", "demo123", ref msg));
+            IniConfig.WriteIniData("main", "HttpServer", fx.Server.BaseUrl);
+            Assert.StartsWith("unknown api", msg);
             Assert.True(GeneralApi.LoginServer("demo", "demo123", ref msg));
             Assert.True(fx.Server.Tokens.ContainsKey(Common.mToken));
             Assert.True(GeneralApi.CheckTokenStatus());
