@@ -44,10 +44,13 @@ namespace WelteRio.Tests
         [Fact]
         public void SecuritiesFullReplacesIncrementalMergesAndTheSavedFileReloads()
         {
-            ConfigData.SetStockInfoData(Gzip(Securities(1,
+            var full = Securities(1,
                 ("600000", 101, 1001, "浦发银行", "pfyh", 1),
                 ("600001", 101, 1002, "退市股", "tsg", 1),
-                ("000300", 102, 0, "沪深300", "hs300", 1))));
+                ("000300", 102, 0, "沪深300", "hs300", 1));
+            ConfigData.SetStockInfoData(Gzip(full));
+            // A full payload resent with the timestamp already held changes nothing.
+            ConfigData.SetStockInfoData(Gzip(full));
             Assert.Equal(new[] { "600000" }, ConfigData.StockInfoDic[101].Keys.ToArray());
             Assert.Equal("沪深300", ConfigData.StockInfoDic[102]["000300"].Name);
 
@@ -96,6 +99,7 @@ namespace WelteRio.Tests
             AddCat(12, "估值", 10, 2);
             AddCat(11, "价格", 10, 1);
             ConfigData.SetIndexLevelData(Gzip(cat));
+            ConfigData.SetIndexLevelData(Gzip(cat));
             Assert.Equal(new long[] { 11, 12 }, ConfigData.IndexLevelOrderDic[1][10].Values.Select(l => l.Id).ToArray());
 
             var index = new Index { IsFull = 1, Timestamp = NextStamp() };
@@ -122,6 +126,12 @@ namespace WelteRio.Tests
             Assert.False(ConfigData.IndexInfoDic.ContainsKey(3));
             Assert.False(ConfigData.IndexNameSearchDic["ZY_S_SS"].ContainsKey("isst"));
             Assert.Empty(ConfigData.IndexInfoLevelDic[12]);
+            // An indicator moved to another category with another order leaves its old slot.
+            var move = new Index { IsFull = 0, Timestamp = NextStamp() };
+            move.Id.Add(2); move.ParentId.Add(12); move.Order.Add(1); move.FunctionName.Add("ZY_S_SD"); move.Ename.Add("close"); move.IsValid.Add(1);
+            ConfigData.SetIndexInfoData(Gzip(move));
+            Assert.Equal(new long[] { 1 }, ConfigData.IndexInfoLevelDic[11].Values.Select(i => i.Id).ToArray());
+            Assert.Equal(new long[] { 2 }, ConfigData.IndexInfoLevelDic[12].Values.Select(i => i.Id).ToArray());
 
             ConfigData.IndexInfoTimestamp = 0;
             ConfigData.IndexInfoDic.Clear();
@@ -139,6 +149,7 @@ namespace WelteRio.Tests
                 para.DefaultType.Add(0); para.DefaultValue.Add(""); para.IsHide.Add(0); para.Description.Add(""); para.Status.Add(1);
             }
             ConfigData.SetParamsInfoData(Gzip(para));
+            ConfigData.SetParamsInfoData(Gzip(para));
             Assert.Equal(115, ConfigData.ParamsNameDic["E115"].Id);
             Assert.True(ConfigData.ParamsInfoDic[115].IsLocal);
             Assert.False(ConfigData.ParamsInfoDic[305].IsLocal);
@@ -149,6 +160,7 @@ namespace WelteRio.Tests
 
             var cons = new Constituent { IsFull = 1, Timestamp = NextStamp() };
             cons.SecCode.Add("000300"); cons.SecType.Add(102); cons.StockCode.Add("600000"); cons.StartDate.Add(20050101); cons.EndDate.Add(0); cons.Status.Add(1);
+            ConfigData.SetBelongCodeData(Gzip(cons));
             ConfigData.SetBelongCodeData(Gzip(cons));
             var consAdd = new Constituent { IsFull = 0, Timestamp = NextStamp() };
             consAdd.SecCode.Add("000300"); consAdd.SecType.Add(102); consAdd.StockCode.Add("600519"); consAdd.Status.Add(1);
@@ -162,8 +174,13 @@ namespace WelteRio.Tests
                 days.Date.Add(d); days.IsTradingday.Add(t); days.Exchange.Add("001001");
             }
             ConfigData.SetDateInfoData(Gzip(days));
+            ConfigData.SetDateInfoData(Gzip(days));
             Assert.Equal(new[] { 20240101, 20240102, 20240103 }, ConfigData.DateInfoDic["001001"].Select(x => x.Date).ToArray());
             Assert.Equal(new[] { "20240103", "20240102" }, ConfigData.TradeInfoDic["001001"].Keys.ToArray());
+            var dayOff = new TradingDay { IsFull = 0, Timestamp = NextStamp() };
+            dayOff.Date.Add(20240103); dayOff.IsTradingday.Add(0); dayOff.Exchange.Add("001001");
+            ConfigData.SetDateInfoData(Gzip(dayOff));
+            Assert.Equal(new[] { "20240102" }, ConfigData.TradeInfoDic["001001"].Keys.ToArray());
 
             var organs = new OrganInfo { IsFull = 1, Timestamp = NextStamp() };
             organs.OrganId.Add(7); organs.OrganName.Add("证券甲"); organs.OrganType.Add(1); organs.IsConForecast.Add(1); organs.Status.Add(1);

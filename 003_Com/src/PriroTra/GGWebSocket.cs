@@ -781,7 +781,7 @@ namespace PriroTra
                                                         var cnt = indexSecCount[i - 1];
                                                         for (var j1 = 0; j1 < cnt; j1++)
                                                         {
-                                                            if (indexValCnt > k1)
+                                                            if (indexValCnt > k2)
                                                             {
                                                                 if (indexValue.Flag[k2] != 0)
                                                                 {

@@ -11,11 +11,13 @@ namespace PriroTra
         {
             // Marks the class as Programmable so the spreadsheet application lists it as an
             // automation add-in.
-            RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(GetSubKeyName(type, "Programmable"));
-            RegistryKey key3 = Registry.ClassesRoot.OpenSubKey(GetSubKeyName(type, "InprocServer32"), true);
-            // The default value of InprocServer32 is set to mscoree.dll in the system directory,
-            // the runtime loader.
-            key3.SetValue("", System.Environment.SystemDirectory + @"\mscoree.dll", RegistryValueKind.String);
+            using (RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(GetSubKeyName(type, "Programmable")))
+            using (RegistryKey key3 = Registry.ClassesRoot.OpenSubKey(GetSubKeyName(type, "InprocServer32"), true))
+            {
+                // The default value of InprocServer32 is set to mscoree.dll in the system directory,
+                // the runtime loader.
+                key3.SetValue("", System.Environment.SystemDirectory + @"\mscoree.dll", RegistryValueKind.String);
+            }
         }
 
         [ComUnregisterFunction]

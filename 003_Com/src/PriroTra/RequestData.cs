@@ -91,29 +91,21 @@ namespace PriroTra
 
         private void ReceiveReqData(List<ReqData> datas)
         {
+            // The items are queued before Waiting is set, so a loop that sees Waiting finds them.
+            foreach (var item in datas)
+            {
+                ReqDatas.Enqueue(item);
+            }
             // Swapping in Waiting both reads the old state and marks that new items are pending,
             // so a running batch loop sees them when it finishes.
             var nProcessState = Interlocked.Exchange(ref ReqState, (int)ProcessState.Waiting);
             // Only the caller that finds the state at Init starts the batch loop; every other
-            // caller just enqueues and relies on the running loop.
+            // caller relies on the running loop.
             if (nProcessState == (int)ProcessState.Init)
             {
-                foreach (var item in datas)
-                {
-                    ReqDatas.Enqueue(item);
-                }
-
                 // A null list makes the first pass sleep 500 ms, so requests arriving close
                 // together are drained as one batch.
                 DealInsertReqData(null);
-            }
-            else
-            {
-                Interlocked.Exchange(ref ReqState, (int)ProcessState.Waiting);
-                foreach (var item in datas)
-                {
-                    ReqDatas.Enqueue(item);
-                }
             }
         }
 
@@ -153,14 +145,18 @@ namespace PriroTra
                             num = 0;
                         }
                     }
-                    if (pendingList.Count > 0)
-                        DealInsertReqData(pendingList);
+                    // An empty round still runs, so the loop goes on until it finds nothing new.
+                    DealInsertReqData(pendingList);
+                }
+                else if (Interlocked.CompareExchange(ref ReqState, (int)ProcessState.Init, (int)ProcessState.Fetching) != (int)ProcessState.Fetching)
+                {
+                    // Waiting was set after the Fetching exchange: another round takes it.
+                    DealInsertReqData(new List<ReqData>());
                 }
                 else
                 {
                     // The state goes back to Init only when nothing new arrived since the last
                     // drain, so the next caller starts a fresh loop.
-                    var aa = Interlocked.Exchange(ref ReqState, (int)ProcessState.Init);
                     // Errors gathered during the batches are reported once, after the loop has
                     // gone idle.
                     if (mInsertDataErrorList.Count > 0)
@@ -542,23 +538,14 @@ namespace PriroTra
 
             // Responses use the same Init/Waiting/Fetching handshake as requests, but with their
             // own state field FreshState.
+            foreach (var item in e.Res)
+            {
+                ResQueue.Enqueue(item);
+            }
             var nProcessState = Interlocked.Exchange(ref FreshState, (int)ProcessState.Waiting);
             if (nProcessState == (int)ProcessState.Init)
             {
-                foreach (var item in e.Res)
-                {
-                    ResQueue.Enqueue(item);
-                }
-
                 StratThreadDealData(null);
-            }
-            else
-            {
-                Interlocked.Exchange(ref FreshState, (int)ProcessState.Waiting);
-                foreach (var item in e.Res)
-                {
-                    ResQueue.Enqueue(item);
-                }
             }
         }
 
@@ -589,11 +576,15 @@ namespace PriroTra
                     }
                     StratThreadDealData(pendingList);
                 }
+                else if (Interlocked.CompareExchange(ref FreshState, (int)ProcessState.Init, (int)ProcessState.Fetching) != (int)ProcessState.Fetching)
+                {
+                    // Waiting was set after the Fetching exchange: another round takes it.
+                    StratThreadDealData(new List<IndexValueResponse>());
+                }
                 else
                 {
                     // FreshNewData is raised only when the loop goes idle, so the sheet gets one
                     // notice after a burst of responses rather than one per response.
-                    var aa = Interlocked.Exchange(ref FreshState, (int)ProcessState.Init);
                     mHandleFreshEvent(this, new FreshEventArgs(FreshType.FreshNewData));
                 }
             });

@@ -229,7 +229,7 @@ namespace PriroTra.protoSrc
                 Category indexLevel = Category.Parser.ParseFrom(uncompressData);
                 var count = indexLevel.Id.Count;
 
-                if (indexLevel.IsFull == 1)
+                if (indexLevel.IsFull == 1 && ConfigData.IndexLevelTimestamp != indexLevel.Timestamp && indexLevel.Timestamp != 0)
                 {
                     indexLevelOrderDic.Clear();
                     indexLevelDic.Clear();
@@ -606,7 +606,7 @@ namespace PriroTra.protoSrc
             {
                 var uncompressData = Common.DecompressPraseFromStream(stream);
                 Index indexInfo = Index.Parser.ParseFrom(uncompressData);
-                // Unlike the category loader, the clearing on a full payload happens inside this
+                // As in the other loaders, a full payload clears the cache only when it passes this
                 // timestamp check. An ignored payload therefore leaves the cache untouched.
                 if (ConfigData.IndexInfoTimestamp != indexInfo.Timestamp && indexInfo.Timestamp != 0)
                 {
@@ -669,18 +669,28 @@ namespace PriroTra.protoSrc
                         IndexInfo standarInxinfo = new IndexInfo(id, name, enumerate, paramList, unit, parentId, order, isVaild, pbType, Decimal, description, functionName);
                         if (!string.IsNullOrWhiteSpace(range))
                         {
-                            standarInxinfo.RangeDic = JsonConvert.DeserializeObject<Dictionary<String, Object>>(range);
+                            // A malformed range drops only this row's value names.
+                            try
+                            {
+                                standarInxinfo.RangeDic = JsonConvert.DeserializeObject<Dictionary<String, Object>>(range);
+                            }
+                            catch (JsonException ex)
+                            {
+                                GGLogger.AddMsg("AnalysisIndexInfoData range of " + id + ": " + ex.Message, "Error");
+                            }
                         }
                         // -1001 is a sentinel meaning the id is new or its order is unchanged. Any
                         // other value is the order the id previously had, so its old slot under
                         // the parent can be removed. For example, if the order moves from 3 to 5,
                         // key 3 is dropped and key 5 is set.
                         double oldOrder = -1001;
+                        long oldParentId = parentId;
                         if (indexInfoDic.ContainsKey(id))
                         {
-                            if (indexInfoDic[id].Order != order)
+                            if (indexInfoDic[id].Order != order || indexInfoDic[id].ParentId != parentId)
                             {
                                 oldOrder = indexInfoDic[id].Order;
+                                oldParentId = indexInfoDic[id].ParentId;
                             }
 
                         }
@@ -717,18 +727,18 @@ namespace PriroTra.protoSrc
                             }
                         }
 
-                        // The stale slot is looked up under the new parent id only. The children
-                        // of each parent are re-sorted when the tree is assigned below.
+                        // The stale slot is looked up under the old parent id. The children of each
+                        // parent are re-sorted when the tree is assigned below.
+                        if (oldOrder != -1001 && tmpLevelDic.ContainsKey(oldParentId))
+                        {
+                            tmpLevelDic[oldParentId].Remove(oldOrder);
+                        }
                         if (tmpLevelDic.ContainsKey(parentId))
                         {
                             if (isVaild != 1 && updateType == 0)
                                 tmpLevelDic[parentId].Remove(order);
                             else
                             {
-                                if (oldOrder != -1001)
-                                {
-                                    tmpLevelDic[parentId].Remove(oldOrder);
-                                }
                                 tmpLevelDic[parentId][order] = standarInxinfo;
                             }
                         }
@@ -930,10 +940,18 @@ namespace PriroTra.protoSrc
         {
             StockCodeInfo res = null;
             Dictionary<string,StockCodeInfo> dic =null;
-            StockInfoDic.TryGetValue(101, out dic);
-            if(dic!=null)
+            stockInfoLock.EnterReadLock();
+            try
             {
-                dic.TryGetValue(code, out res);
+                stockInfoDic.TryGetValue(101, out dic);
+                if(dic!=null)
+                {
+                    dic.TryGetValue(code, out res);
+                }
+            }
+            finally
+            {
+                stockInfoLock.ExitReadLock();
             }
 
             return res;
@@ -1040,7 +1058,7 @@ namespace PriroTra.protoSrc
                 SecurityInfo securityInfo = SecurityInfo.Parser.ParseFrom(uncompressData);
                 var count = securityInfo.SecCode.Count;
                 var updateType = securityInfo.IsFull;
-                if (updateType == 1)
+                if (updateType == 1 && StockInfoTimestamp != securityInfo.Timestamp && securityInfo.Timestamp != 0)
                 {
                     stockInfoDic.Clear();
                 }
@@ -1269,7 +1287,7 @@ namespace PriroTra.protoSrc
                 Constituent belongCode = Constituent.Parser.ParseFrom(uncompressData);
                 var count = belongCode.SecCode.Count;
                 var gatherType = belongCode.IsFull;
-                if (gatherType == 1)
+                if (gatherType == 1 && BelongCodeTimeStamp != belongCode.Timestamp && belongCode.Timestamp != 0)
                 {
                     belongCodeDic.Clear();
                 }
@@ -1472,7 +1490,7 @@ namespace PriroTra.protoSrc
                 var uncompressData = Common.DecompressPraseFromStream(stream);
                 TradingDay tradingDay = TradingDay.Parser.ParseFrom(uncompressData);
 
-                if (tradingDay.IsFull == 1)
+                if (tradingDay.IsFull == 1 && DateInfoTimeStamp != tradingDay.Timestamp && tradingDay.Timestamp != 0)
                 {
                     dateInfoDic.Clear();
                     tradeInfoDic.Clear();
@@ -1502,6 +1520,10 @@ namespace PriroTra.protoSrc
                                 Dictionary<string, DateInfo> dicn = new Dictionary<string, DateInfo>() { { date.ToString(), qitem } };
                                 tradeInfoDic.Add(exchange, dicn);
                             }
+                        }
+                        else if (tradeInfoDic.TryGetValue(exchange, out Dictionary<string, DateInfo> tinf))
+                        {
+                            tinf.Remove(date.ToString());
                         }
 
                         if (tmpDic.ContainsKey(exchange))
@@ -1689,7 +1711,7 @@ namespace PriroTra.protoSrc
                 var uncompressData = Common.DecompressPraseFromStream(stream);
                 Params para = Params.Parser.ParseFrom(uncompressData);
                 var count = para.Id.Count;
-                if (para.IsFull == 1)
+                if (para.IsFull == 1 && ConfigData.ParamsTimeStamp != para.Timestamp && para.Timestamp != 0)
                 {
                     paramsInfoDic.Clear();
                     paramsNameDic.Clear();
@@ -2155,7 +2177,7 @@ namespace PriroTra.protoSrc
         public static List<IndexSearchRes> SearchIndexName(string str, IndexClassify indexType, FunType funType, int num)
         {
 
-            // GetLevelName also takes indexInfoLock for reading through IndexInfoLevelDic, so this
+            // GetLevelName also takes indexInfoLock for reading while it walks IndexInfoLevelDic, so this
             // path holds both read locks at the same time.
             indexLevelLock.EnterReadLock();
             var res = new List<IndexSearchRes>();
@@ -2208,53 +2230,63 @@ namespace PriroTra.protoSrc
             }
             else
             {
-                if (ConfigData.IndexInfoLevelDic.ContainsKey(parentId))
+                // The read lock is held while the children are walked, since an update clears
+                // and refills the same dictionaries.
+                indexInfoLock.EnterReadLock();
+                try
                 {
-                    foreach (var item in ConfigData.IndexInfoLevelDic[parentId])
+                    if (indexInfoLevelDic.ContainsKey(parentId))
                     {
-                        // The name match is a case-sensitive substring test.
-                        if (item.Value.Name.Contains(searchText))
+                        foreach (var item in indexInfoLevelDic[parentId])
                         {
-                            if (funType == FunType.zsd) //指数动态
+                            // The name match is a case-sensitive substring test.
+                            if (item.Value.Name.Contains(searchText))
                             {
-                                if (Common.TimeFnc.Contains(item.Value.FunctionName))
+                                if (funType == FunType.zsd) //指数动态
                                 {
-                                    IndexSearchRes res = new IndexSearchRes(levelName, item.Value);
-                                    if (resList.Contains(res) == false)
-                                        resList.Add(res);
-                                    // Reaching num ends only the current leaf's scan. Parent loops
-                                    // keep visiting other nodes, but each further add is followed
-                                    // by the same check.
-                                    if (resList.Count >= num)
-                                        return;
-                                    else
-                                        continue;
-                                }
+                                    if (Common.TimeFnc.Contains(item.Value.FunctionName))
+                                    {
+                                        IndexSearchRes res = new IndexSearchRes(levelName, item.Value);
+                                        if (resList.Contains(res) == false)
+                                            resList.Add(res);
+                                        // Reaching num ends only the current leaf's scan. Parent loops
+                                        // keep visiting other nodes, but each further add is followed
+                                        // by the same check.
+                                        if (resList.Count >= num)
+                                            return;
+                                        else
+                                            continue;
+                                    }
 
-                            }
-                            else if (funType == FunType.zss)//指数属性
-                            {
-                                if (Common.SectionFnc.Contains(item.Value.FunctionName))
+                                }
+                                else if (funType == FunType.zss)//指数属性
+                                {
+                                    if (Common.SectionFnc.Contains(item.Value.FunctionName))
+                                    {
+                                        IndexSearchRes res = new IndexSearchRes(levelName, item.Value);
+                                        if (resList.Contains(res) == false)
+                                            resList.Add(res);
+                                        if (resList.Count >= num)
+                                            return;
+                                        else
+                                            continue;
+                                    }
+                                }
+                                else
                                 {
                                     IndexSearchRes res = new IndexSearchRes(levelName, item.Value);
                                     if (resList.Contains(res) == false)
                                         resList.Add(res);
                                     if (resList.Count >= num)
                                         return;
-                                    else
-                                        continue;
                                 }
-                            }
-                            else
-                            {
-                                IndexSearchRes res = new IndexSearchRes(levelName, item.Value);
-                                if (resList.Contains(res) == false)
-                                    resList.Add(res);
-                                if (resList.Count >= num)
-                                    return;
                             }
                         }
                     }
+                }
+                finally
+                {
+                    indexInfoLock.ExitReadLock();
                 }
             }
         }
