@@ -323,17 +323,19 @@ namespace WelteRio
                 }
 
                 // mRange is a field, not a local, because the chunk writes in RangePutValue run
-                // later and take their offsets from this anchor cell.
-                mRange = Common.mApplication.ActiveCell;
+                // later and take their offsets from this anchor cell. Each chunk write sets it
+                // back to its own insert's anchor, so a later insert does not move it.
+                var anchor = Common.mApplication.ActiveCell;
+                mRange = anchor;
                 int row = mRange.Row;
                 int columnIndex = mRange.Column;
 
-                // Only the three listed workbook formats get the 16000-column ceiling. Every other
+                // Only the four listed workbook formats get the 16000-column ceiling. Every other
                 // format is held to 256 columns, so a wide result is refused up front rather than
                 // failing partway through.
                 int maxColumnCount = 16000;
                 var fileFormat = (int)Common.mApplication.ActiveWorkbook.FileFormat;
-                if (fileFormat != 51 && fileFormat != 52 && fileFormat != 61)
+                if (fileFormat != 50 && fileFormat != 51 && fileFormat != 52 && fileFormat != 61)
                 {
                     maxColumnCount = 256;
                 }
@@ -469,7 +471,7 @@ namespace WelteRio
                                     // Send blocks this worker until the write has run on the Excel
                                     // thread. success is therefore already set when it is checked
                                     // on the next line.
-                                    Common.mExcelContext.Send(state => { success = SendToCurThread(mExcelValue); }, null);
+                                    Common.mExcelContext.Send(state => { mRange = anchor; success = SendToCurThread(mExcelValue); }, null);
                                     if (success)
                                     {
                                         index++;
@@ -494,7 +496,7 @@ namespace WelteRio
                                         mColum += mInsertList[index - 1].GetUpperBound(1) + 1;
                                     }
                                     ExcelPutValue mExcelValue = new ExcelPutValue(mInsertList[index], false, mColum);
-                                    Common.mExcelContext.Send(state => { success = SendToCurThread(mExcelValue); }, null);
+                                    Common.mExcelContext.Send(state => { mRange = anchor; success = SendToCurThread(mExcelValue); }, null);
                                     if (success)
                                     {
                                         index++;
@@ -537,7 +539,9 @@ namespace WelteRio
                 StackTrace ss = new StackTrace();
                 ss.GetFrame(0).ToString();
                 GGLogger.AddMsg(ss.GetFrame(0).ToString() + ": " + ex.ToString(), "Error");
-                return false;
+                // A write that fails ends the chunk loop; only a refusal while Excel is not Ready
+                // is retried.
+                throw;
             }
         }
 

@@ -52,7 +52,7 @@ namespace WelteRio
                     {
                         form = new StockSelectForm();
                         form.CodeListChanged += this.OnCodeListChanged;
-                        codeSelWndDic.Add(type, form);
+                        codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true,true,true);
                     form.SetReportConfigType(ReportConfigType.StockType);
@@ -64,7 +64,7 @@ namespace WelteRio
                     {
                         form = new StockSelectForm();
                         form.CodeListChanged += this.OnCodeListChanged;
-                        codeSelWndDic.Add(type, form);
+                        codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true, true, true);
                     form.SetReportConfigType(ReportConfigType.EstateIndustryType);
@@ -76,7 +76,7 @@ namespace WelteRio
                     {
                         form = new StockSelectForm();
                         form.CodeListChanged += this.OnCodeListChanged;
-                        codeSelWndDic.Add(type, form);
+                        codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true, true, true);
                     form.SetReportConfigType(ReportConfigType.StockIndexType);
@@ -88,7 +88,7 @@ namespace WelteRio
                     {
                         form = new StockSelectForm();
                         form.CodeListChanged += this.OnCodeListChanged;
-                        codeSelWndDic.Add(type, form);
+                        codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true, false, true);
                     form.SetReportConfigType(ReportConfigType.AnalystType);
@@ -111,7 +111,7 @@ namespace WelteRio
                     {
                         form = new StockSelectForm();
                         form.CodeListChanged += this.OnCodeListChanged;
-                        codeSelWndDic.Add(type, form);
+                        codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(false, false, true);
                     form.SetReportConfigType(ReportConfigType.InstitutionType);
@@ -506,10 +506,10 @@ namespace WelteRio
                             }
                         case DateIntervalType.SeasonIntervalType:
                         {
-                                // Visits each calendar year of tmp, stepping one year from the
-                                // start date while still before the end. GetDate drops the period
+                                // Visits each calendar year from the start date's to the end
+                                // date's. GetDate drops the period
                                 // ends on or before the start date or after the end date.
-                                while (tmp < todayDate)
+                                while (tmp.Year <= todayDate.Year)
                                 {
                                     GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 3, 31));
                                     GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 6, 30));
@@ -522,7 +522,7 @@ namespace WelteRio
                             }
                         case DateIntervalType.HalfYearIntervalType:
                             {
-                                while (tmp < todayDate)
+                                while (tmp.Year <= todayDate.Year)
                                 {
                                     GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 6, 30));
                                     GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 12, 31));
@@ -710,7 +710,7 @@ namespace WelteRio
                                 }
                             case DateIntervalType.SeasonIntervalType:
                                 {
-                                    while (tmp < todayDate)
+                                    while (tmp.Year <= todayDate.Year)
                                     {
                                         GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 3, 31), mTimeSetting.TypeId);
                                         GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 6, 30), mTimeSetting.TypeId);
@@ -723,7 +723,7 @@ namespace WelteRio
                                 }
                             case DateIntervalType.HalfYearIntervalType:
                                 {
-                                    while (tmp < todayDate)
+                                    while (tmp.Year <= todayDate.Year)
                                     {
                                         GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 6, 30), mTimeSetting.TypeId);
                                         GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 12, 31), mTimeSetting.TypeId);

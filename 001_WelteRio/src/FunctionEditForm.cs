@@ -155,7 +155,9 @@ namespace WelteRio
                             // Width is the measured text plus 10 scaled pixels. Setting minimum
                             // and maximum to the same size pins it, so the first column can be
                             // sized to the widest label.
-                            SizeF sizeF = paramLabel.CreateGraphics().MeasureString(paramLabel.Text, paramLabel.Font);
+                            SizeF sizeF;
+                            using (Graphics g = paramLabel.CreateGraphics())
+                                sizeF = g.MeasureString(paramLabel.Text, paramLabel.Font);
                             Size sz = paramLabel.Size;
                             sz.Width = (int)sizeF.Width + DPIGeter.GetWidth(10);
                             sz.Height = DPIGeter.GetWidth(24);
@@ -713,6 +715,18 @@ namespace WelteRio
             if( disposing && (components != null) )
             {
                 components.Dispose();
+            }
+            // The cached parameter controls are not all in the table, so they go here.
+            if (disposing)
+            {
+                foreach (Control control in mapLabelControl.Values)
+                {
+                    control?.Dispose();
+                }
+                foreach (Control control in mapValueControl.Values)
+                {
+                    control?.Dispose();
+                }
             }
             base.Dispose( disposing );
         }

@@ -271,11 +271,11 @@ namespace WelteRio
             {
                 seachNode = this.treeViewIndicator.SelectedNode;
             }
-            // With the box checked but nothing selected, the search starts at TopNode, and
+            // With the box checked but nothing selected, the search starts at the first root, and
             // siblings are still not searched.
             if (seachNode == null)
             {
-                seachNode = this.treeViewIndicator.TopNode;
+                seachNode = this.treeViewIndicator.Nodes[0];
             }
             string selectPath = "";
             // Builds the ancestors' texts joined by "|", outermost first, and leaves it empty for
@@ -571,7 +571,7 @@ namespace WelteRio
                 // A root-level result is looked up only among the root nodes.
                 if (indexInfoItem.ParentId == 0 )
                 {
-                    TreeNode node = this.treeViewIndicator.TopNode;
+                    TreeNode node = this.treeViewIndicator.Nodes[0];
                     while (node != null)
                     {
                         if (node.Name == name)
@@ -607,7 +607,7 @@ namespace WelteRio
                     }
 
                     //搜索指示树节点
-                    TreeNode node = this.treeViewIndicator.TopNode;
+                    TreeNode node = this.treeViewIndicator.Nodes[0];
                     // These values must equal the Name keys given to the two grouping nodes in
                     // CreateSubNode. Grouping nodes have no entry in the level data, so pathIdList
                     // never contains them, and this walk recognises them only by these keys.

@@ -249,16 +249,15 @@ namespace WelteRio
                 {
                     string newKey = indexItem.Name + "&" + industryItem.Name;
 
-                    // The first pair that already exists ends the whole add. Later pairs are not
-                    // added, the count label is not refreshed and no change is raised. The notice
-                    // appears only when one index and one industry are selected.
+                    // A pair that already exists is skipped and the later pairs are still added. The
+                    // notice appears only when one index and one industry are selected.
                     if (this.mSelectedIndustryCode.Contains(newKey))
                     {
                         if (selectedIndexItems.Count == 1 && selectedIndustryItems.Count == 1)
                         {
                             MessageBox.Show("已经存在！", "温馨提示");
                         }
-                        return;
+                        continue;
                     }
 
                     ListViewItem item = new ListViewItem(new string[] { indexItem.Text, industryItem.Text, strIndustryType });
@@ -272,8 +271,7 @@ namespace WelteRio
             int count = this.listViewSelected.Items.Count;
             this.labelSelectedCount.Text = string.Format("(总数:{0})", count);
 
-            // Reached only when no pair already existed, so the change is raised only if at least
-            // one pair was added.
+            // The change is raised whenever pairs were selected.
             if (selectedIndexItems.Count>0 && selectedIndustryItems.Count > 0)
             {
                 OnCodeListChanged();
@@ -281,11 +279,11 @@ namespace WelteRio
         }
 
         /// <summary>
-        /// Removes the highlighted rows and their keys. The change is raised only when the list
-        /// becomes empty.
+        /// Removes the highlighted rows and their keys. The change is raised when a row was removed.
         /// </summary>
         private void OnRemove(object sender, EventArgs e)
         {
+            bool removed = this.listViewSelected.SelectedItems.Count > 0;
             foreach (ListViewItem item in this.listViewSelected.SelectedItems)
             {
                 this.mSelectedIndustryCode.Remove(item.Name);
@@ -295,7 +293,7 @@ namespace WelteRio
             int count = this.listViewSelected.Items.Count;
             this.labelSelectedCount.Text = string.Format("(总数:{0})", count);
 
-            if (this.listViewSelected.Items.Count==0)
+            if (removed)
             {
                 OnCodeListChanged();
             }

@@ -321,6 +321,7 @@ namespace WelteRio
                             dlg.SetIndicatorInfo(indexInfo);
                             dlgResult = dlg.ShowDialog();
                             param1 = dlg.GetIndicatorParam();
+                            dlg.Dispose();
                         }
 
                         if (dlgResult == DialogResult.OK)
@@ -462,6 +463,7 @@ namespace WelteRio
                                 mIndicatorParams.Add(btn.Name, indexParam);
                             }
                         }
+                        dlg.Dispose();
                     }
                 }
             }
@@ -536,7 +538,8 @@ namespace WelteRio
 
         private void OnTopping(object sender, EventArgs e)
         {
-            foreach (ListViewItem item in listViewSelected.SelectedItems)
+            // The last selected row goes to the top first, so the rows keep their order.
+            foreach (ListViewItem item in listViewSelected.SelectedItems.Cast<ListViewItem>().Reverse().ToList())
             {
                 if (listViewSelected.Items.IndexOf(item) != 0)
                 {
@@ -810,7 +813,7 @@ namespace WelteRio
                         formula += t1 + "\"";
                     }
 
-                    formula += ")";
+                    formula = formula.Replace("(,", "(") + ")";
 
                     desc += "【公式】\r\n  ";
                     desc += formula;
@@ -837,7 +840,7 @@ namespace WelteRio
             {
                 bool canAdd = false;
                 string[] paths = path.Split('/');
-                TreeNode node = treeViewToBeElected.TopNode;
+                TreeNode node = treeViewToBeElected.Nodes.Count > 0 ? treeViewToBeElected.Nodes[0] : null;
                 if (node != null)
                 {
                     for (int i = 0; i < paths.Length; ++i)
@@ -884,8 +887,8 @@ namespace WelteRio
                 return;
             }
 
-            // Search starts at TopNode, the first visible node. The ancestors' texts are joined
-            // into the path prefix.
+            // Search starts at the first root node. The ancestors' texts are joined into the path
+            // prefix.
             SearchTextBox txt = (SearchTextBox)sender;
             if (txt != null)
             {
@@ -900,7 +903,7 @@ namespace WelteRio
                     return;
                 }
 
-                TreeNode selectedNode = treeViewToBeElected.TopNode;
+                TreeNode selectedNode = treeViewToBeElected.Nodes.Count > 0 ? treeViewToBeElected.Nodes[0] : null;
                 if (selectedNode == null)
                 {
                     return;
@@ -946,7 +949,7 @@ namespace WelteRio
                     {
                         nameList.Add(selectedNode.Name);
                         resultList.Add(selectedNode.Text);
-                        pathList.Add(arrPath);
+                        pathList.Add(showPath);
                     }
                 }
                 else

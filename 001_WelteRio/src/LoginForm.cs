@@ -120,8 +120,15 @@ namespace WelteRio
                 // the UI thread. It runs even if the task threw.
                 Task.Run(() =>
                 {
-                    GeneralApi.GetPrivateGroup();
-                    PriroTra.protoSrc.ConfigData.GetLocalConfigData();
+                    try
+                    {
+                        GeneralApi.GetPrivateGroup();
+                        PriroTra.protoSrc.ConfigData.GetLocalConfigData();
+                    }
+                    catch (Exception ex)
+                    {
+                        GGLogger.AddMsg("login config: " + ex, "Error");
+                    }
                 }).GetAwaiter().OnCompleted(() =>
                 {
                     if (Common.mWebSocket == null)
@@ -428,6 +435,11 @@ namespace WelteRio
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // A form closed before the socket reported leaves no handler behind.
+            if (disposing && Common.mWebSocket != null)
+            {
+                Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
             }
             base.Dispose(disposing);
         }

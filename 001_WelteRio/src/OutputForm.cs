@@ -309,11 +309,11 @@ namespace WelteRio
                         int num11 = length - this.mIndicatorParams.Count;
                         foreach (IndexParam param4 in this.mIndicatorParams)
                         {
-                            IndexInfo info;
-                            // mId must parse as an int here; an empty or non-numeric id throws
-                            // FormatException. An indicator not in IndexInfoDic keeps its row but
+                            IndexInfo info = null;
+                            // An empty id, like an indicator not in IndexInfoDic, keeps its row but
                             // its data cells stay null.
-                            PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(param4.mId), out info);
+                            if (param4.mId != string.Empty)
+                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(param4.mId), out info);
                             if (info != null)
                             {
                                 int num12 = count - this.mCodeList.Count;
@@ -619,14 +619,14 @@ namespace WelteRio
         /// Builds one sheet formula from these parts in order: "=", FunctionName, "(", the local
         /// arguments from GetLocalParamList, one quoted argument per date parameter, one quoted
         /// "Name=value,..." string for all other parameters, then ")". Returns "=" alone when an
-        /// argument is null or the indicator id is not in IndexInfoDic. Example: with local
+        /// argument is null or the indicator id is empty or not in IndexInfoDic. Example: with local
         /// arguments code and index name, one date parameter, and two other parameters A and B, the
         /// result is =F("code","name","dateValue","A=1,B=2").
         /// </summary>
         private string GetFunctionParams(IndexParam indexParam, SelectionData stockData, OutputSettings outputSetting, bool bNeedDisplay = true)
         {
             string str = "=";
-            if ((indexParam != null) && (stockData != null))
+            if ((indexParam != null) && (stockData != null) && (indexParam.mId != string.Empty))
             {
                 IndexInfo info;
                 PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(indexParam.mId), out info);
@@ -778,13 +778,13 @@ namespace WelteRio
         /// <summary>
         /// Builds the header text for one indicator, one item per line joined with CRLF: the name,
         /// the unit line, and with mShowParams the time-series settings and each mParam entry known
-        /// to ParamsInfoDic. Returns "" when the indicator is unknown or nothing is selected. mId
-        /// must parse as an int.
+        /// to ParamsInfoDic. Returns "" when the indicator id is empty or unknown or nothing is
+        /// selected.
         /// </summary>
         private string GetIndicatorFillData(IndexParam indexParam, OutputSettings outputSetting)
         {
             string str = "";
-            if ((outputSetting == null) || (indexParam == null))
+            if ((outputSetting == null) || (indexParam == null) || (indexParam.mId == string.Empty))
             {
                 return str;
             }
@@ -1093,7 +1093,8 @@ namespace WelteRio
                         num8 = 1;
                     }
                     this.dataGridView.ColumnCount = num7;
-                    if (outputSetting.mShowCodeAndName)
+                    // With no columns there is nothing to show the codes in.
+                    if (outputSetting.mShowCodeAndName && num7 > 0)
                     {
                         int num9 = 0;
                         // Code and name rows are added before any header rows so that they sit on

@@ -108,7 +108,9 @@ namespace WelteRio
                         mapLabelControl.Add(paramID, label);
                         // Minimum and maximum size are both fixed to the measured text width plus
                         // a scaled 5, so the label cannot stretch with its cell.
-                        var size = label.CreateGraphics().MeasureString(label.Text, label.Font);
+                        SizeF size;
+                        using (Graphics g = label.CreateGraphics())
+                            size = g.MeasureString(label.Text, label.Font);
                         Size labelSize = label.Size;
                         labelSize.Width = (int)size.Width + DPIGeter.GetWidth(5);
                         labelSize.Height = DPIGeter.GetWidth(24);
@@ -203,11 +205,11 @@ namespace WelteRio
                 {
                     for (int i = 0; i < rowCount; i++)
                     {
-                        string paramName = valArray.GetValue(i, 0).ToString();
-                        // An empty ID becomes -1, which is expected to match no control, so that
-                        // row does nothing.
+                        string paramName = Convert.ToString(valArray.GetValue(i, 0));
+                        // An empty ID, or the null row of an empty entry, becomes -1, which is
+                        // expected to match no control, so that row does nothing.
                         int paramID = (paramName == string.Empty) ? -1 : int.Parse(paramName);
-                        SetParamValue(paramID, valArray.GetValue(i, 1).ToString());
+                        SetParamValue(paramID, Convert.ToString(valArray.GetValue(i, 1)));
                     }
                 }
             }
@@ -380,8 +382,8 @@ namespace WelteRio
             this.MaximumSize = size;
             Rectangle rect = Screen.GetWorkingArea(this); // Screen是在System.Windows.Forms程序集里的
             Point point = new Point();
-            point.X = rect.Width / 2 - this.Width / 2;
-            point.Y = rect.Height / 2 - this.Height / 2;
+            point.X = rect.X + rect.Width / 2 - this.Width / 2;
+            point.Y = rect.Y + rect.Height / 2 - this.Height / 2;
             this.Location = point;
         }
 

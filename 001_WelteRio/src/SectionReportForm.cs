@@ -72,9 +72,11 @@ namespace WelteRio
 
         public void InitConfig()
         {
-            // Resets the step but not button visibility, so call this only while the wizard is on
-            // step 0.
+            // Resets the step and the buttons to those of the code page.
             steps = 0;
+            buttonPrev.Hide();
+            buttonComplete.Hide();
+            buttonNext.Show();
 
             BaseSelectForm form = null;
             // A missing key leaves form null, which the switch treats like a disposed form and
@@ -91,7 +93,7 @@ namespace WelteRio
                         {
                             form = new StockSelectForm();
                             form.CodeListChanged += OnCodeListChanged;
-                            codeSelWndDic.Add(mReportType, form);
+                            codeSelWndDic[mReportType] = form;
                         }
                     }
                     break;                
@@ -103,7 +105,7 @@ namespace WelteRio
                         {
                             form = new StockSelectForm();
                             form.CodeListChanged += OnCodeListChanged;
-                            codeSelWndDic.Add(mReportType, form);
+                            codeSelWndDic[mReportType] = form;
                         }
                     }
                     break;
@@ -115,7 +117,7 @@ namespace WelteRio
                         {
                             form = new IndexIndustrySelectForm();
                             form.CodeListChanged += OnCodeListChanged;
-                            codeSelWndDic.Add(mReportType, form);
+                            codeSelWndDic[mReportType] = form;
                         }
                     }
                     break;
@@ -128,7 +130,7 @@ namespace WelteRio
                         {
                             form = new StockSelectForm();
                             form.CodeListChanged += OnCodeListChanged;
-                            codeSelWndDic.Add(mReportType, form);
+                            codeSelWndDic[mReportType] = form;
                         }
                     }
                     break;
@@ -140,6 +142,7 @@ namespace WelteRio
             panel.Controls.Clear();
             panel.Controls.Add(form);
             form.SetReportConfigType(mReportType);
+            OnCodeListChanged();
 
             // The indicator and output pages are shared by all report types. They are only
             // re-typed here and stay hidden until their step.
@@ -347,6 +350,16 @@ namespace WelteRio
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The cached pages outside the panel are not its children, so they go here.
+            if (disposing)
+            {
+                foreach (var page in codeSelWndDic.Values)
+                {
+                    page.Dispose();
+                }
+                mIndicatorSelForm?.Dispose();
+                mOutputForm?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -702,6 +702,7 @@ namespace WelteRio
 
         private void OnRemove(object sender, EventArgs e)
         {
+            bool removed = listViewSelected.SelectedItems.Count > 0;
             foreach (ListViewItem itme in listViewSelected.SelectedItems)
             {
                 mSelectedStockCode.Remove(itme.Name);
@@ -710,7 +711,7 @@ namespace WelteRio
             int count = listViewSelected.Items.Count;
             labelSelectedCount.Text = string.Format("(总数:{0})", count);
 
-            if (listViewSelected.Items.Count == 0)
+            if (removed)
             {
                 OnCodeListChanged();
             }

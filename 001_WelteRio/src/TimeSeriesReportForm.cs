@@ -48,6 +48,9 @@ namespace WelteRio {
 
 		public void InitConfig() {
 			steps = 0;
+			buttonPrev.Hide();
+			buttonComplete.Hide();
+			buttonNext.Show();
 
             BaseSelectForm stockForm = null;
             mCodeSelWndDic.TryGetValue(mReportType, out stockForm);
@@ -60,7 +63,7 @@ namespace WelteRio {
                     if (stockForm == null || stockForm.IsDisposed) {
                         stockForm = new StockSelectForm();
                         stockForm.CodeListChanged += OnCodeListChanged;
-                        mCodeSelWndDic.Add(mReportType, stockForm);
+                        mCodeSelWndDic[mReportType] = stockForm;
                     }
                 }
                     break;
@@ -70,7 +73,7 @@ namespace WelteRio {
                     if (stockForm == null || stockForm.IsDisposed) {
                         stockForm = new StockSelectForm();
                         stockForm.CodeListChanged += OnCodeListChanged;
-                        mCodeSelWndDic.Add(mReportType, stockForm);
+                        mCodeSelWndDic[mReportType] = stockForm;
                     }
                 }
                     break;
@@ -80,7 +83,7 @@ namespace WelteRio {
                     if (stockForm == null || stockForm.IsDisposed) {
                         stockForm = new IndexIndustrySelectForm();
                         stockForm.CodeListChanged += OnCodeListChanged;
-                        mCodeSelWndDic.Add(mReportType, stockForm);
+                        mCodeSelWndDic[mReportType] = stockForm;
                     }
                 }
                     break;
@@ -89,7 +92,7 @@ namespace WelteRio {
                     if (stockForm == null || stockForm.IsDisposed) {
                         stockForm = new StockSelectForm();
                         stockForm.CodeListChanged += OnCodeListChanged;
-                        mCodeSelWndDic.Add(mReportType, stockForm);
+                        mCodeSelWndDic[mReportType] = stockForm;
                     }
                 }
                     break;
@@ -101,6 +104,7 @@ namespace WelteRio {
 			panel.Controls.Clear();
 			panel.Controls.Add(stockForm);
 			stockForm.SetReportConfigType(mReportType);
+			OnCodeListChanged();
 
 
 			// Later pages are created once and reused while not disposed, so their settings carry

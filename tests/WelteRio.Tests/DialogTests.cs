@@ -165,6 +165,16 @@ namespace WelteRio.Tests
                 .Select(d => d.ToString("yyyy-MM-dd")).Reverse().ToArray();
             Assert.Equal(6, expected.Length);
             Assert.Equal(expected, got.Cast<object>().ToArray());
+            // Quarter ends on calendar days reach into the end date's year.
+            got = Fill(FillDataType.DateFillType, (form, _) =>
+            {
+                var page = Ui.Get<Panel>(form, "fillPanel").Controls[0];
+                Ui.Get<RadioButton>(page, "radioButtonCalendarDay").Checked = true;
+                Ui.Get<RadioButton>(page, "radioButtonQuarter").Checked = true;
+                Ui.Get<DateTimePicker>(page, "dateTimePickerStart").Value = new DateTime(2023, 12, 15);
+                Ui.Get<DateTimePicker>(page, "dateTimePickerEnd").Value = new DateTime(2024, 4, 30);
+            }, "horizontalRadioBtn", "ascRadioBtn");
+            Assert.Equal(new[] { "2023-12-15", "2023-12-31", "2024-03-31", "2024-04-30" }, got.Cast<object>().ToArray());
         }
     }
 }

@@ -144,6 +144,9 @@ namespace WelteRio.Tests
                         large[r, c] = r * 100 + c;
                 host.App.Current = host.App.Active.Cell(10, 1);
                 Assert.True(connect.InsertExcelData(large));
+                // An insert made while the chunks are still being written leaves their anchor.
+                host.App.Current = host.App.Active.Cell(3, 3);
+                Assert.True(connect.InsertExcelData(new object[,] { { "x" } }));
                 Ui.WaitFor(() => Equals(Cell(host, "BH109"), 9959), "the last chunk is written");
                 Assert.Equal(0, Cell(host, "A10"));
                 Assert.Equal(8359, Cell(host, "BH93"));

@@ -194,6 +194,13 @@ namespace WelteRio.Tests
                 Ui.Get<ListView>(page, "listViewIndustry").Items["801780"].Selected = true;
                 Click(page, "buttonAddOne");
             };
+            // A pair already chosen is skipped and the rest are added.
+            Action<Control> pairs = page =>
+            {
+                pair(page);
+                Ui.Get<ListView>(page, "listViewIndex").Items["000905"].Selected = true;
+                Click(page, "buttonAddOne");
+            };
             var march1 = new DateTime(2024, 3, 1);
             Action<Control> none = page => { };
             var got = Section(ReportConfigType.Industry_Point_Data, industries, march1, "行业板块指标/截面指标/收盘点位");
@@ -201,9 +208,11 @@ namespace WelteRio.Tests
             got = Section(ReportConfigType.Index_Point_Data, indexes, march1, "指数指标/截面指标/收盘点位");
             Assert.Equal(new[] { null, "沪深300", "中证500", "深证成指" }, Row(got, 1));
             Assert.Equal("=ZY_I_SS(\"000300\",\"close\",\"2024-03-01\")", got[2, 1]);
-            got = Section(ReportConfigType.IndexIndustry_Point_Data, pair, march1, "指数行业指标/截面指标/成分股数量");
-            Assert.Equal("=ZY_IH_SS(\"000300\",\"801780\",\"count\",\"2024-03-01\")", got[got.GetLength(0) - 1, got.GetLength(1) - 1]);
-            Assert.Equal(3.0, fx.Ask(Request((string)got[got.GetLength(0) - 1, got.GetLength(1) - 1]))[0].Display);
+            got = Section(ReportConfigType.IndexIndustry_Point_Data, pairs, march1, "指数行业指标/截面指标/成分股数量");
+            var formulas = Row(got, got.GetLength(0) - 1);
+            Assert.Contains("=ZY_IH_SS(\"000905\",\"801780\",\"count\",\"2024-03-01\")", formulas);
+            Assert.Contains("=ZY_IH_SS(\"000300\",\"801780\",\"count\",\"2024-03-01\")", formulas);
+            Assert.Equal(3.0, fx.Ask(Request("=ZY_IH_SS(\"000300\",\"801780\",\"count\",\"2024-03-01\")"))[0].Display);
             foreach (var (type, codes, indicator, formula) in new[]
             {
                 (ReportConfigType.Industry_Time_Data, industries, "行业板块指标/序列指标/收盘点位", "=ZY_H_SD(\"801780\",\"close\""),
@@ -214,6 +223,34 @@ namespace WelteRio.Tests
                 got = Series(type, codes, none, none, indicator);
                 Assert.StartsWith(formula, (string)got[got.GetLength(0) - 1, got.GetLength(1) - 1]);
             }
+        }
+
+        [Fact]
+        public void RowsMovedToTheTopKeepTheirOrderAndANewTypeStartsTheWizardOver()
+        {
+            fx.ConnectWithTables();
+            Ui.Run(() =>
+            {
+                var form = new TimeSeriesReportForm();
+                form.SetReportConfigType(ReportConfigType.Stock_Time_Data);
+                form.Show();
+                Banks(Page(form));
+                Click(form, "buttonNext");
+                Click(form, "buttonNext");
+                ChooseIndicators(Page(form), DateTime.Today, "股票指标/序列指标/收盘价", "股票指标/序列指标/成交量");
+                var selected = Ui.Get<ListView>(Page(form), "listViewSelected");
+                foreach (ListViewItem item in selected.Items)
+                    item.Selected = true;
+                Click(Page(form), "buttonMoveTop");
+                Assert.Equal(new[] { "11", "12" }, selected.Items.Cast<ListViewItem>().Select(i => i.Name.Split('-')[0]).ToArray());
+                // The ribbon hands an open wizard a new type: it is back on its code page.
+                form.SetReportConfigType(ReportConfigType.Industry_Time_Data);
+                Assert.Equal("行业选择", form.Text);
+                Assert.True(Ui.Get<Button>(form, "buttonNext").Visible);
+                Assert.False(Ui.Get<Button>(form, "buttonPrev").Visible);
+                Assert.False(Ui.Get<Button>(form, "buttonComplete").Visible);
+                form.Close();
+            });
         }
 
         [Fact]
