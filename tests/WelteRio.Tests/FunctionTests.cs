@@ -21,6 +21,27 @@ namespace WelteRio.Tests
         }
 
         [Fact]
+        public void TheIndicatorSearchWalksTheWholeTreeWhereverItIsScrolled()
+        {
+            fx.ConnectWithTables();
+            Ui.Run(() =>
+            {
+                var form = new InsertFunctionForm();
+                form.Show();
+                var select = Ui.Get<FunctionSelectForm>(form, "functionSelect");
+                var tree = Ui.Get<TreeView>(select, "treeViewIndicator");
+                tree.ExpandAll();
+                tree.TopNode = tree.Nodes[tree.Nodes.Count - 1];
+                Assert.NotSame(tree.Nodes[0], tree.TopNode);
+                Ui.Get<TextBox>(select, "textBoxSearchKeyword").Text = "收盘价";
+                Ui.Get<Button>(select, "buttonSearch").PerformClick();
+                var results = Ui.Get<ListView>(select, "listViewSearchResult");
+                Assert.Contains("1", results.Items.Cast<ListViewItem>().Select(i => i.Name));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void InsertFunctionWritesTheFormulaOfTheChosenIndicatorAndItsParameters()
         {
             fx.ConnectWithTables();
