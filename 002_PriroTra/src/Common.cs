@@ -239,10 +239,10 @@ namespace PriroTra
             var strs = param.Split('&');
             foreach (string s in strs)
             {
-                var kvs = s.Split(new[] { '=' }, 2);
+                var kvs = s.Split('=');
                 if (kvs.Count() > 1)
                 {
-                    sortDic[kvs[0]] = kvs[1];
+                    sortDic.Add(kvs[0], kvs[1]);
                 }
             }
 
@@ -286,8 +286,8 @@ namespace PriroTra
                     result += temp_c.ToString();
                 }
                 else{
-                    foreach (var b in Encoding.UTF8.GetBytes(temp_c.ToString()))
-                        result += "%" + b.ToString("X2");
+                    var encoded = Encoding.UTF8.GetBytes(temp_c.ToString());
+                    result += "%" + string.Format("{0:X000}", encoded[encoded.Count() - 1]);
                 }
             }
 
