@@ -679,10 +679,10 @@ namespace PriroTra.protoSrc
                                 GGLogger.AddMsg("AnalysisIndexInfoData range of " + id + ": " + ex.Message, "Error");
                             }
                         }
-                        // -1001 is a sentinel meaning the id is new or its order is unchanged. Any
-                        // other value is the order the id previously had, so its old slot under
-                        // the parent can be removed. For example, if the order moves from 3 to 5,
-                        // key 3 is dropped and key 5 is set.
+                        // -1001 is a sentinel meaning the id is new or its parent and order are
+                        // unchanged. Any other value is the order the id previously had, so its old
+                        // slot under its old parent can be removed. For example, if the order moves
+                        // from 3 to 5, key 3 is dropped and key 5 is set.
                         double oldOrder = -1001;
                         long oldParentId = parentId;
                         if (indexInfoDic.ContainsKey(id))
@@ -727,9 +727,11 @@ namespace PriroTra.protoSrc
                             }
                         }
 
-                        // The stale slot is looked up under the old parent id. The children of each
-                        // parent are re-sorted when the tree is assigned below.
-                        if (oldOrder != -1001 && tmpLevelDic.ContainsKey(oldParentId))
+                        // The stale slot is looked up under the old parent id, and dropped only while
+                        // it still holds this id. The children of each parent are re-sorted when the
+                        // tree is assigned below.
+                        if (oldOrder != -1001 && tmpLevelDic.ContainsKey(oldParentId)
+                            && tmpLevelDic[oldParentId].TryGetValue(oldOrder, out IndexInfo stale) && stale.Id == id)
                         {
                             tmpLevelDic[oldParentId].Remove(oldOrder);
                         }
