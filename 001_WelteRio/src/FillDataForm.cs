@@ -507,8 +507,8 @@ namespace WelteRio
                         case DateIntervalType.SeasonIntervalType:
                         {
                                 // Visits each calendar year from the start date's to the end
-                                // date's. GetDate drops the period
-                                // ends on or before the start date or after the end date.
+                                // date's. GetDate drops the period ends on or before the start
+                                // date or after the end date.
                                 while (tmp.Year <= todayDate.Year)
                                 {
                                     GetDate(ref dateList, todayDate, firstDate, new DateTime(tmp.Year, 3, 31));
