@@ -28,7 +28,7 @@ namespace PriroTra
 
 		
 		public event EventHandler<IndexValueEventArgs> ResponseIndexValueEvent;
-        public void SendResposeIndexValue(List<IndexValueResponse> resList)
+        public void SendResponseIndexValue(List<IndexValueResponse> resList)
         {
             IndexValueEventArgs evtArgs = new IndexValueEventArgs(resList);
             this.ResponseIndexValueEvent?.Invoke(this, evtArgs);
@@ -75,7 +75,7 @@ namespace PriroTra
         private readonly string mTradeDateId = "tradeDateReq";
         private readonly string mPermissionId = "permissionReq";
         private readonly string mOrganId = "organReq";
-        private readonly string mResearchernId = "researcherReq";
+        private readonly string mResearcherId = "researcherReq";
         private readonly string mNoticeId = "noticeReq";
 
 
@@ -107,7 +107,6 @@ namespace PriroTra
 
             reConTimer.Elapsed += new ElapsedEventHandler(OnTimeout);
             reConTimer.AutoReset = false;
-            int currentThreadId = Thread.CurrentThread.ManagedThreadId;
         }
 
         public bool IsConnect()
@@ -274,7 +273,6 @@ namespace PriroTra
 
         public void SendUpdateEvent(object req)
         {
-            int currentThreadId = Thread.CurrentThread.ManagedThreadId;
             SendTextMsg((PushRequest)req);
         }
 
@@ -427,13 +425,13 @@ namespace PriroTra
 		{
 			PushRequest req = new PushRequest
 			{
-				ReqId = this.mResearchernId,
+				ReqId = this.mResearcherId,
 				MsgCode = mReqResearcherCode,
-				Checksum = this.mResearchernId + DateTime.Now.ToString("yyyyMMddHHmmssffff"),
+				Checksum = this.mResearcherId + DateTime.Now.ToString("yyyyMMddHHmmssffff"),
 				Type = 1,
-				Timestamp =  PriroTra.protoSrc.ConfigData.researcherTimeStamp
+				Timestamp =  PriroTra.protoSrc.ConfigData.ResearcherTimeStamp
 			};
-			mRequestCheckSum.AddOrUpdate(this.mResearchernId, req, (k, v) => { return req; });
+			mRequestCheckSum.AddOrUpdate(this.mResearcherId, req, (k, v) => { return req; });
 			SendTextMsg(req);
 		}
 
@@ -606,19 +604,19 @@ namespace PriroTra
                 }
                 else if(indexValType == "int32")
                 {
-                    val = (double)indexValue.Ia[index] / decDivider;
+                    val = indexValue.Ia[index] / decDivider;
                 }
                 else if(indexValType == "sint32")
                 {
-                    val = (double)indexValue.Sia[index] / decDivider;
+                    val = indexValue.Sia[index] / decDivider;
                 }
                 else if(indexValType == "int64")
                 {
-                    val = (double)indexValue.La[index] / decDivider;
+                    val = indexValue.La[index] / decDivider;
                 }
                 else if(indexValType == "sint64")
                 {
-                    val = (double)indexValue.Sla[index] / decDivider;
+                    val = indexValue.Sla[index] / decDivider;
                 }
                 else if(indexValType == "float")
                 {
@@ -668,7 +666,7 @@ namespace PriroTra
 					var unCompress = Common.DecompressPraseFromStream(new MemoryStream(response.Body.ToByteArray()));
 					var indexData = IndexData.Parser.ParseFrom(unCompress);
 					var append = indexData.Append;
-					var rows = indexData.Code;
+					var status = indexData.Code;
 					int mLayout = 1, mRCMark = 1, mDateFill = 1;
 
 					if (type == 3)
@@ -707,10 +705,9 @@ namespace PriroTra
 
 					// Code is a status, not a row count. Zero means data follows, and any other
 					// value is an error code that is sent to every topic of the request.
-					if (rows == 0)
+					if (status == 0)
 					{
-						var colums = indexData.Date.Count;
-						var vals = indexData.Val.Count();
+						var columns = indexData.Date.Count;
 						var codes = indexData.SecCode.ToList();
 						var indexs = indexData.IndexId.ToList();
 						// Val is flat, in code-major then index order: with 2 codes and 3 indexes,
@@ -723,8 +720,7 @@ namespace PriroTra
 							{
 								var indexValue = indexData.Val[j];
 								j++;
-								var itemCode = code;
-								if (codeDic.ContainsKey(itemCode))
+								if (codeDic.ContainsKey(code))
 								{
 									var indexRes = new IndexValueResponse();
 
@@ -739,7 +735,6 @@ namespace PriroTra
 										if (indexValCnt > 0)
 										{
 											var indexSecCount = indexValue.SecCount.ToList();
-											var indexSecCnt = indexSecCount.Count;
 											var indexCount = this.GetIndexValCount(indexValue, indexValType);
                                             if (type == 2)
                                             {
@@ -752,17 +747,17 @@ namespace PriroTra
                                                 Array dateValArr, dateArr;
                                                 // The first date (or the last when reversed) goes
                                                 // into Display, so the value array holds one column
-                                                // fewer than the date array. With colums = 4 and
+                                                // fewer than the date array. With columns = 4 and
                                                 // layout 1, values are 3x1 and dates are 4x1.
                                                 if (mLayout == 1)
                                                 {
-                                                    dateValArr = Array.CreateInstance(typeof(object), (colums - 1), 1);
-                                                    dateArr = Array.CreateInstance(typeof(object), colums, 1);
+                                                    dateValArr = Array.CreateInstance(typeof(object), (columns - 1), 1);
+                                                    dateArr = Array.CreateInstance(typeof(object), columns, 1);
                                                 }
                                                 else
                                                 {
-                                                    dateValArr = Array.CreateInstance(typeof(object), 1, colums - 1);
-                                                    dateArr = Array.CreateInstance(typeof(object), 1, colums);
+                                                    dateValArr = Array.CreateInstance(typeof(object), 1, columns - 1);
+                                                    dateArr = Array.CreateInstance(typeof(object), 1, columns);
                                                 }
 
                                                 // k2 walks the flags and k1 walks the stored values.
@@ -771,7 +766,7 @@ namespace PriroTra
                                                 // SecCount[i-1] is the number of flag entries that
                                                 // belong between column i-1 and column i.
                                                 int k1 = 0, k2 = 0;
-                                                for (var i = 0; i < colums; i++)
+                                                for (var i = 0; i < columns; i++)
                                                 {
                                                     // Column 0 uses the starting positions, and flags
                                                     // past the end of the list leave both positions
@@ -815,7 +810,6 @@ namespace PriroTra
                                                     catch(Exception e)
                                                     {
                                                         var st = new System.Diagnostics.StackTrace();
-                                                        st.GetFrame(0).ToString();
                                                         GGLogger.AddMsg(st.GetFrame(0).ToString() + ": " + e.ToString(), "Error");
                                                     }
                                                     if(mRCMark == 1)
@@ -848,31 +842,31 @@ namespace PriroTra
                                                     else
                                                     {
                                                         // In reversed order the last column becomes Display
-                                                        // and the rest are mirrored. With colums = 4, i = 0
+                                                        // and the rest are mirrored. With columns = 4, i = 0
                                                         // writes value slot 2 and date slot 3.
                                                         if (mLayout == 1)
                                                         {
-                                                            if (i == colums - 1)
+                                                            if (i == columns - 1)
                                                             {
                                                                 indexRes.Display = outVal;
                                                             }
                                                             else
                                                             {
-                                                                dateValArr.SetValue(outVal, (colums - 2 - i), 0);
+                                                                dateValArr.SetValue(outVal, (columns - 2 - i), 0);
                                                             }
-                                                            dateArr.SetValue(outDate, colums - 1 - i, 0);
+                                                            dateArr.SetValue(outDate, columns - 1 - i, 0);
                                                         }
                                                         else
                                                         {
-                                                            if (i == colums - 1)
+                                                            if (i == columns - 1)
                                                             {
                                                                 indexRes.Display = outVal;
                                                             }
                                                             else
                                                             {
-                                                                dateValArr.SetValue(outVal, 0, (colums - 2 - i));
+                                                                dateValArr.SetValue(outVal, 0, (columns - 2 - i));
                                                             }
-                                                            dateArr.SetValue(outDate, 0, (colums - 1 - i));
+                                                            dateArr.SetValue(outDate, 0, (columns - 1 - i));
                                                         }
                                                     }
                                                 }
@@ -888,7 +882,7 @@ namespace PriroTra
 										}
                                         
 										//根据指标 给多个topicId 分发数据
-										foreach (var item in codeDic[itemCode])
+										foreach (var item in codeDic[code])
 										{
 											var tmp = new IndexValueResponse(indexRes);
 											tmp.TopicId = item;
@@ -903,7 +897,7 @@ namespace PriroTra
 					else
 					{
 						string errStr = "";
-						switch (rows)
+						switch (status)
 						{
 							case 1001:
 								errStr = "查询无数据";
@@ -932,7 +926,7 @@ namespace PriroTra
 								var indexRes = new IndexValueResponse();
 								indexRes.TopicId = val;
 								indexRes.Display = errStr;
-								indexRes.Status = rows;
+								indexRes.Status = status;
 								resList.Add(indexRes);
 							}
 						}             
@@ -954,13 +948,12 @@ namespace PriroTra
 
                     if(resList.Count > 0)
                     {
-                        this.SendResposeIndexValue(resList);
+                        this.SendResponseIndexValue(resList);
                     }              
 				}
 				catch (Exception e)
 				{
 					var st = new System.Diagnostics.StackTrace();
-					st.GetFrame(0).ToString();
 					GGLogger.AddMsg(st.GetFrame(0).ToString() + ": " + e.ToString(), "Error");
 				}
 			}
@@ -1010,7 +1003,7 @@ namespace PriroTra
 
 						PriroTra.protoSrc.ConfigData.SetOrganData(Common.ConverByteToStream(response.Body.ToByteArray()));
 					}
-					else if (response.ReqId == this.mResearchernId)
+					else if (response.ReqId == this.mResearcherId)
 					{
 						PriroTra.protoSrc.ConfigData.SetResearcherData(Common.ConverByteToStream(response.Body.ToByteArray()));
 					}
@@ -1133,7 +1126,6 @@ namespace PriroTra
 				// open.
 				SendWebSocketStatus(ConnectStatus.Unknow);
 				var st = new System.Diagnostics.StackTrace();
-                st.GetFrame(0).ToString();
 				GGLogger.AddMsg(st.GetFrame(0).ToString() + ": " + e.ToString(), "Error");
 			}
 		}

@@ -12,11 +12,11 @@ namespace PriroTra
             // Marks the class as Programmable so the spreadsheet application lists it as an
             // automation add-in.
             using (RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(GetSubKeyName(type, "Programmable")))
-            using (RegistryKey key3 = Registry.ClassesRoot.OpenSubKey(GetSubKeyName(type, "InprocServer32"), true))
+            using (RegistryKey inprocKey = Registry.ClassesRoot.OpenSubKey(GetSubKeyName(type, "InprocServer32"), true))
             {
                 // The default value of InprocServer32 is set to mscoree.dll in the system directory,
                 // the runtime loader.
-                key3.SetValue("", System.Environment.SystemDirectory + @"\mscoree.dll", RegistryValueKind.String);
+                inprocKey.SetValue("", System.Environment.SystemDirectory + @"\mscoree.dll", RegistryValueKind.String);
             }
         }
 
@@ -29,7 +29,7 @@ namespace PriroTra
         private static string GetSubKeyName(Type type, string subKeyName)
         {
             // The GUID is written in upper case inside braces, as in "CLSID\{GUID}\Programmable".
-            return string.Format(@"CLSID\{{{0}}}\{1}", type.GUID.ToString().ToUpper(), subKeyName); ; ;
+            return string.Format(@"CLSID\{{{0}}}\{1}", type.GUID.ToString().ToUpper(), subKeyName);
         }
     }
 }

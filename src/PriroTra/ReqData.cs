@@ -21,7 +21,7 @@ namespace PriroTra
         public Array ResponseDate { get; set; }
         public bool NeedRefresh { get; set; } = false;
 
-        public void SetReponseData(IndexValueResponse res)
+        public void SetResponseData(IndexValueResponse res)
         {
             Display = res.Display;
             Result = res.Res;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Excel = Microsoft.Office.Interop.Excel;
-using MelvoLia = PriroTra.GGLogger;
 using PriroTra.protoSrc;
 
 namespace PriroTra
@@ -43,8 +42,6 @@ namespace PriroTra
 
         public RequestData()
         {
-            var managedThreadId = Thread.CurrentThread.ManagedThreadId;
-
             mAllRequestData = new ConcurrentDictionary<int, ReqData>();
             mFreshData = new Dictionary<int, ReqData>();
             mSelReqData = new Dictionary<string, int>();
@@ -123,8 +120,6 @@ namespace PriroTra
                 }
             })).GetAwaiter().OnCompleted(() =>
             {
-                var managedThreadId = Thread.CurrentThread.ManagedThreadId;
-
                 // Setting Fetching before draining means a later Waiting shows that more items
                 // came in during the drain and another round is needed.
                 var nProcessState = Interlocked.Exchange(ref ReqState, (int)ProcessState.Fetching);
@@ -262,7 +257,6 @@ namespace PriroTra
 
                             if (reqDic.ContainsKey(key))
                             {
-                                string autokey = code + "@" + indexId.ToString();
                                 if (reqDic[key].ContainsKey(indexId))
                                 {
                                     if (reqDic[key][indexId].ContainsKey(code))
@@ -426,7 +420,7 @@ namespace PriroTra
             {
                 StackTrace st = new StackTrace(0);
                 String function = st.GetFrame(0).ToString();
-                MelvoLia.AddMsg(function + ": " + ex.ToString(), "Error");
+                GGLogger.AddMsg(function + ": " + ex.ToString(), "Error");
             }
         }
 
@@ -460,7 +454,7 @@ namespace PriroTra
             {
                 StackTrace st = new StackTrace(0);
                 String function = st.GetFrame(0).ToString();
-                MelvoLia.AddMsg(function + ": " + ex.ToString(), "Error");
+                GGLogger.AddMsg(function + ": " + ex.ToString(), "Error");
             }
         }
 
@@ -473,7 +467,6 @@ namespace PriroTra
                 string name = wb.Name;
                 List<ReqData> reqList = new List<ReqData>();
 
-                var wbSheetCount = wb.Worksheets.Count;
                 foreach (Excel.Worksheet xlSheet in wb.Worksheets)
                 {
                     string sheetName = string.Format("[{0}]{1}", name, xlSheet.Name);
@@ -500,7 +493,7 @@ namespace PriroTra
             {
                 StackTrace st = new StackTrace(0);
                 String function = st.GetFrame(0).ToString();
-                MelvoLia.AddMsg(function + ": " + ex.ToString(), "Error");
+                GGLogger.AddMsg(function + ": " + ex.ToString(), "Error");
             }
         }
 
@@ -527,15 +520,12 @@ namespace PriroTra
         //所有的都结束
         private void OnHandleFreshEvent(object sender, FreshEventArgs e)
         {
-            var mFreshType = e.mFreshType;
             mHandleFreshEvent(this, e);
         }
 
         private void OnHandleResponseIndexValue(object sender, IndexValueEventArgs e)
         {
             //插入处理
-            var managedThreadId = Thread.CurrentThread.ManagedThreadId;
-
             // Responses use the same Init/Waiting/Fetching handshake as requests, but with their
             // own state field FreshState.
             foreach (var item in e.Res)
@@ -545,21 +535,17 @@ namespace PriroTra
             var nProcessState = Interlocked.Exchange(ref FreshState, (int)ProcessState.Waiting);
             if (nProcessState == (int)ProcessState.Init)
             {
-                StratThreadDealData(null);
+                StartThreadDealData(null);
             }
         }
 
-        private void StratThreadDealData(List<IndexValueResponse> indexValueList)
+        private void StartThreadDealData(List<IndexValueResponse> indexValueList)
         {
-            var managedThreadId = Thread.CurrentThread.ManagedThreadId;
-
             Task.Run(new Action(() =>
             {
                 InsertResIndexValue(indexValueList);
             })).GetAwaiter().OnCompleted(() =>
             {
-                var threadId = Thread.CurrentThread.ManagedThreadId;
-
                 //还有数据继续执行
                 //再次判断队列数据
                 var nProcessState = Interlocked.Exchange(ref FreshState, (int)ProcessState.Fetching);
@@ -574,12 +560,12 @@ namespace PriroTra
                         ResQueue.TryDequeue(out var item);
                         pendingList.Add(item);
                     }
-                    StratThreadDealData(pendingList);
+                    StartThreadDealData(pendingList);
                 }
                 else if (Interlocked.CompareExchange(ref FreshState, (int)ProcessState.Init, (int)ProcessState.Fetching) != (int)ProcessState.Fetching)
                 {
                     // Waiting was set after the Fetching exchange: another round takes it.
-                    StratThreadDealData(new List<IndexValueResponse>());
+                    StartThreadDealData(new List<IndexValueResponse>());
                 }
                 else
                 {
@@ -599,7 +585,7 @@ namespace PriroTra
                     // Responses for topic ids that were removed in the meantime are dropped.
                     if (mAllRequestData.TryGetValue(item.TopicId, out ReqData reqData))
                     {
-                        reqData.SetReponseData(item);
+                        reqData.SetResponseData(item);
                         lock (mLock)
                         {
                             mInsertDataList.Add(reqData);

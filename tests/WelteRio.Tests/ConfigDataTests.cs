@@ -198,7 +198,7 @@ namespace WelteRio.Tests
 
             // Every table was saved; reloading with cleared timestamps reads the files back.
             ConfigData.ParamsTimeStamp = 0; ConfigData.BelongCodeTimeStamp = 0; ConfigData.DateInfoTimeStamp = 0;
-            ConfigData.OrganTimeStamp = 0; ConfigData.researcherTimeStamp = 0;
+            ConfigData.OrganTimeStamp = 0; ConfigData.ResearcherTimeStamp = 0;
             ConfigData.GetLocalConfigData();
             Assert.Equal(new[] { 115 }, ConfigData.ParamsInfoDic.Keys.ToArray());
             Assert.Equal(2, ConfigData.GetBelongsCodes("000300").Count);

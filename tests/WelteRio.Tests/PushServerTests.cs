@@ -47,7 +47,7 @@ namespace WelteRio.Tests
             Assert.Equal(50, ConfigData.PermissionInfo.MaxSingleCodes);
             long ts = fx.Server.Data.Timestamp;
             ServerFixture.WaitFor(() => new[] { ConfigData.IndexLevelTimestamp, ConfigData.IndexInfoTimestamp, ConfigData.StockInfoTimestamp, ConfigData.BelongCodeTimeStamp,
-                ConfigData.DateInfoTimeStamp, ConfigData.ParamsTimeStamp, ConfigData.OrganTimeStamp, ConfigData.researcherTimeStamp }.All(t => t == ts), "tables loaded");
+                ConfigData.DateInfoTimeStamp, ConfigData.ParamsTimeStamp, ConfigData.OrganTimeStamp, ConfigData.ResearcherTimeStamp }.All(t => t == ts), "tables loaded");
             Assert.Equal("浦发银行", ConfigData.StockInfoDic[101]["600000"].Name);
             Assert.False(ConfigData.StockInfoDic[101].ContainsKey("600087"));
             Assert.Equal(3, ConfigData.GetBelongsCodes("801780").Count);

@@ -48,7 +48,7 @@ namespace WelteRio.Tests
             string msg = "";
             Assert.True(GeneralApi.LoginServer(account, password, ref msg), msg);
             ConfigData.IndexLevelTimestamp = ConfigData.IndexInfoTimestamp = ConfigData.StockInfoTimestamp = ConfigData.BelongCodeTimeStamp = 0;
-            ConfigData.DateInfoTimeStamp = ConfigData.ParamsTimeStamp = ConfigData.OrganTimeStamp = ConfigData.researcherTimeStamp = 0;
+            ConfigData.DateInfoTimeStamp = ConfigData.ParamsTimeStamp = ConfigData.OrganTimeStamp = ConfigData.ResearcherTimeStamp = 0;
             Common.mWebSocket.CloseConnect();
             var statuses = new BlockingCollection<ConnectStatus>();
             Common.mWebSocket = new GGWebSocket();
@@ -72,7 +72,7 @@ namespace WelteRio.Tests
         {
             Assert.Equal(ConnectStatus.Success, Connect("demo", "demo123"));
             WaitFor(() => new[] { ConfigData.IndexLevelTimestamp, ConfigData.IndexInfoTimestamp, ConfigData.StockInfoTimestamp, ConfigData.BelongCodeTimeStamp,
-                ConfigData.DateInfoTimeStamp, ConfigData.ParamsTimeStamp, ConfigData.OrganTimeStamp, ConfigData.researcherTimeStamp }.All(t => t == Server.Data.Timestamp), "tables loaded");
+                ConfigData.DateInfoTimeStamp, ConfigData.ParamsTimeStamp, ConfigData.OrganTimeStamp, ConfigData.ResearcherTimeStamp }.All(t => t == Server.Data.Timestamp), "tables loaded");
         }
 
         /// <summary>

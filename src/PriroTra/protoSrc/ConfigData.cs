@@ -122,7 +122,7 @@ namespace PriroTra.protoSrc
         /// byte. An incremental one is not a complete picture, so the whole merged cache is saved
         /// instead, marked IsFull = 1. That way the file on disk always reloads as a full set.
         /// </summary>
-        private static void SaveLocalIndecLevelData(int isFull ,Stream stream)
+        private static void SaveLocalIndexLevelData(int isFull ,Stream stream)
         {
             if (isFull == 1)
             {
@@ -322,7 +322,7 @@ namespace PriroTra.protoSrc
                     {
                         // gatherType decides whether the raw payload is copied or the merged state
                         // is re-serialized.
-                        SaveLocalIndecLevelData(gatherType,stream);
+                        SaveLocalIndexLevelData(gatherType,stream);
                     }
                 }
                 return;
@@ -945,7 +945,7 @@ namespace PriroTra.protoSrc
             stockInfoLock.EnterReadLock();
             try
             {
-                stockInfoDic.TryGetValue(101, out dic);
+                stockInfoDic.TryGetValue((int)KeySpiritType.StockCode, out dic);
                 if(dic!=null)
                 {
                     dic.TryGetValue(code, out res);
@@ -2002,7 +2002,7 @@ namespace PriroTra.protoSrc
         /// </summary>
         private static Dictionary<int, Dictionary<int, ResearcherInfo>> researcherInfoDic = new Dictionary<int, Dictionary<int, ResearcherInfo>>();
         private static ReaderWriterLockSlim researcherLock = new ReaderWriterLockSlim();
-        public static long researcherTimeStamp { get; set; } = 0;
+        public static long ResearcherTimeStamp { get; set; } = 0;
         public static Dictionary<int, Dictionary<int, ResearcherInfo>> ResearcherInfoDic
         {
             get
@@ -2024,7 +2024,7 @@ namespace PriroTra.protoSrc
             researcherLock.EnterWriteLock();
             try
             {
-                AnalysisReserachernData(stream, false);
+                AnalysisResearcherData(stream, false);
             }
             finally
             {
@@ -2048,7 +2048,7 @@ namespace PriroTra.protoSrc
                 {
                     var researcherInfoPb = new AuthorInfo();
                     researcherInfoPb.IsFull = 1;
-                    researcherInfoPb.Timestamp = ConfigData.researcherTimeStamp;
+                    researcherInfoPb.Timestamp = ConfigData.ResearcherTimeStamp;
                     foreach (var ei in ConfigData.researcherInfoDic)
                     {
                         foreach (var ej in ei.Value)
@@ -2083,14 +2083,14 @@ namespace PriroTra.protoSrc
             researcherLock.EnterWriteLock();
             try
             {
-                if (ConfigData.researcherTimeStamp == 0)
+                if (ConfigData.ResearcherTimeStamp == 0)
                 {
                     var gatherConfigFile = Common.GetDataDirPath() + "\\ResearcherInfo.data";
                     if (File.Exists(gatherConfigFile))
                     {
                         using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
                         {
-                            AnalysisReserachernData(fileStream, true);
+                            AnalysisResearcherData(fileStream, true);
 
                         }
                     }
@@ -2105,7 +2105,7 @@ namespace PriroTra.protoSrc
         /// Same merge rules as institutions. A full payload with a nonzero timestamp clears the
         /// cache and resets the timestamp so that it always reapplies.
         /// </summary>
-        private static void AnalysisReserachernData(Stream stream, bool isFromLocal)
+        private static void AnalysisResearcherData(Stream stream, bool isFromLocal)
         {
             try
             {
@@ -2115,10 +2115,10 @@ namespace PriroTra.protoSrc
                 if (AuthorInfoData.IsFull == 1 && AuthorInfoData.Timestamp != 0) //相当于全量更新
                 {
                     researcherInfoDic.Clear();
-                    ConfigData.researcherTimeStamp = 0;
+                    ConfigData.ResearcherTimeStamp = 0;
                 }
 
-                if (ConfigData.researcherTimeStamp != AuthorInfoData.Timestamp && AuthorInfoData.Timestamp != 0)
+                if (ConfigData.ResearcherTimeStamp != AuthorInfoData.Timestamp && AuthorInfoData.Timestamp != 0)
                 {
                     for (int i = 0; i < count; i++)
                     {
@@ -2154,7 +2154,7 @@ namespace PriroTra.protoSrc
 
 
                     }
-                    ConfigData.researcherTimeStamp = AuthorInfoData.Timestamp;
+                    ConfigData.ResearcherTimeStamp = AuthorInfoData.Timestamp;
                     if (isFromLocal == false)
                     {
                         SaveResearcherInfoData(AuthorInfoData.IsFull, stream);

@@ -18,14 +18,14 @@ namespace Dallerel.Protobuf.ExcelAddIn.Person
         /// </summary>
         public void SetData()
         {
-            AddressBook Values = new AddressBook();
-            Values.Person.Add(PersonInfo("zhangsan", 20, "男"));
-            Values.Person.Add(PersonInfo("lisi", 20, "女"));
-            Values.Person.Add(PersonInfo("周五", 11, "男"));
+            AddressBook addressBook = new AddressBook();
+            addressBook.Person.Add(PersonInfo("zhangsan", 20, "男"));
+            addressBook.Person.Add(PersonInfo("lisi", 20, "女"));
+            addressBook.Person.Add(PersonInfo("周五", 11, "男"));
 
             using (MemoryStream ms = new MemoryStream())
             {
-                Values.WriteTo(ms);
+                addressBook.WriteTo(ms);
 
                 //获取程序集所在目录
                 string exefile = Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName;
@@ -48,7 +48,7 @@ namespace Dallerel.Protobuf.ExcelAddIn.Person
             string exefile = Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName;
             string remfile = exefile + "\\person.data";
             // File.OpenRead throws if SetData has not yet created the file.
-            return AddressBook.Parser.ParseFrom(DecompressPrase(remfile));
+            return AddressBook.Parser.ParseFrom(DecompressParse(remfile));
         }
 
         private Person PersonInfo(string name, int age, string sex)
@@ -84,7 +84,7 @@ namespace Dallerel.Protobuf.ExcelAddIn.Person
         /// 解压并反序列化
         /// </summary>
         /// <param name="filePath">文件路径</param>
-        private MemoryStream DecompressPrase(string filePath)
+        private MemoryStream DecompressParse(string filePath)
         {
             MemoryStream ms = new MemoryStream();
             using (FileStream fs = File.OpenRead(filePath))
