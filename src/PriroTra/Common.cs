@@ -133,12 +133,12 @@ namespace PriroTra
 
         public static string GetConfigDirPath()
         {
-            string logPath = RootPath + "\\..\\config\\";
-            if (!Directory.Exists(logPath))
+            string configDir = RootPath + "\\..\\config\\";
+            if (!Directory.Exists(configDir))
             {
-                Directory.CreateDirectory(logPath);
+                Directory.CreateDirectory(configDir);
             }
-            return logPath;
+            return configDir;
         }
 
 
@@ -203,7 +203,7 @@ namespace PriroTra
                     }
                     return true;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     return false;
                 }
@@ -211,7 +211,7 @@ namespace PriroTra
 
         }
 
-        public static string GetStingFromOATime(string strTime)
+        public static string GetStringFromOATime(string strTime)
         {
             double res = 0.0;
             try
@@ -330,12 +330,12 @@ namespace PriroTra
             return SHA1_Encrypt(GetStringMd5Code(passWd).ToLower()).ToLower();
         }
 
-        public static Stream ConverByteToStream(byte[] bytes)  
+        public static Stream ConvertByteToStream(byte[] bytes)  
         {  
             return new MemoryStream(bytes);  
         }
 
-        public static MemoryStream DecompressPraseFromStream(Stream stream)
+        public static MemoryStream DecompressParseFromStream(Stream stream)
         {
             MemoryStream mem = new MemoryStream();
             using (GZipStream decompressionStream = new GZipStream(stream, CompressionMode.Decompress,true))
@@ -408,7 +408,6 @@ namespace PriroTra
             catch (Exception e)
             {
                 StackTrace stackTrace = new StackTrace();
-                stackTrace.GetFrame(0).ToString();
                 GGLogger.AddMsg(stackTrace.GetFrame(0).ToString() + ": " + e.ToString(), "Error");
             }
             return "";
@@ -429,7 +428,7 @@ namespace PriroTra
 
         }
 
-        public static bool CheckUpate(string ver)
+        public static bool CheckUpdate(string ver)
         {
             if(!String.IsNullOrWhiteSpace(ver))
             {

@@ -8,11 +8,11 @@ namespace PriroTra
         public int IsTradingDay { get; set; }
         public string Exchange { get; set; }
 
-        public DateInfo(int date, int isTradingDay, string e) 
+        public DateInfo(int date, int isTradingDay, string exchange) 
         {
             Date = date;
             IsTradingDay = isTradingDay;
-            Exchange = e;
+            Exchange = exchange;
         }
 
         public override bool Equals(object obj)
@@ -22,7 +22,7 @@ namespace PriroTra
                 return false;
             }
             DateInfo p = obj as DateInfo;
-            if ((System.Object)p == null)
+            if (p == null)
             {
                 return false;
             }
@@ -31,7 +31,7 @@ namespace PriroTra
 
         public bool Equals(DateInfo other)
         {
-            return (System.Object)other != null && Date == other.Date;
+            return other != null && Date == other.Date;
         }
 
         public override int GetHashCode()

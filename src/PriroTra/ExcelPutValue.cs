@@ -10,11 +10,11 @@ namespace PriroTra
 
         public int Offset { get; set; }
 
-        public ExcelPutValue(Array a ,bool isRow, int o)
+        public ExcelPutValue(Array array, bool isRow, int offset)
         {
-            Array = a;
+            Array = array;
             IsRow = isRow;
-            Offset = o;
+            Offset = offset;
         }
 
     }

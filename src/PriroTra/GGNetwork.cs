@@ -16,7 +16,7 @@ namespace PriroTra
             var client = new WebClient { Encoding = Encoding.UTF8 };
             if (Common.mProxySettings.HasProxy() && Common.mProxySettings.UseProxy)
             {
-                var proxy = new WebProxy(Common.mProxySettings.ProxyAdress, Common.mProxySettings.ProxyPort);
+                var proxy = new WebProxy(Common.mProxySettings.ProxyAddress, Common.mProxySettings.ProxyPort);
                 if (!string.IsNullOrEmpty(Common.mProxySettings.ProxyUserName))
                 {
                     proxy.Credentials = new NetworkCredential(Common.mProxySettings.ProxyUserName, Common.mProxySettings.ProxyPasswd);

@@ -34,10 +34,10 @@ namespace PriroTra
             this.ResponseIndexValueEvent?.Invoke(this, evtArgs);
         }
 
-        public event EventHandler<WbsocketConnectEventArgs> WebsocketStatusEvent;
+        public event EventHandler<WebsocketConnectEventArgs> WebsocketStatusEvent;
         public void SendWebSocketStatus(ConnectStatus s, string msg = "")
         {
-			WbsocketConnectEventArgs evtArgs = new WbsocketConnectEventArgs(s, msg);
+			WebsocketConnectEventArgs evtArgs = new WebsocketConnectEventArgs(s, msg);
             this.WebsocketStatusEvent?.Invoke(this, evtArgs);
         }
 
@@ -156,7 +156,7 @@ namespace PriroTra
 
 				if (Common.mProxySettings.HasProxy() && Common.mProxySettings.UseProxy == true)
 				{
-					var uri = new UriBuilder("http", Common.mProxySettings.ProxyAdress, Common.mProxySettings.ProxyPort);
+					var uri = new UriBuilder("http", Common.mProxySettings.ProxyAddress, Common.mProxySettings.ProxyPort);
 					var urlStr = uri.ToString();
 					
 					ws.SetProxy(urlStr, Common.mProxySettings.ProxyUserName, Common.mProxySettings.ProxyPasswd);
@@ -663,7 +663,7 @@ namespace PriroTra
 			{
 				try
 				{
-					var unCompress = Common.DecompressPraseFromStream(new MemoryStream(response.Body.ToByteArray()));
+					var unCompress = Common.DecompressParseFromStream(new MemoryStream(response.Body.ToByteArray()));
 					var indexData = IndexData.Parser.ParseFrom(unCompress);
 					var append = indexData.Append;
 					var status = indexData.Code;
@@ -976,36 +976,36 @@ namespace PriroTra
                 {
                     if (response.ReqId == this.mIndexLevelId)
                     {
-						PriroTra.protoSrc.ConfigData.SetIndexLevelData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetIndexLevelData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
                     else if (response.ReqId == this.mIndexInfoId)
                     {
-						PriroTra.protoSrc.ConfigData.SetIndexInfoData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetIndexInfoData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
                     else if (response.ReqId == this.mStockCodeId)
                     {
-						PriroTra.protoSrc.ConfigData.SetStockInfoData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetStockInfoData(Common.ConvertByteToStream(response.Body.ToByteArray()));
                     }
                     else if (response.ReqId == this.mBelongCodeId)
                     {
-						PriroTra.protoSrc.ConfigData.SetBelongCodeData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetBelongCodeData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
                     else if (response.ReqId == this.mTradeDateId)
 					{
-						PriroTra.protoSrc.ConfigData.SetDateInfoData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetDateInfoData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
                     else if (response.ReqId == this.mParamsId)
                     {
-						PriroTra.protoSrc.ConfigData.SetParamsInfoData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetParamsInfoData(Common.ConvertByteToStream(response.Body.ToByteArray()));
                     }
                     else if(response.ReqId == this.mOrganId)
                     {
 
-						PriroTra.protoSrc.ConfigData.SetOrganData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetOrganData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
 					else if (response.ReqId == this.mResearcherId)
 					{
-						PriroTra.protoSrc.ConfigData.SetResearcherData(Common.ConverByteToStream(response.Body.ToByteArray()));
+						PriroTra.protoSrc.ConfigData.SetResearcherData(Common.ConvertByteToStream(response.Body.ToByteArray()));
 					}
                     else
                     {
@@ -1032,7 +1032,7 @@ namespace PriroTra
         {
             try
             {
-                var unCompress = Common.DecompressPraseFromStream(new MemoryStream(response.Body.ToByteArray()));
+                var unCompress = Common.DecompressParseFromStream(new MemoryStream(response.Body.ToByteArray()));
                 var notice = Notice.Parser.ParseFrom(unCompress);
                 var noticeCode = notice.Code;
                 switch(noticeCode)

@@ -10,8 +10,7 @@ namespace PriroTra
     {
         public static bool LoginServer(string accountName, string passwd, ref string errorMsg)
         {
-            string paramStr = "";
-            paramStr = $"login_name={accountName}&password={EnCodePassWd(passwd)}&application=134&is_encrypt=true";
+            string paramStr = $"login_name={accountName}&password={EnCodePassWd(passwd)}&application=134&is_encrypt=true";
             string apiName = "v1/ft_account_login/login_by_password";
             string result = net.HttpGet(apiName, paramStr);
             if (!string.IsNullOrEmpty(result))

@@ -26,7 +26,7 @@ namespace PriroTra
             }
 
             IndexSearchRes p = obj as IndexSearchRes;
-            if ((System.Object)p == null)
+            if (p == null)
             {
                 return false;
             }

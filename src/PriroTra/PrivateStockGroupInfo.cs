@@ -11,9 +11,9 @@ namespace PriroTra
         public int GroupId { get; set; }= -1;
         public string GroupName { get; set; } = "";
 
-        public PrivateStockGroupInfo(List<string> c,int id,string name)
+        public PrivateStockGroupInfo(List<string> codes, int id, string name)
         {
-            Codes = c;
+            Codes = codes;
             GroupId = id;
             GroupName = name;
         }

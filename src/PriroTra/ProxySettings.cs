@@ -6,14 +6,14 @@ namespace PriroTra
     public class ProxySettings
     {
         public bool UseProxy { get; set; } = false;
-        public string ProxyAdress { get; set; } = "";
+        public string ProxyAddress { get; set; } = "";
         public int ProxyPort { get; set; } = 0;
         public string ProxyUserName { get; set; } = "";
         public string ProxyPasswd { get; set; } = "";
 
         public void Init(string address, int port, string userName, string passwd)
         {
-            ProxyAdress = address;
+            ProxyAddress = address;
             ProxyPort = port;
             ProxyUserName = userName;
             ProxyPasswd = passwd;
@@ -21,7 +21,7 @@ namespace PriroTra
 
         public bool HasProxy()
         {
-            return !string.IsNullOrEmpty(ProxyAdress) && ProxyPort > 0;
+            return !string.IsNullOrEmpty(ProxyAddress) && ProxyPort > 0;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace PriroTra
             }
 
             StockCodeInfo p = obj as StockCodeInfo;
-            if((System.Object)p == null)
+            if(p == null)
             {
                 return false;
             }

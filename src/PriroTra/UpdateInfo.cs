@@ -12,12 +12,12 @@ namespace PriroTra
         public string Content { get; set; }
         public string Md5 { get; set; }
 
-        public UpdateInfo(string v, string a, string c, string m)
+        public UpdateInfo(string version, string address, string content, string md5)
         {
-            Version = v;
-            Address = a;
-            Content = c;
-            Md5 = m;
+            Version = version;
+            Address = address;
+            Content = content;
+            Md5 = md5;
         }
         public UpdateInfo()
         {

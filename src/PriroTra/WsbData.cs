@@ -6,15 +6,15 @@ namespace PriroTra
     #region =====wsb=======
 
     ///连接状态
-    public class WbsocketConnectEventArgs : EventArgs
+    public class WebsocketConnectEventArgs : EventArgs
     {
         public ConnectStatus Status { get; set; }
         public string Msg = "";
 
-        public WbsocketConnectEventArgs(ConnectStatus s, string str)
+        public WebsocketConnectEventArgs(ConnectStatus status, string msg)
         {
-            Status = s;
-            Msg = str;
+            Status = status;
+            Msg = msg;
         }
 
     }

@@ -647,7 +647,7 @@ namespace WelteRio
                 }
                 else
                 {
-                    if (Common.CheckUpate(Common.AddInUpdateInfo.Version))
+                    if (Common.CheckUpdate(Common.AddInUpdateInfo.Version))
                     {
                         UpdateTipWnd updateTipWnd = new UpdateTipWnd();
                         updateTipWnd.ShowDialog();
@@ -941,7 +941,7 @@ namespace WelteRio
         /// </summary>
         public void OnCheckUpdateClick(IRibbonControl control)
         {
-            if (Common.CheckUpate(Common.AddInUpdateInfo.Version))
+            if (Common.CheckUpdate(Common.AddInUpdateInfo.Version))
             {
                 UpdateTipWnd updateTipWnd = new UpdateTipWnd();
                 updateTipWnd.ShowDialog();
@@ -1044,7 +1044,7 @@ namespace WelteRio
                 // available.
                 case ConnectStatus.CLIENT_REFLUSH:
                     {
-                        if (Common.CheckUpate(Common.AddInUpdateInfo.Version))
+                        if (Common.CheckUpdate(Common.AddInUpdateInfo.Version))
                         {
                             UpdateTipWnd updateTipWnd = new UpdateTipWnd();
                             updateTipWnd.ShowDialog();
@@ -1067,7 +1067,7 @@ namespace WelteRio
         /// <summary>
         /// 处理websocket状态回调
         /// </summary>
-        private void OnHandleWesocketStatus(object sender, WbsocketConnectEventArgs e)
+        private void OnHandleWesocketStatus(object sender, WebsocketConnectEventArgs e)
         {
             Common.mExcelContext.Send(SetInfoTips, e.Status);
         }

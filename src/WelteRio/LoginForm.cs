@@ -361,7 +361,7 @@ namespace WelteRio
                     break;
             }
         }
-        private void OnHandleWesocketStatus(object sender, WbsocketConnectEventArgs e)
+        private void OnHandleWesocketStatus(object sender, WebsocketConnectEventArgs e)
         {
             // Send waits until SetInfoTips has finished, so the socket's thread blocks while the
             // controls are updated.

@@ -16,16 +16,16 @@ namespace WelteRio.Tests
     public class CommonTests
     {
         [Fact]
-        public void CheckUpateComparesEachPartOfTheVersion()
+        public void CheckUpdateComparesEachPartOfTheVersion()
         {
             // Common.ExcelVer is 4.0.13.
-            Assert.True(Common.CheckUpate("5.0.0"));
-            Assert.True(Common.CheckUpate("4.1.0"));
-            Assert.True(Common.CheckUpate("4.0.14"));
-            Assert.False(Common.CheckUpate("4.0.13"));
-            Assert.False(Common.CheckUpate("4.0.9"));
-            Assert.False(Common.CheckUpate("3.9.99"));
-            Assert.False(Common.CheckUpate("4.0"));
+            Assert.True(Common.CheckUpdate("5.0.0"));
+            Assert.True(Common.CheckUpdate("4.1.0"));
+            Assert.True(Common.CheckUpdate("4.0.14"));
+            Assert.False(Common.CheckUpdate("4.0.13"));
+            Assert.False(Common.CheckUpdate("4.0.9"));
+            Assert.False(Common.CheckUpdate("3.9.99"));
+            Assert.False(Common.CheckUpdate("4.0"));
         }
             [Fact]
         public void CheckOutOfPermissionRangeChecksCodesIndicatorsAndDataSize()

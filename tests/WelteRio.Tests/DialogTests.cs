@@ -37,7 +37,7 @@ namespace WelteRio.Tests
             {
                 var form = new LoginForm();
                 // A saved proxy is in force as soon as the dialog has read it.
-                Assert.Equal("127.0.0.2", Common.mProxySettings.ProxyAdress);
+                Assert.Equal("127.0.0.2", Common.mProxySettings.ProxyAddress);
                 IniConfig.WriteIniData("main", "ProxyAddress", null);
                 Common.mProxySettings.Init("", 0, "", "");
                 form.Show();

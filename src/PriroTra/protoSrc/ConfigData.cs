@@ -225,7 +225,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 Category indexLevel = Category.Parser.ParseFrom(uncompressData);
                 var count = indexLevel.Id.Count;
 
@@ -604,7 +604,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 Index indexInfo = Index.Parser.ParseFrom(uncompressData);
                 // As in the other loaders, a full payload clears the cache only when it passes this
                 // timestamp check. An ignored payload therefore leaves the cache untouched.
@@ -1056,7 +1056,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 SecurityInfo securityInfo = SecurityInfo.Parser.ParseFrom(uncompressData);
                 var count = securityInfo.SecCode.Count;
                 var updateType = securityInfo.IsFull;
@@ -1285,7 +1285,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 Constituent belongCode = Constituent.Parser.ParseFrom(uncompressData);
                 var count = belongCode.SecCode.Count;
                 var gatherType = belongCode.IsFull;
@@ -1489,7 +1489,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 TradingDay tradingDay = TradingDay.Parser.ParseFrom(uncompressData);
 
                 if (tradingDay.IsFull == 1 && DateInfoTimeStamp != tradingDay.Timestamp && tradingDay.Timestamp != 0)
@@ -1710,7 +1710,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 Params para = Params.Parser.ParseFrom(uncompressData);
                 var count = para.Id.Count;
                 if (para.IsFull == 1 && ConfigData.ParamsTimeStamp != para.Timestamp && para.Timestamp != 0)
@@ -1928,7 +1928,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 OrganInfo organData = OrganInfo.Parser.ParseFrom(uncompressData);
                 var count = organData.OrganId.Count;
                 // A full payload with a nonzero timestamp resets the stored timestamp to 0. This
@@ -2109,7 +2109,7 @@ namespace PriroTra.protoSrc
         {
             try
             {
-                var uncompressData = Common.DecompressPraseFromStream(stream);
+                var uncompressData = Common.DecompressParseFromStream(stream);
                 AuthorInfo AuthorInfoData = AuthorInfo.Parser.ParseFrom(uncompressData);
                 var count = AuthorInfoData.AuthorId.Count;
                 if (AuthorInfoData.IsFull == 1 && AuthorInfoData.Timestamp != 0) //相当于全量更新

@@ -15,9 +15,9 @@ namespace PriroTra
         public string Code2 { get; set; } = "";
         public string Name2 { get; set; }
 
-        public SelectionData(string c)
+        public SelectionData(string code)
         {
-            Code = c;
+            Code = code;
         }
 
         public SelectionData()
@@ -33,7 +33,7 @@ namespace PriroTra
             }
 
             SelectionData p = obj as SelectionData;
-            if ((System.Object)p == null)
+            if (p == null)
             {
                 return false;
             }
