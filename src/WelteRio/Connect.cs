@@ -66,8 +66,6 @@ namespace WelteRio
             RegOpenEvent();
 
             PriroTra.Common.mApplication = mApplicationObject;
-            string modulePath = Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName;
-
             PriroTra.GGLogger.InitLogger();
         }
 
@@ -552,11 +550,8 @@ namespace WelteRio
         /// </summary>
         bool RangePutValue(Array array, int offset, bool isRow)
         {
-            var ScreenUpdating = mApplicationObject.ScreenUpdating;
             if (Common.mApplication != null && Common.mApplication.Ready)
             {
-                int rows = array.GetUpperBound(0);
-                int columns = array.GetUpperBound(1);
                 if (isRow)
                 {
                     mRange.

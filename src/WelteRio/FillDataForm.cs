@@ -461,10 +461,10 @@ namespace WelteRio
                                 tmp = tmp.AddDays(1);
                                 while (tmp < todayDate)
                                 {
-                                    // DayOfWeek 0 is Sunday, so the weekly calendar series lists
-                                    // the Sundays strictly between the start and end dates. The
-                                    // trading series below uses Fridays instead.
-                                    if ((int)tmp.DayOfWeek == 0)
+                                    // The weekly calendar series lists the Sundays strictly
+                                    // between the start and end dates. The trading series below
+                                    // uses Fridays instead.
+                                    if (tmp.DayOfWeek == System.DayOfWeek.Sunday)
                                     {
                                         var tmpDate = tmp.ToString("yyyyMMdd");
                                         if (!dateList.Contains(tmpDate))
@@ -633,11 +633,11 @@ namespace WelteRio
                                                 // A Friday that is not a trading day falls back to
                                                 // the first earlier trading day. The walk goes back
                                                 // through Thursday and stops once Sunday has been
-                                                // checked (DayOfWeek 0 ends the loop) or firstDate
+                                                // checked (Sunday ends the loop) or firstDate
                                                 // is reached.
                                                 var tmpDateCopy = tmp;
                                                 var tmpIndex = System.DayOfWeek.Friday;
-                                                while (tmpIndex > 0)
+                                                while (tmpIndex > System.DayOfWeek.Sunday)
                                                 {
                                                     tmpDateCopy = tmpDateCopy.AddDays(-1);
                                                     var tmpDateStr2 = tmpDateCopy.ToString("yyyyMMdd");

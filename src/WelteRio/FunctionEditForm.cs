@@ -98,7 +98,7 @@ namespace WelteRio
                 tableLayoutPanel.RowStyles.Clear();
                 for (int j = 0; j < tableLayoutPanel.RowCount; j++)
                 {
-                    tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, DPIGeter.GetHeightF(24)));
+                    tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, DPIGetter.GetHeightF(24)));
                 }
 
                 int nLabelWidth = 0;
@@ -148,7 +148,7 @@ namespace WelteRio
                             paramLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                             paramLabel.Text = paramsInfo.Name;
                             paramLabel.TextAlign = ContentAlignment.MiddleLeft;
-                            paramLabel.Margin = new System.Windows.Forms.Padding(DPIGeter.GetWidth(2), 0, 0, 0);
+                            paramLabel.Margin = new System.Windows.Forms.Padding(DPIGetter.GetWidth(2), 0, 0, 0);
                             paramLabel.AutoSize = false;
                             mapLabelControl.Add(paramId, paramLabel);
 
@@ -159,8 +159,8 @@ namespace WelteRio
                             using (Graphics g = paramLabel.CreateGraphics())
                                 sizeF = g.MeasureString(paramLabel.Text, paramLabel.Font);
                             Size sz = paramLabel.Size;
-                            sz.Width = (int)sizeF.Width + DPIGeter.GetWidth(10);
-                            sz.Height = DPIGeter.GetWidth(24);
+                            sz.Width = (int)sizeF.Width + DPIGetter.GetWidth(10);
+                            sz.Height = DPIGetter.GetWidth(24);
                             paramLabel.MinimumSize = sz;
                             paramLabel.MaximumSize = sz;
                         }
@@ -178,8 +178,8 @@ namespace WelteRio
                                         dateTimePicker.Format = DateTimePickerFormat.Custom;                                        
                                         dateTimePicker.CustomFormat = "yyyy-MM-dd";
                                         dateTimePicker.ValueChanged += OnDateTimeChanged;
-                                        dateTimePicker.Height = DPIGeter.GetWidth(24);
-                                        valueControl = dateTimePicker as Control;
+                                        dateTimePicker.Height = DPIGetter.GetWidth(24);
+                                        valueControl = dateTimePicker;
                                         mapValueControl.Add(paramId, valueControl);                                        
                                     }
                                 }
@@ -190,7 +190,7 @@ namespace WelteRio
                                     TextBox textBox = new TextBox();
                                     textBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                                     textBox.TextChanged += OnTextChanged;
-                                    textBox.Height = DPIGeter.GetWidth(24);
+                                    textBox.Height = DPIGetter.GetWidth(24);
                                     valueControl = textBox;
                                     mapValueControl.Add(paramId, valueControl);
                                 }
@@ -202,7 +202,7 @@ namespace WelteRio
                                     comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
                                     comboBox.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top | AnchorStyles.Bottom;
                                     comboBox.SelectedIndexChanged += OnComboBoxIndexChanged;
-                                    comboBox.Height = DPIGeter.GetWidth(24);
+                                    comboBox.Height = DPIGetter.GetWidth(24);
                                     valueControl = comboBox;
                                     mapValueControl.Add(paramId, valueControl);
                                 }
@@ -216,9 +216,9 @@ namespace WelteRio
                                     codeTextBox.SelectFinish += CodeSelectFinished;
                                     codeTextBox.SetId(paramId.ToString());
                                     codeTextBox.SetTipsText("输入代码/名称");
-                                    codeTextBox.Height = DPIGeter.GetWidth(24);
+                                    codeTextBox.Height = DPIGetter.GetWidth(24);
 
-                                    valueControl = codeTextBox as Control;
+                                    valueControl = codeTextBox;
                                     mapValueControl.Add(paramId, valueControl);
                                 }
 

@@ -25,11 +25,11 @@ namespace WelteRio
 
             ColumnHeader col1 = new ColumnHeader();
             col1.Text = "指标名称";
-            col1.Width = DPIGeter.GetWidth(160);
+            col1.Width = DPIGetter.GetWidth(160);
 
             ColumnHeader col3 = new ColumnHeader();
             col3.Text = "归属节点";
-            col3.Width = DPIGeter.GetWidth(242);
+            col3.Width = DPIGetter.GetWidth(242);
 
             this.listViewSearchResult.Columns.AddRange(new ColumnHeader[] {
             col1,

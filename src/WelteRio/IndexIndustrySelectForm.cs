@@ -173,7 +173,7 @@ namespace WelteRio
             Dictionary<string, StockCodeInfo> InfoDic = null;
             // Industries are keyed by classification id, and an id with no entry leaves the list
             // empty.
-            ConfigData.StockInfoDic.TryGetValue((int)industryType, out InfoDic);
+            ConfigData.StockInfoDic.TryGetValue(industryType, out InfoDic);
 
             if (InfoDic != null)
             {

@@ -65,7 +65,7 @@ namespace WelteRio
             // The image height sets the row height, and the edit buttons take their height from
             // the row rectangle. A width of 1 keeps the image from taking visible space.
             ImageList list1 = new ImageList();
-            list1.ImageSize = new Size(1, DPIGeter.GetHeight(18));
+            list1.ImageSize = new Size(1, DPIGetter.GetHeight(18));
             listViewSelected.SmallImageList = list1;
         }
 
@@ -408,7 +408,7 @@ namespace WelteRio
             int w = columns[3].Width;
 
             var itemRect = listViewSelected.GetItemRect(item.Index);
-            Size newSize = new Size(DPIGeter.GetWidth(28), itemRect.Height);
+            Size newSize = new Size(DPIGetter.GetWidth(28), itemRect.Height);
             btn.MinimumSize = newSize;
             btn.MaximumSize = newSize;
             Point p = new Point();

@@ -301,8 +301,8 @@ namespace WelteRio
         }
         private void Ui_ProxyPort_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 8 is backspace; every other non-digit key is swallowed.
-            if (!char.IsDigit(e.KeyChar) && (int)e.KeyChar != 8)
+            // Backspace passes; every other non-digit key is swallowed.
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
             }

@@ -313,7 +313,7 @@ namespace WelteRio
                             // An empty id, like an indicator not in IndexInfoDic, keeps its row but
                             // its data cells stay null.
                             if (param4.mId != string.Empty)
-                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(param4.mId), out info);
+                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(param4.mId), out info);
                             if (info != null)
                             {
                                 int num12 = count - this.mCodeList.Count;
@@ -629,7 +629,7 @@ namespace WelteRio
             if ((indexParam != null) && (stockData != null) && (indexParam.mId != string.Empty))
             {
                 IndexInfo info;
-                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(indexParam.mId), out info);
+                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(indexParam.mId), out info);
                 if (info == null)
                 {
                     return str;
@@ -789,7 +789,7 @@ namespace WelteRio
                 return str;
             }
             IndexInfo info = null;
-            PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue((long) int.Parse(indexParam.mId), out info);
+            PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(indexParam.mId), out info);
             if (info != null)
             {
                 if (outputSetting.mShowIndicatorName)

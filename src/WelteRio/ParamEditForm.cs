@@ -78,7 +78,7 @@ namespace WelteRio
                 // 设置表格高度
                 for(int i=0;i< this.tableLayoutPanel.RowCount; i++)
                 {
-                    this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, DPIGeter.GetHeightF(24)));
+                    this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, DPIGetter.GetHeightF(24)));
                 }
                 // 添加指标参数
                 int maxWidth = 0;
@@ -102,7 +102,7 @@ namespace WelteRio
                         label = new Label();
                         label.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
                         label.TextAlign = ContentAlignment.MiddleLeft;
-                        label.Margin = new Padding(DPIGeter.GetWidth(8), 0, 0, 0);
+                        label.Margin = new Padding(DPIGetter.GetWidth(8), 0, 0, 0);
                         label.AutoSize = false;
                         label.Text = paramInfo.Name;
                         mapLabelControl.Add(paramID, label);
@@ -112,8 +112,8 @@ namespace WelteRio
                         using (Graphics g = label.CreateGraphics())
                             size = g.MeasureString(label.Text, label.Font);
                         Size labelSize = label.Size;
-                        labelSize.Width = (int)size.Width + DPIGeter.GetWidth(5);
-                        labelSize.Height = DPIGeter.GetWidth(24);
+                        labelSize.Width = (int)size.Width + DPIGetter.GetWidth(5);
+                        labelSize.Height = DPIGetter.GetWidth(24);
                         label.MinimumSize = labelSize;
                         label.MaximumSize = labelSize;
                     }
@@ -130,7 +130,7 @@ namespace WelteRio
                                 {
                                     control = new DateTimePicker();
                                     control.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-                                    control.Margin = new Padding(0, 0, DPIGeter.GetWidth(16), 0);
+                                    control.Margin = new Padding(0, 0, DPIGetter.GetWidth(16), 0);
                                     ((DateTimePicker)control).Format = DateTimePickerFormat.Custom;
                                     ((DateTimePicker)control).CustomFormat = "yyyy-MM-dd";
                                     mapValueControl.Add(paramID, control);
@@ -143,7 +143,7 @@ namespace WelteRio
                                 {
                                     control = new TextBox();
                                     control.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-                                    control.Margin = new Padding(0, 0, DPIGeter.GetWidth(16), 0);
+                                    control.Margin = new Padding(0, 0, DPIGetter.GetWidth(16), 0);
                                     mapValueControl.Add(paramID, control);
                                 }
                             }
@@ -154,7 +154,7 @@ namespace WelteRio
                                 {
                                     control = new ComboBox();
                                     control.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-                                    control.Margin = new Padding(0, 0, DPIGeter.GetWidth(16), 0);
+                                    control.Margin = new Padding(0, 0, DPIGetter.GetWidth(16), 0);
                                     ((ComboBox)control).DropDownStyle = ComboBoxStyle.DropDownList;
                                     mapValueControl.Add(paramID, control);
                                 }
@@ -183,7 +183,7 @@ namespace WelteRio
                     this.tableLayoutPanel.ColumnStyles.Clear();
                     // First column is fixed at the widest label plus a scaled 8. The second column
                     // takes the default style.
-                    this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, maxWidth + DPIGeter.GetWidth(8)));
+                    this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, maxWidth + DPIGetter.GetWidth(8)));
                     this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle());
                 }
             }
@@ -357,7 +357,7 @@ namespace WelteRio
         /// </summary>
         private void ResizeWindow()
         {
-            double pixelRatio = DPIGeter.GetPixelRatio();
+            double pixelRatio = DPIGetter.GetPixelRatio();
             Point location = this.tableLayoutPanel.Location;
             int preTableHeight = this.tableLayoutPanel.RowCount * (int)(24 * pixelRatio);
             int preHeight = location.Y + 1;

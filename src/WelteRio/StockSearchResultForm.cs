@@ -140,24 +140,24 @@ namespace WelteRio
             columnHeader3.Width = this.Width / 2;
 
             //高度为所有行的总高度，限制在最小和最大高度之间
-            int minHeigh = DPIGeter.GetHeight(100);
-            int maxHeigh = DPIGeter.GetHeight(400);
+            int minHeight = DPIGetter.GetHeight(100);
+            int maxHeight = DPIGetter.GetHeight(400);
             // GetItemRect(0) needs at least one row, so the empty case returns early.
             if (listViewResult.Items.Count == 0)
             {
-                Height = DPIGeter.GetHeight(100);
+                Height = DPIGetter.GetHeight(100);
                 return;
             }
 
-            // For example, an 18-pixel row and 30 rows give 540, which is clamped to maxHeigh.
+            // For example, an 18-pixel row and 30 rows give 540, which is clamped to maxHeight.
             int height = listViewResult.GetItemRect(0).Height * listViewResult.Items.Count;
-            if (height > maxHeigh)
+            if (height > maxHeight)
             {
-                height = maxHeigh;
+                height = maxHeight;
             }
-            else if (height < minHeigh)
+            else if (height < minHeight)
             {
-                height = minHeigh;
+                height = minHeight;
             }
 
             Height = height;

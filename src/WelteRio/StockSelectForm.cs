@@ -594,7 +594,7 @@ namespace WelteRio
             if (mResultWnd == null || mResultWnd.IsDisposed)
             {
                 mResultWnd = new StockSearchResultForm();
-                mResultWnd.Parent = (Control)this;
+                mResultWnd.Parent = this;
                 Controls.Add(mResultWnd);
                 // Child index 0 puts the result popup at the front of the z-order, above the lists
                 // it overlaps.

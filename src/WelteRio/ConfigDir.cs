@@ -4,7 +4,7 @@ using System.IO;
 
 namespace WelteRio
 {
-    public static class GonfigDir
+    public static class ConfigDir
     {
         static private string applicationData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
         //addin路径    

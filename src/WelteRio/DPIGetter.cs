@@ -5,7 +5,7 @@ namespace WelteRio
     /// <summary>
     /// Scales designer pixel sizes (made at 96 dpi) to the screen's dpi.
     /// </summary>
-    public static class DPIGeter
+    public static class DPIGetter
     {
         private static double mPixelRatio = -1;
 
