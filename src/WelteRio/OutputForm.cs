@@ -35,7 +35,7 @@ namespace WelteRio
         /// depend on that overload having been called. The two-argument form leaves any earlier
         /// settings in place.
         /// </summary>
-        private TimeSeriesSettings mTimeSeriseSettings;
+        private TimeSeriesSettings mTimeSeriesSettings;
 
         public OutputForm()
         {
@@ -53,7 +53,7 @@ namespace WelteRio
         /// <summary>
         /// Returns the report type last passed to SetReportType.
         /// </summary>
-        public ReportConfigType SetConfigType()
+        public ReportConfigType GetReportType()
         {
             return this.mReportType;
         }
@@ -76,7 +76,7 @@ namespace WelteRio
         public void SetPreviewParams(List<SelectionData> codeList, List<IndexParam> indicatorParams, TimeSeriesSettings settings)
         {
             this.mCodeList = codeList;
-            this.mTimeSeriseSettings = settings;
+            this.mTimeSeriesSettings = settings;
             this.mIndicatorParams = indicatorParams;
             this.Preview();
         }
@@ -131,13 +131,13 @@ namespace WelteRio
         /// <summary>
         /// Only time-series reports are checked, using the code count, the indicator count and the
         /// date range. Every other type returns an empty string with no check. A time-series check
-        /// needs mCodeList, mIndicatorParams and mTimeSeriseSettings to be set.
+        /// needs mCodeList, mIndicatorParams and mTimeSeriesSettings to be set.
         /// </summary>
         public string CheckRange()
         {
             if (GGGlobal.IsTimeSeriesReportType(this.mReportType))
             {
-                return Common.CheckOutOfPermissionRange(this.mCodeList.Count, this.mIndicatorParams.Count, this.mTimeSeriseSettings.mBeginDate, this.mTimeSeriseSettings.mEndDate);
+                return Common.CheckOutOfPermissionRange(this.mCodeList.Count, this.mIndicatorParams.Count, this.mTimeSeriesSettings.mBeginDate, this.mTimeSeriesSettings.mEndDate);
             }
             return "";
         }
@@ -194,12 +194,12 @@ namespace WelteRio
                             {
                                 // Indicator headers start right after the code/name columns, at
                                 // the width minus the indicator count.
-                                int num4 = length - this.mIndicatorParams.Count;
+                                int headerColumn = length - this.mIndicatorParams.Count;
                                 foreach (IndexParam param in this.mIndicatorParams)
                                 {
                                     string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
-                                    sourceArray.SetValue(indicatorFillData, 0, num4);
-                                    num4++;
+                                    sourceArray.SetValue(indicatorFillData, 0, headerColumn);
+                                    headerColumn++;
                                 }
                             }
                             if (outputSetting.mShowCodeAndName)
@@ -207,39 +207,39 @@ namespace WelteRio
                                 // Securities start below the header row when there is one. Row
                                 // count minus code count is 1 with a header and 0 without.
                                 int index = count - this.mCodeList.Count;
-                                foreach (SelectionData data2 in this.mCodeList)
+                                foreach (SelectionData stock in this.mCodeList)
                                 {
                                     if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                                     {
                                         // In the sheet a leading apostrophe keeps the code as
                                         // text. A code made only of digits then keeps its leading
                                         // zeros instead of becoming a number.
-                                        sourceArray.SetValue("'" + data2.Code, index, 0);
-                                        sourceArray.SetValue(data2.Name, index, 1);
-                                        sourceArray.SetValue("'" + data2.Code2, index, 2);
-                                        sourceArray.SetValue(data2.Name2, index, 3);
+                                        sourceArray.SetValue("'" + stock.Code, index, 0);
+                                        sourceArray.SetValue(stock.Name, index, 1);
+                                        sourceArray.SetValue("'" + stock.Code2, index, 2);
+                                        sourceArray.SetValue(stock.Name2, index, 3);
                                     }
                                     else
                                     {
-                                        sourceArray.SetValue("'" + data2.Code, index, 0);
-                                        sourceArray.SetValue(data2.Name, index, 1);
+                                        sourceArray.SetValue("'" + stock.Code, index, 0);
+                                        sourceArray.SetValue(stock.Name, index, 1);
                                     }
                                     index++;
                                 }
                             }
                             // Every security and indicator cell gets a formula. For an indicator
                             // id not in IndexInfoDic, GetFunctionParams returns just "=".
-                            int num6 = count - this.mCodeList.Count;
-                            foreach (SelectionData data3 in this.mCodeList)
+                            int row = count - this.mCodeList.Count;
+                            foreach (SelectionData stock in this.mCodeList)
                             {
-                                int num7 = length - this.mIndicatorParams.Count;
-                                foreach (IndexParam param2 in this.mIndicatorParams)
+                                int column = length - this.mIndicatorParams.Count;
+                                foreach (IndexParam param in this.mIndicatorParams)
                                 {
-                                    string functionParams = this.GetFunctionParams(param2, data3, outputSetting, true);
-                                    sourceArray.SetValue(functionParams, num6, num7);
-                                    num7++;
+                                    string functionParams = this.GetFunctionParams(param, stock, outputSetting, true);
+                                    sourceArray.SetValue(functionParams, row, column);
+                                    column++;
                                 }
-                                num6++;
+                                row++;
                             }
                         }
                         return sourceArray;
@@ -277,54 +277,54 @@ namespace WelteRio
                         {
                             // Securities fill columns from 1 when the header column is present,
                             // otherwise from 0. Code and name take the top two or four rows.
-                            int num9 = count - this.mCodeList.Count;
-                            foreach (SelectionData data4 in this.mCodeList)
+                            int column = count - this.mCodeList.Count;
+                            foreach (SelectionData stock in this.mCodeList)
                             {
                                 if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                                 {
-                                    sourceArray.SetValue("'" + data4.Code, 0, num9);
-                                    sourceArray.SetValue(data4.Name, 1, num9);
-                                    sourceArray.SetValue("'" + data4.Code2, 2, num9);
-                                    sourceArray.SetValue(data4.Name2, 3, num9);
+                                    sourceArray.SetValue("'" + stock.Code, 0, column);
+                                    sourceArray.SetValue(stock.Name, 1, column);
+                                    sourceArray.SetValue("'" + stock.Code2, 2, column);
+                                    sourceArray.SetValue(stock.Name2, 3, column);
                                 }
                                 else
                                 {
-                                    sourceArray.SetValue("'" + data4.Code, 0, num9);
-                                    sourceArray.SetValue(data4.Name, 1, num9);
+                                    sourceArray.SetValue("'" + stock.Code, 0, column);
+                                    sourceArray.SetValue(stock.Name, 1, column);
                                 }
-                                num9++;
+                                column++;
                             }
                         }
                         if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                         {
                             // Indicator headers go in column 0, below the code/name rows.
                             int index = length - this.mIndicatorParams.Count;
-                            foreach (IndexParam param3 in this.mIndicatorParams)
+                            foreach (IndexParam param in this.mIndicatorParams)
                             {
-                                string indicatorFillData = this.GetIndicatorFillData(param3, outputSetting);
+                                string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
                                 sourceArray.SetValue(indicatorFillData, index, 0);
                                 index++;
                             }
                         }
-                        int num11 = length - this.mIndicatorParams.Count;
-                        foreach (IndexParam param4 in this.mIndicatorParams)
+                        int row = length - this.mIndicatorParams.Count;
+                        foreach (IndexParam param in this.mIndicatorParams)
                         {
                             IndexInfo info = null;
                             // An empty id, like an indicator not in IndexInfoDic, keeps its row but
                             // its data cells stay null.
-                            if (param4.mId != string.Empty)
-                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(param4.mId), out info);
+                            if (param.mId != string.Empty)
+                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(param.mId), out info);
                             if (info != null)
                             {
-                                int num12 = count - this.mCodeList.Count;
-                                foreach (SelectionData data5 in this.mCodeList)
+                                int column = count - this.mCodeList.Count;
+                                foreach (SelectionData stock in this.mCodeList)
                                 {
-                                    string functionParams = this.GetFunctionParams(param4, data5, outputSetting, true);
-                                    sourceArray.SetValue(functionParams, num11, num12);
-                                    num12++;
+                                    string functionParams = this.GetFunctionParams(param, stock, outputSetting, true);
+                                    sourceArray.SetValue(functionParams, row, column);
+                                    column++;
                                 }
                             }
-                            num11++;
+                            row++;
                         }
                     }
                     return sourceArray;
@@ -333,144 +333,144 @@ namespace WelteRio
             }
             // Time-series output needs the time-series child form, the code list and the settings.
             // mIndicatorParams is read without a null check, so it must be set as well.
-            if (GGGlobal.IsTimeSeriesReportType(this.mReportType) && ((this.mTimeSeriesOutput != null) && (this.mCodeList != null)) && (this.mTimeSeriseSettings != null))
+            if (GGGlobal.IsTimeSeriesReportType(this.mReportType) && ((this.mTimeSeriesOutput != null) && (this.mCodeList != null)) && (this.mTimeSeriesSettings != null))
             {
                 int length;
-                OutputSettings settings2 = this.mTimeSeriesOutput.GetOutputSettings();
+                OutputSettings outputSetting = this.mTimeSeriesOutput.GetOutputSettings();
                 // Time series, horizontal layout. Each security and indicator pair is a column,
                 // with an optional date column 0 on the left. The formula row is always last.
                 // Example: 2 codes, 3 indicators, with dates, code/name and header shown, non-dual
                 // type. That gives 4 rows by 7 columns, with formulas in row 3, columns 1 to 6.
-                if (settings2.mOrientatio == Orientatio.Horizontally)
+                if (outputSetting.mOrientatio == Orientatio.Horizontally)
                 {
-                    int num13 = 1;
-                    if (settings2.mShowCodeAndName)
+                    int rowCount = 1;
+                    if (outputSetting.mShowCodeAndName)
                     {
                         // TimeSeriesEX2 carries Code2 and Name2, so it takes four code/name rows
                         // instead of two.
                         if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                         {
-                            num13 += 4;
+                            rowCount += 4;
                         }
                         else
                         {
-                            num13 += 2;
+                            rowCount += 2;
                         }
                     }
-                    if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                    if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                     {
-                        num13++;
+                        rowCount++;
                     }
                     // The width counts every pair. Pairs with an empty mId are skipped below, so
                     // their trailing columns stay null.
                     length = this.mCodeList.Count * this.mIndicatorParams.Count;
-                    if (settings2.mShowDate)
+                    if (outputSetting.mShowDate)
                     {
                         length++;
                     }
-                    if ((num13 > 0) && (length > 0))
+                    if ((rowCount > 0) && (length > 0))
                     {
-                        sourceArray = Array.CreateInstance(typeof(object), new int[] { num13, length });
+                        sourceArray = Array.CreateInstance(typeof(object), new int[] { rowCount, length });
                         // GroupIndicators loops over securities on the outside and indicators on
                         // the inside, so each security's indicators sit side by side. The
                         // code/name rows come first and the header row follows them.
-                        if (settings2.mGroupingMethod == GroupingMethod.GroupIndicators)
+                        if (outputSetting.mGroupingMethod == GroupingMethod.GroupIndicators)
                         {
-                            int num15 = settings2.mShowDate ? 1 : 0;
-                            int num16 = 0;
-                            int num17 = num13 - 1;
-                            if (settings2.mShowCodeAndName)
+                            int column = outputSetting.mShowDate ? 1 : 0;
+                            int headerRow = 0;
+                            int formulaRow = rowCount - 1;
+                            if (outputSetting.mShowCodeAndName)
                             {
                                 if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                 {
-                                    num16 = 4;
+                                    headerRow = 4;
                                 }
                                 else
                                 {
-                                    num16 = 2;
+                                    headerRow = 2;
                                 }
                             }
                             // Only the first formula written gets bNeedDisplay true. With dates
                             // shown, only that first formula carries 1 for parameter 306, and
                             // every later formula carries 2.
-                            bool flag = true;
-                            foreach (SelectionData data7 in this.mCodeList)
+                            bool needDisplay = true;
+                            foreach (SelectionData stock in this.mCodeList)
                             {
-                                foreach (IndexParam param5 in this.mIndicatorParams)
+                                foreach (IndexParam param in this.mIndicatorParams)
                                 {
-                                    if (param5.mId != string.Empty)
+                                    if (param.mId != string.Empty)
                                     {
-                                        if (settings2.mShowCodeAndName)
+                                        if (outputSetting.mShowCodeAndName)
                                         {
                                             if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                             {
-                                                sourceArray.SetValue("'" + data7.Code, 0, num15);
-                                                sourceArray.SetValue(data7.Name, 1, num15);
-                                                sourceArray.SetValue("'" + data7.Code2, 2, num15);
-                                                sourceArray.SetValue(data7.Name2, 3, num15);
+                                                sourceArray.SetValue("'" + stock.Code, 0, column);
+                                                sourceArray.SetValue(stock.Name, 1, column);
+                                                sourceArray.SetValue("'" + stock.Code2, 2, column);
+                                                sourceArray.SetValue(stock.Name2, 3, column);
                                             }
                                             else
                                             {
-                                                sourceArray.SetValue("'" + data7.Code, 0, num15);
-                                                sourceArray.SetValue(data7.Name, 1, num15);
+                                                sourceArray.SetValue("'" + stock.Code, 0, column);
+                                                sourceArray.SetValue(stock.Name, 1, column);
                                             }
                                         }
-                                        if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                                        if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                         {
-                                            string indicatorFillData = this.GetIndicatorFillData(param5, settings2);
-                                            sourceArray.SetValue(indicatorFillData, num16, num15);
+                                            string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
+                                            sourceArray.SetValue(indicatorFillData, headerRow, column);
                                         }
-                                        string str3 = this.GetFunctionParams(param5, data7, settings2, flag);
-                                        sourceArray.SetValue(str3, num17, num15);
-                                        flag = false;
-                                        num15++;
+                                        string functionParams = this.GetFunctionParams(param, stock, outputSetting, needDisplay);
+                                        sourceArray.SetValue(functionParams, formulaRow, column);
+                                        needDisplay = false;
+                                        column++;
                                     }
                                 }
                             }
                         }
-                        else if (settings2.mGroupingMethod == GroupingMethod.GroupCodes)
+                        else if (outputSetting.mGroupingMethod == GroupingMethod.GroupCodes)
                         {
                             // GroupCodes loops over indicators on the outside and securities on
                             // the inside, so each indicator's securities sit side by side. Here
                             // the header is row 0 and the code/name rows start after it.
-                            int num18 = settings2.mShowDate ? 1 : 0;
-                            int num19 = 0;
-                            int num20 = num13 - 1;
-                            if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                            int column = outputSetting.mShowDate ? 1 : 0;
+                            int codeRow = 0;
+                            int formulaRow = rowCount - 1;
+                            if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                             {
-                                num19 = 1;
+                                codeRow = 1;
                             }
-                            bool flag2 = true;
-                            foreach (IndexParam param6 in this.mIndicatorParams)
+                            bool needDisplay = true;
+                            foreach (IndexParam param in this.mIndicatorParams)
                             {
-                                if (param6.mId != string.Empty)
+                                if (param.mId != string.Empty)
                                 {
-                                    foreach (SelectionData data8 in this.mCodeList)
+                                    foreach (SelectionData stock in this.mCodeList)
                                     {
-                                        if (settings2.mShowCodeAndName)
+                                        if (outputSetting.mShowCodeAndName)
                                         {
                                             if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                             {
-                                                sourceArray.SetValue("'" + data8.Code, num19, num18);
-                                                sourceArray.SetValue(data8.Name, num19 + 1, num18);
-                                                sourceArray.SetValue("'" + data8.Code2, num19 + 2, num18);
-                                                sourceArray.SetValue(data8.Name2, num19 + 3, num18);
+                                                sourceArray.SetValue("'" + stock.Code, codeRow, column);
+                                                sourceArray.SetValue(stock.Name, codeRow + 1, column);
+                                                sourceArray.SetValue("'" + stock.Code2, codeRow + 2, column);
+                                                sourceArray.SetValue(stock.Name2, codeRow + 3, column);
                                             }
                                             else
                                             {
-                                                sourceArray.SetValue("'" + data8.Code, num19, num18);
-                                                sourceArray.SetValue(data8.Name, num19 + 1, num18);
+                                                sourceArray.SetValue("'" + stock.Code, codeRow, column);
+                                                sourceArray.SetValue(stock.Name, codeRow + 1, column);
                                             }
                                         }
-                                        if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                                        if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                         {
-                                            string indicatorFillData = this.GetIndicatorFillData(param6, settings2);
-                                            sourceArray.SetValue(indicatorFillData, 0, num18);
+                                            string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
+                                            sourceArray.SetValue(indicatorFillData, 0, column);
                                         }
-                                        string str5 = this.GetFunctionParams(param6, data8, settings2, flag2);
-                                        sourceArray.SetValue(str5, num20, num18);
-                                        flag2 = false;
-                                        num18++;
+                                        string functionParams = this.GetFunctionParams(param, stock, outputSetting, needDisplay);
+                                        sourceArray.SetValue(functionParams, formulaRow, column);
+                                        needDisplay = false;
+                                        column++;
                                     }
                                 }
                             }
@@ -478,14 +478,14 @@ namespace WelteRio
                     }
                     return sourceArray;
                 }
-                if (settings2.mOrientatio != Orientatio.Vertically)
+                if (outputSetting.mOrientatio != Orientatio.Vertically)
                 {
                     return sourceArray;
                 }
                 // Time series, vertical layout, the transpose of the horizontal one. Each pair is
                 // a row below an optional date row 0, and the formula column is always last.
                 length = 1;
-                if (settings2.mShowCodeAndName)
+                if (outputSetting.mShowCodeAndName)
                 {
                     if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                     {
@@ -496,115 +496,115 @@ namespace WelteRio
                         length += 2;
                     }
                 }
-                if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                 {
                     length++;
                 }
                 // One row per pair, plus the date row. Pairs with an empty mId are skipped and
                 // leave trailing rows null.
-                int num22 = this.mCodeList.Count * this.mIndicatorParams.Count;
-                if (settings2.mShowDate)
+                int pairRowCount = this.mCodeList.Count * this.mIndicatorParams.Count;
+                if (outputSetting.mShowDate)
                 {
-                    num22++;
+                    pairRowCount++;
                 }
-                if ((length > 0) && (num22 > 0))
+                if ((length > 0) && (pairRowCount > 0))
                 {
-                    sourceArray = Array.CreateInstance(typeof(object), new int[] { num22, length });
+                    sourceArray = Array.CreateInstance(typeof(object), new int[] { pairRowCount, length });
                     // Code/name go in columns 0 to 1, or 0 to 3 for TimeSeriesEX2. The header
                     // column comes right after them.
-                    if (settings2.mGroupingMethod == GroupingMethod.GroupIndicators)
+                    if (outputSetting.mGroupingMethod == GroupingMethod.GroupIndicators)
                     {
-                        int num24 = 0;
-                        int num25 = length - 1;
-                        int num26 = settings2.mShowDate ? 1 : 0;
-                        if (settings2.mShowCodeAndName)
+                        int headerColumn = 0;
+                        int formulaColumn = length - 1;
+                        int row = outputSetting.mShowDate ? 1 : 0;
+                        if (outputSetting.mShowCodeAndName)
                         {
                             if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                             {
-                                num24 = 4;
+                                headerColumn = 4;
                             }
                             else
                             {
-                                num24 = 2;
+                                headerColumn = 2;
                             }
                         }
-                        bool flag3 = true;
-                        foreach (SelectionData data9 in this.mCodeList)
+                        bool needDisplay = true;
+                        foreach (SelectionData stock in this.mCodeList)
                         {
-                            foreach (IndexParam param7 in this.mIndicatorParams)
+                            foreach (IndexParam param in this.mIndicatorParams)
                             {
-                                if (param7.mId != string.Empty)
+                                if (param.mId != string.Empty)
                                 {
-                                    if (settings2.mShowCodeAndName)
+                                    if (outputSetting.mShowCodeAndName)
                                     {
                                         if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                         {
-                                            sourceArray.SetValue("'" + data9.Code, num26, 0);
-                                            sourceArray.SetValue(data9.Name, num26, 1);
-                                            sourceArray.SetValue("'" + data9.Code2, num26, 2);
-                                            sourceArray.SetValue(data9.Name2, num26, 3);
+                                            sourceArray.SetValue("'" + stock.Code, row, 0);
+                                            sourceArray.SetValue(stock.Name, row, 1);
+                                            sourceArray.SetValue("'" + stock.Code2, row, 2);
+                                            sourceArray.SetValue(stock.Name2, row, 3);
                                         }
                                         else
                                         {
-                                            sourceArray.SetValue("'" + data9.Code, num26, 0);
-                                            sourceArray.SetValue(data9.Name, num26, 1);
+                                            sourceArray.SetValue("'" + stock.Code, row, 0);
+                                            sourceArray.SetValue(stock.Name, row, 1);
                                         }
                                     }
-                                    if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                                    if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                     {
-                                        string indicatorFillData = this.GetIndicatorFillData(param7, settings2);
-                                        sourceArray.SetValue(indicatorFillData, num26, num24);
+                                        string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
+                                        sourceArray.SetValue(indicatorFillData, row, headerColumn);
                                     }
-                                    string str7 = this.GetFunctionParams(param7, data9, settings2, flag3);
-                                    sourceArray.SetValue(str7, num26, num25);
-                                    flag3 = false;
-                                    num26++;
+                                    string functionParams = this.GetFunctionParams(param, stock, outputSetting, needDisplay);
+                                    sourceArray.SetValue(functionParams, row, formulaColumn);
+                                    needDisplay = false;
+                                    row++;
                                 }
                             }
                         }
                     }
-                    else if (settings2.mGroupingMethod == GroupingMethod.GroupCodes)
+                    else if (outputSetting.mGroupingMethod == GroupingMethod.GroupCodes)
                     {
                         // The header goes in column 0 when shown, and the code/name columns follow
                         // it.
-                        int num28 = 0;
-                        int num29 = length - 1;
-                        int num30 = settings2.mShowDate ? 1 : 0;
-                        if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                        int codeColumn = 0;
+                        int formulaColumn = length - 1;
+                        int row = outputSetting.mShowDate ? 1 : 0;
+                        if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                         {
-                            num28 = 1;
+                            codeColumn = 1;
                         }
-                        bool flag4 = true;
-                        foreach (IndexParam param8 in this.mIndicatorParams)
+                        bool needDisplay = true;
+                        foreach (IndexParam param in this.mIndicatorParams)
                         {
-                            if (param8.mId != string.Empty)
+                            if (param.mId != string.Empty)
                             {
-                                foreach (SelectionData data10 in this.mCodeList)
+                                foreach (SelectionData stock in this.mCodeList)
                                 {
-                                    if (settings2.mShowCodeAndName)
+                                    if (outputSetting.mShowCodeAndName)
                                     {
                                         if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                         {
-                                            sourceArray.SetValue("'" + data10.Code, num30, num28);
-                                            sourceArray.SetValue(data10.Name, num30, num28 + 1);
-                                            sourceArray.SetValue("'" + data10.Code2, num30, num28 + 2);
-                                            sourceArray.SetValue(data10.Name2, num30, num28 + 3);
+                                            sourceArray.SetValue("'" + stock.Code, row, codeColumn);
+                                            sourceArray.SetValue(stock.Name, row, codeColumn + 1);
+                                            sourceArray.SetValue("'" + stock.Code2, row, codeColumn + 2);
+                                            sourceArray.SetValue(stock.Name2, row, codeColumn + 3);
                                         }
                                         else
                                         {
-                                            sourceArray.SetValue("'" + data10.Code, num30, num28);
-                                            sourceArray.SetValue(data10.Name, num30, num28 + 1);
+                                            sourceArray.SetValue("'" + stock.Code, row, codeColumn);
+                                            sourceArray.SetValue(stock.Name, row, codeColumn + 1);
                                         }
                                     }
-                                    if ((settings2.mShowIndicatorName || settings2.mShowParams) || settings2.mShowUnit)
+                                    if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                     {
-                                        string indicatorFillData = this.GetIndicatorFillData(param8, settings2);
-                                        sourceArray.SetValue(indicatorFillData, num30, 0);
+                                        string indicatorFillData = this.GetIndicatorFillData(param, outputSetting);
+                                        sourceArray.SetValue(indicatorFillData, row, 0);
                                     }
-                                    string str9 = this.GetFunctionParams(param8, data10, settings2, flag4);
-                                    sourceArray.SetValue(str9, num30, num29);
-                                    flag4 = false;
-                                    num30++;
+                                    string functionParams = this.GetFunctionParams(param, stock, outputSetting, needDisplay);
+                                    sourceArray.SetValue(functionParams, row, formulaColumn);
+                                    needDisplay = false;
+                                    row++;
                                 }
                             }
                         }
@@ -625,29 +625,29 @@ namespace WelteRio
         /// </summary>
         private string GetFunctionParams(IndexParam indexParam, SelectionData stockData, OutputSettings outputSetting, bool bNeedDisplay = true)
         {
-            string str = "=";
+            string formula = "=";
             if ((indexParam != null) && (stockData != null) && (indexParam.mId != string.Empty))
             {
                 IndexInfo info;
                 PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(indexParam.mId), out info);
                 if (info == null)
                 {
-                    return str;
+                    return formula;
                 }
                 // Values come from mParam, a 2-D array holding the parameter id in column 0 and
                 // the value in column 1. Any other shape is ignored. Ids must be unique, since
                 // Dictionary.Add throws ArgumentException on a repeat.
-                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                Dictionary<string, string> paramValues = new Dictionary<string, string>();
                 object mParam = indexParam.mParam;
                 if (mParam != null)
                 {
                     Array array = (Array) mParam;
-                    int num = array.GetUpperBound(0) + 1;
+                    int rowCount = array.GetUpperBound(0) + 1;
                     if (array.GetUpperBound(1) + 1 == 2)
                     {
-                        for (int i = 0; i < num; i++)
+                        for (int i = 0; i < rowCount; i++)
                         {
-                            dictionary.Add(array.GetValue(i, 0).ToString(), array.GetValue(i, 1).ToString());
+                            paramValues.Add(array.GetValue(i, 0).ToString(), array.GetValue(i, 1).ToString());
                         }
                     }
                 }
@@ -656,109 +656,109 @@ namespace WelteRio
                 // throws.
                 if (GGGlobal.IsTimeSeriesReportType(this.mReportType))
                 {
-                    dictionary.Add("115", this.mTimeSeriseSettings.mBeginDate);
-                    dictionary.Add("116", this.mTimeSeriseSettings.mEndDate);
-                    dictionary.Add("301", this.mTimeSeriseSettings.mDateType.ToString());
-                    dictionary.Add("302", this.mTimeSeriseSettings.mExchangeId);
-                    dictionary.Add("303", this.mTimeSeriseSettings.mFillType.ToString());
-                    dictionary.Add("304", this.mTimeSeriseSettings.mDateInterval.ToString());
+                    paramValues.Add("115", this.mTimeSeriesSettings.mBeginDate);
+                    paramValues.Add("116", this.mTimeSeriesSettings.mEndDate);
+                    paramValues.Add("301", this.mTimeSeriesSettings.mDateType.ToString());
+                    paramValues.Add("302", this.mTimeSeriesSettings.mExchangeId);
+                    paramValues.Add("303", this.mTimeSeriesSettings.mFillType.ToString());
+                    paramValues.Add("304", this.mTimeSeriesSettings.mDateInterval.ToString());
                 }
-                str = str + info.FunctionName;
-                str = str + "(";
+                formula = formula + info.FunctionName;
+                formula = formula + "(";
                 List<LocalParamCode> localParamList = GGGlobal.GetLocalParamList(info.FunctionName);
                 foreach (LocalParamCode code in localParamList)
                 {
                     // A comma goes before every local argument after the first.
                     if (localParamList.IndexOf(code) > 0)
                     {
-                        str = str + ",";
+                        formula = formula + ",";
                     }
                     if (code == LocalParamCode.IndexName)
                     {
-                        str = str + string.Format("\"{0}\"", info.Ename);
+                        formula = formula + string.Format("\"{0}\"", info.Ename);
                     }
                     else if ((code == LocalParamCode.BlockCode) && ((this.mReportType == ReportConfigType.TimeSeriesEX2) || (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)))
                     {
                         // For the two dual-code report types the block argument takes Code2. For
                         // other types BlockCode falls through to Code.
-                        str = str + string.Format("\"{0}\"", stockData.Code2);
+                        formula = formula + string.Format("\"{0}\"", stockData.Code2);
                     }
                     else
                     {
-                        str = str + string.Format("\"{0}\"", stockData.Code);
+                        formula = formula + string.Format("\"{0}\"", stockData.Code);
                     }
                 }
-                string str2 = "";
+                string optionParams = "";
                 // ParamList order sets the argument order within each kind. Date parameters go
-                // into the formula at once, while the rest are buffered in str2, so every date
+                // into the formula at once, while the rest are buffered in optionParams, so every date
                 // argument comes before the combined string. Ids not in ParamsInfoDic are dropped.
                 // Empty entries are skipped, and a non-numeric entry throws FormatException.
-                foreach (string str3 in info.ParamList)
+                foreach (string paramId in info.ParamList)
                 {
-                    if (str3 != "")
+                    if (paramId != "")
                     {
-                        int result = int.Parse(str3);
-                        string resourceName = result.ToString();
-                        ParamsInfo info2 = null;
-                        if (PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue(result, out info2))
+                        int id = int.Parse(paramId);
+                        string paramName = id.ToString();
+                        ParamsInfo paramInfo = null;
+                        if (PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue(id, out paramInfo))
                         {
-                            if (info2 != null)
+                            if (paramInfo != null)
                             {
                                 // The combined string uses Ename and falls back to the numeric id
                                 // when the entry is null.
-                                resourceName = info2.Ename;
+                                paramName = paramInfo.Ename;
                             }
-                            string str5 = "";
-                            // An absent id leaves str5 null, which string.Format renders as empty;
+                            string value = "";
+                            // An absent id leaves value null, which string.Format renders as empty;
                             // for a date parameter that gives ,"".
-                            dictionary.TryGetValue(result.ToString(), out str5);
-                            if (GGGlobal.IsDateParam(result))
+                            paramValues.TryGetValue(id.ToString(), out value);
+                            if (GGGlobal.IsDateParam(id))
                             {
-                                str = str + string.Format(",\"{0}\"", str5);
+                                formula = formula + string.Format(",\"{0}\"", value);
                             }
                             else
                             {
-                                if (str2 == string.Empty)
+                                if (optionParams == string.Empty)
                                 {
                                     // The first buffered parameter opens the quoted string, and
                                     // later ones only add a comma. The closing quote is added
                                     // after the loop.
-                                    str2 = str2 + ",\"";
+                                    optionParams = optionParams + ",\"";
                                 }
                                 else
                                 {
-                                    str2 = str2 + ",";
+                                    optionParams = optionParams + ",";
                                 }
-                                // These three ids ignore any value in the dictionary and take
+                                // These three ids ignore any value in paramValues and take
                                 // theirs from the output settings. 305 takes mDateSort. 306 takes
                                 // 1 or 2 from mShowDate and bNeedDisplay. 307 takes 1 for
                                 // horizontal and 2 otherwise.
-                                if (str3 == "305")
+                                if (paramId == "305")
                                 {
-                                    str2 = str2 + string.Format("{0}={1}", resourceName, outputSetting.mDateSort);
+                                    optionParams = optionParams + string.Format("{0}={1}", paramName, outputSetting.mDateSort);
                                 }
-                                else if (str3 == "306")
+                                else if (paramId == "306")
                                 {
                                     // On bools, & is a logical AND that evaluates both sides; both
                                     // must be true to give 1.
-                                    str2 = str2 + string.Format("{0}={1}", resourceName, (outputSetting.mShowDate & bNeedDisplay) ? 1 : 2);
+                                    optionParams = optionParams + string.Format("{0}={1}", paramName, (outputSetting.mShowDate & bNeedDisplay) ? 1 : 2);
                                 }
-                                else if (str3 == "307")
+                                else if (paramId == "307")
                                 {
-                                    int num4 = 0;
+                                    int layout = 0;
                                     if (outputSetting.mOrientatio == Orientatio.Horizontally)
                                     {
-                                        num4 = 1;
+                                        layout = 1;
                                     }
                                     else
                                     {
-                                        num4 = 2;
+                                        layout = 2;
                                     }
-                                    str2 = str2 + string.Format("{0}={1}", resourceName, num4);
+                                    optionParams = optionParams + string.Format("{0}={1}", paramName, layout);
                                 }
                                 else
                                 {
-                                    str2 = str2 + string.Format("{0}={1}", resourceName, str5);
+                                    optionParams = optionParams + string.Format("{0}={1}", paramName, value);
                                 }
                             }
                         }
@@ -766,13 +766,13 @@ namespace WelteRio
                 }
                 // When there is no non-date parameter the combined string is left out entirely
                 // rather than emitted as "".
-                if (str2 != string.Empty)
+                if (optionParams != string.Empty)
                 {
-                    str = (str + str2) + "\"";
+                    formula = (formula + optionParams) + "\"";
                 }
-                str = str + ")";
+                formula = formula + ")";
             }
-            return str;
+            return formula;
         }
 
         /// <summary>
@@ -783,10 +783,10 @@ namespace WelteRio
         /// </summary>
         private string GetIndicatorFillData(IndexParam indexParam, OutputSettings outputSetting)
         {
-            string str = "";
+            string text = "";
             if ((outputSetting == null) || (indexParam == null) || (indexParam.mId == string.Empty))
             {
-                return str;
+                return text;
             }
             IndexInfo info = null;
             PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(int.Parse(indexParam.mId), out info);
@@ -794,54 +794,54 @@ namespace WelteRio
             {
                 if (outputSetting.mShowIndicatorName)
                 {
-                    str = str + info.Name;
+                    text = text + info.Name;
                 }
                 if (outputSetting.mShowUnit)
                 {
                     // The CRLF separator is added only after existing text, so the first line
                     // never starts with a break.
-                    str = (str + (!(str == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
+                    text = (text + (!(text == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                 }
                 if (outputSetting.mShowParams)
                 {
                     if (GGGlobal.IsTimeSeriesReportType(this.mReportType))
                     {
-                        str = (str + (!(str == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriseSettings.mDateType);
+                        text = (text + (!(text == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriesSettings.mDateType);
                         // The exchange line appears only when mDateType is 1.
-                        if (this.mTimeSeriseSettings.mDateType == 1)
+                        if (this.mTimeSeriesSettings.mDateType == 1)
                         {
-                            str = str + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriseSettings.mExchangeId);
+                            text = text + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriesSettings.mExchangeId);
                         }
-                        str = str + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriseSettings.mBeginDate);
-                        str = str + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriseSettings.mEndDate);
-                        str = str + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriseSettings.mFillType);
-                        str = str + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriseSettings.mDateInterval);
+                        text = text + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriesSettings.mBeginDate);
+                        text = text + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriesSettings.mEndDate);
+                        text = text + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriesSettings.mFillType);
+                        text = text + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriesSettings.mDateInterval);
                     }
                     object mParam = indexParam.mParam;
                     if (mParam != null)
                     {
                         Array array = (Array) mParam;
-                        int num = array.GetUpperBound(0) + 1;
+                        int rowCount = array.GetUpperBound(0) + 1;
                         if (array.GetUpperBound(1) + 1 == 2)
                         {
-                            for (int i = 0; i < num; i++)
+                            for (int i = 0; i < rowCount; i++)
                             {
-                                string str2 = array.GetValue(i, 0).ToString();
-                                ParamsInfo info2 = null;
+                                string paramId = array.GetValue(i, 0).ToString();
+                                ParamsInfo paramInfo = null;
                                 // An empty id is looked up as -1 instead of being parsed, so it is
                                 // skipped rather than throwing. A non-empty, non-numeric id still
                                 // throws FormatException.
-                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str2 != string.Empty) ? int.Parse(str2) : -1, out info2);
-                                if (info2 != null)
+                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                if (paramInfo != null)
                                 {
-                                    str = (str + (!(str == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info2.Name, array.GetValue(i, 1));
+                                    text = (text + (!(text == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(i, 1));
                                 }
                             }
                         }
                     }
                 }
             }
-            return str;
+            return text;
         }
 
         protected override void Dispose(bool disposing)
@@ -944,7 +944,7 @@ namespace WelteRio
         {
             if (((this.mSectionOutput != null) && (this.mCodeList != null)) && (this.mIndicatorParams != null))
             {
-                int num2;
+                int position;
                 int index;
                 int count;
                 OutputSettings outputSetting = this.mSectionOutput.GetOutputSettings();
@@ -971,29 +971,29 @@ namespace WelteRio
                     this.dataGridView.ColumnCount = count;
                     if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                     {
-                        num2 = 0;
+                        position = 0;
                         if (outputSetting.mShowCodeAndName)
                         {
                             if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                             {
-                                num2 = 4;
+                                position = 4;
                             }
                             else
                             {
-                                num2 = 2;
+                                position = 2;
                             }
                         }
                         index = this.dataGridView.Rows.Add();
-                        int num3 = 0;
+                        int shownIndicators = 0;
                         foreach (IndexParam param in this.mIndicatorParams)
                         {
-                            // Empty ids neither count toward the cap nor take a column. num2
+                            // Empty ids neither count toward the cap nor take a column. position
                             // advances even for an unknown id, so later headers stay in their own
                             // column.
                             if (param.mId != string.Empty)
                             {
-                                num3++;
-                                if (num3 > 10)
+                                shownIndicators++;
+                                if (shownIndicators > 10)
                                 {
                                     break;
                                 }
@@ -1003,14 +1003,14 @@ namespace WelteRio
                                 {
                                     // Builds the same text that GetIndicatorFillData produces for
                                     // section types, so the preview matches the sheet.
-                                    string str2 = "";
+                                    string header = "";
                                     if (outputSetting.mShowIndicatorName)
                                     {
-                                        str2 = str2 + info.Name;
+                                        header = header + info.Name;
                                     }
                                     if (outputSetting.mShowUnit)
                                     {
-                                        str2 = (str2 + (!(str2 == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
+                                        header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                     }
                                     if (outputSetting.mShowParams)
                                     {
@@ -1018,25 +1018,25 @@ namespace WelteRio
                                         if (mParam != null)
                                         {
                                             Array array = (Array) mParam;
-                                            int num4 = array.GetUpperBound(0) + 1;
+                                            int paramCount = array.GetUpperBound(0) + 1;
                                             if (array.GetUpperBound(1) + 1 == 2)
                                             {
-                                                for (int i = 0; i < num4; i++)
+                                                for (int i = 0; i < paramCount; i++)
                                                 {
-                                                    string str3 = array.GetValue(i, 0).ToString();
-                                                    ParamsInfo info2 = null;
-                                                    PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str3 != string.Empty) ? int.Parse(str3) : -1, out info2);
-                                                    if (info2 != null)
+                                                    string paramId = array.GetValue(i, 0).ToString();
+                                                    ParamsInfo paramInfo = null;
+                                                    PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                    if (paramInfo != null)
                                                     {
-                                                        str2 = (str2 + (!(str2 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info2.Name, array.GetValue(i, 1));
+                                                        header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(i, 1));
                                                     }
                                                 }
                                             }
                                         }
                                     }
-                                    this.dataGridView.Rows[index].Cells[num2].Value = str2;
+                                    this.dataGridView.Rows[index].Cells[position].Value = header;
                                 }
-                                num2++;
+                                position++;
                             }
                         }
                     }
@@ -1044,13 +1044,13 @@ namespace WelteRio
                     // the method.
                     if (outputSetting.mShowCodeAndName)
                     {
-                        num2 = 0;
+                        position = 0;
                         foreach (SelectionData data in this.mCodeList)
                         {
                             if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                             {
-                                num2++;
-                                if (num2 > 10)
+                                position++;
+                                if (position > 10)
                                 {
                                     return;
                                 }
@@ -1061,8 +1061,8 @@ namespace WelteRio
                                 this.dataGridView.Rows[index].Cells[3].Value = data.Name2;
                                 continue;
                             }
-                            num2++;
-                            if (num2 > 10)
+                            position++;
+                            if (position > 10)
                             {
                                 return;
                             }
@@ -1081,59 +1081,59 @@ namespace WelteRio
                     }
                     // Column 0 holds the indicator headers when they are shown, so securities
                     // start at column 1; without headers they start at column 0.
-                    int num7 = 0;
+                    int columnCount = 0;
                     if (outputSetting.mShowCodeAndName)
                     {
-                        num7 = (this.mCodeList.Count > 10) ? 10 : this.mCodeList.Count;
+                        columnCount = (this.mCodeList.Count > 10) ? 10 : this.mCodeList.Count;
                     }
-                    int num8 = 0;
+                    int codeColumn = 0;
                     if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                     {
-                        num7++;
-                        num8 = 1;
+                        columnCount++;
+                        codeColumn = 1;
                     }
-                    this.dataGridView.ColumnCount = num7;
+                    this.dataGridView.ColumnCount = columnCount;
                     // With no columns there is nothing to show the codes in.
-                    if (outputSetting.mShowCodeAndName && num7 > 0)
+                    if (outputSetting.mShowCodeAndName && columnCount > 0)
                     {
-                        int num9 = 0;
+                        int shownCodes = 0;
                         // Code and name rows are added before any header rows so that they sit on
-                        // top. For non-dual types num12 and num13 point at the name row and are
+                        // top. For non-dual types code2Row and name2Row point at the name row and are
                         // never written.
-                        int rowIndex = this.dataGridView.Rows.Add();
-                        int num11 = this.dataGridView.Rows.Add();
-                        int num12 = num11;
-                        int num13 = num11;
+                        int codeRow = this.dataGridView.Rows.Add();
+                        int nameRow = this.dataGridView.Rows.Add();
+                        int code2Row = nameRow;
+                        int name2Row = nameRow;
                         if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                         {
-                            num12 = this.dataGridView.Rows.Add();
-                            num13 = this.dataGridView.Rows.Add();
+                            code2Row = this.dataGridView.Rows.Add();
+                            name2Row = this.dataGridView.Rows.Add();
                         }
-                        foreach (SelectionData data2 in this.mCodeList)
+                        foreach (SelectionData data in this.mCodeList)
                         {
                             if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
                             {
-                                num9++;
-                                if (num9 > 10)
+                                shownCodes++;
+                                if (shownCodes > 10)
                                 {
                                     break;
                                 }
-                                this.dataGridView.Rows[rowIndex].Cells[num8].Value = data2.Code;
-                                this.dataGridView.Rows[num11].Cells[num8].Value = data2.Name;
-                                this.dataGridView.Rows[num12].Cells[num8].Value = data2.Code2;
-                                this.dataGridView.Rows[num13].Cells[num8].Value = data2.Name2;
-                                num8++;
+                                this.dataGridView.Rows[codeRow].Cells[codeColumn].Value = data.Code;
+                                this.dataGridView.Rows[nameRow].Cells[codeColumn].Value = data.Name;
+                                this.dataGridView.Rows[code2Row].Cells[codeColumn].Value = data.Code2;
+                                this.dataGridView.Rows[name2Row].Cells[codeColumn].Value = data.Name2;
+                                codeColumn++;
                             }
                             else
                             {
-                                num9++;
-                                if (num9 > 10)
+                                shownCodes++;
+                                if (shownCodes > 10)
                                 {
                                     break;
                                 }
-                                this.dataGridView.Rows[rowIndex].Cells[num8].Value = data2.Code;
-                                this.dataGridView.Rows[num11].Cells[num8].Value = data2.Name;
-                                num8++;
+                                this.dataGridView.Rows[codeRow].Cells[codeColumn].Value = data.Code;
+                                this.dataGridView.Rows[nameRow].Cells[codeColumn].Value = data.Name;
+                                codeColumn++;
                             }
                         }
                     }
@@ -1141,53 +1141,53 @@ namespace WelteRio
                     // in column 0. Unknown ids count toward the cap of 10 but add no row.
                     if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                     {
-                        num2 = 0;
-                        foreach (IndexParam param2 in this.mIndicatorParams)
+                        position = 0;
+                        foreach (IndexParam param in this.mIndicatorParams)
                         {
-                            if (param2.mId != string.Empty)
+                            if (param.mId != string.Empty)
                             {
-                                num2++;
-                                if (num2 > 10)
+                                position++;
+                                if (position > 10)
                                 {
                                     return;
                                 }
-                                IndexInfo info3;
-                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param2.mId), out info3);
-                                if (info3 != null)
+                                IndexInfo info;
+                                PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param.mId), out info);
+                                if (info != null)
                                 {
-                                    string str4 = "";
+                                    string header = "";
                                     if (outputSetting.mShowIndicatorName)
                                     {
-                                        str4 = str4 + info3.Name;
+                                        header = header + info.Name;
                                     }
                                     if (outputSetting.mShowUnit)
                                     {
-                                        str4 = (str4 + (!(str4 == string.Empty) ? "\r\n" : "")) + "[单位]" + info3.Unit;
+                                        header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                     }
                                     if (outputSetting.mShowParams)
                                     {
-                                        object obj3 = param2.mParam;
-                                        if (obj3 != null)
+                                        object mParam = param.mParam;
+                                        if (mParam != null)
                                         {
-                                            Array array2 = (Array) obj3;
-                                            int num14 = array2.GetUpperBound(0) + 1;
-                                            if (array2.GetUpperBound(1) + 1 == 2)
+                                            Array array = (Array) mParam;
+                                            int paramCount = array.GetUpperBound(0) + 1;
+                                            if (array.GetUpperBound(1) + 1 == 2)
                                             {
-                                                for (int j = 0; j < num14; j++)
+                                                for (int j = 0; j < paramCount; j++)
                                                 {
-                                                    string str5 = array2.GetValue(j, 0).ToString();
-                                                    ParamsInfo info4 = null;
-                                                    PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str5 != string.Empty) ? int.Parse(str5) : -1, out info4);
-                                                    if (info4 != null)
+                                                    string paramId = array.GetValue(j, 0).ToString();
+                                                    ParamsInfo paramInfo = null;
+                                                    PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                    if (paramInfo != null)
                                                     {
-                                                        str4 = (str4 + (!(str4 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info4.Name, array2.GetValue(j, 1));
+                                                        header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(j, 1));
                                                     }
                                                 }
                                             }
                                         }
                                     }
                                     count = this.dataGridView.Rows.Add();
-                                    this.dataGridView.Rows[count].Cells[0].Value = str4;
+                                    this.dataGridView.Rows[count].Cells[0].Value = header;
                                 }
                             }
                         }
@@ -1203,27 +1203,27 @@ namespace WelteRio
         /// </summary>
         private void PreviewTimeSeries()
         {
-            if (((this.mTimeSeriesOutput != null) && (this.mCodeList != null)) && (this.mTimeSeriseSettings != null))
+            if (((this.mTimeSeriesOutput != null) && (this.mCodeList != null)) && (this.mTimeSeriesSettings != null))
             {
                 OutputSettings outputSetting = this.mTimeSeriesOutput.GetOutputSettings();
                 if (outputSetting.mOrientatio == Orientatio.Horizontally)
                 {
-                    int num2;
+                    int pairCount;
                     int index;
-                    int num6;
-                    int num7;
-                    int num8;
+                    int thirdRow;
+                    int fourthRow;
+                    int fifthRow;
                     int columnIndex;
-                    int num10;
-                    int num11;
-                    int num12;
+                    int shownIndicatorPairs;
+                    int shownCodePairs;
+                    int dateRow;
                     int count = 0;
                     // Pair columns are shown only when some label is shown. With dates alone the
                     // grid has just the date column.
                     if (((outputSetting.mShowCodeAndName || outputSetting.mShowIndicatorName) || outputSetting.mShowParams) || outputSetting.mShowUnit)
                     {
-                        num2 = this.mCodeList.Count * this.mIndicatorParams.Count;
-                        count = (num2 > 10) ? 10 : num2;
+                        pairCount = this.mCodeList.Count * this.mIndicatorParams.Count;
+                        count = (pairCount > 10) ? 10 : pairCount;
                     }
                     if (outputSetting.mShowDate)
                     {
@@ -1236,27 +1236,27 @@ namespace WelteRio
                         return;
                     }
                     this.dataGridView.ColumnCount = count;
-                    int num4 = -1;
-                    int num5 = -1;
-                    num6 = -1;
-                    num7 = -1;
-                    num8 = -1;
+                    int firstRow = -1;
+                    int secondRow = -1;
+                    thirdRow = -1;
+                    fourthRow = -1;
+                    fifthRow = -1;
                     // Column 0 is kept for dates when they are shown.
                     columnIndex = outputSetting.mShowDate ? 1 : 0;
                     if (outputSetting.mGroupingMethod == GroupingMethod.GroupIndicators)
                     {
-                        num10 = 0;
-                        foreach (SelectionData data2 in this.mCodeList)
+                        shownIndicatorPairs = 0;
+                        foreach (SelectionData data in this.mCodeList)
                         {
                             foreach (IndexParam param in this.mIndicatorParams)
                             {
                                 if (param.mId != string.Empty)
                                 {
-                                    num10++;
+                                    shownIndicatorPairs++;
                                     // break leaves only the inner loop. The counter stays above
                                     // 10, so every later security breaks at once and the cap holds
                                     // across both loops.
-                                    if (num10 > 10)
+                                    if (shownIndicatorPairs > 10)
                                     {
                                         break;
                                     }
@@ -1265,41 +1265,41 @@ namespace WelteRio
                                         if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                         {
                                             // GroupIndicators adds the code/name rows before the
-                                            // header row (num8), matching the row order
+                                            // header row (fifthRow), matching the row order
                                             // GetFillData writes.
-                                            if (num4 == -1)
+                                            if (firstRow == -1)
                                             {
-                                                num4 = this.dataGridView.Rows.Add();
+                                                firstRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num5 == -1)
+                                            if (secondRow == -1)
                                             {
-                                                num5 = this.dataGridView.Rows.Add();
+                                                secondRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num6 == -1)
+                                            if (thirdRow == -1)
                                             {
-                                                num6 = this.dataGridView.Rows.Add();
+                                                thirdRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num7 == -1)
+                                            if (fourthRow == -1)
                                             {
-                                                num7 = this.dataGridView.Rows.Add();
+                                                fourthRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num4].Cells[columnIndex].Value = data2.Code;
-                                            this.dataGridView.Rows[num5].Cells[columnIndex].Value = data2.Name;
-                                            this.dataGridView.Rows[num6].Cells[columnIndex].Value = data2.Code2;
-                                            this.dataGridView.Rows[num7].Cells[columnIndex].Value = data2.Name2;
+                                            this.dataGridView.Rows[firstRow].Cells[columnIndex].Value = data.Code;
+                                            this.dataGridView.Rows[secondRow].Cells[columnIndex].Value = data.Name;
+                                            this.dataGridView.Rows[thirdRow].Cells[columnIndex].Value = data.Code2;
+                                            this.dataGridView.Rows[fourthRow].Cells[columnIndex].Value = data.Name2;
                                         }
                                         else
                                         {
-                                            if (num4 == -1)
+                                            if (firstRow == -1)
                                             {
-                                                num4 = this.dataGridView.Rows.Add();
+                                                firstRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num5 == -1)
+                                            if (secondRow == -1)
                                             {
-                                                num5 = this.dataGridView.Rows.Add();
+                                                secondRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num4].Cells[columnIndex].Value = data2.Code;
-                                            this.dataGridView.Rows[num5].Cells[columnIndex].Value = data2.Name;
+                                            this.dataGridView.Rows[firstRow].Cells[columnIndex].Value = data.Code;
+                                            this.dataGridView.Rows[secondRow].Cells[columnIndex].Value = data.Name;
                                         }
                                     }
                                     // Builds the same text that GetIndicatorFillData produces for
@@ -1310,54 +1310,54 @@ namespace WelteRio
                                         PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param.mId), out info);
                                         if (info != null)
                                         {
-                                            string str2 = "";
+                                            string header = "";
                                             if (outputSetting.mShowIndicatorName)
                                             {
-                                                str2 = str2 + info.Name;
+                                                header = header + info.Name;
                                             }
                                             if (outputSetting.mShowUnit)
                                             {
-                                                str2 = (str2 + (!(str2 == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
+                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                             }
                                             if (outputSetting.mShowParams)
                                             {
-                                                str2 = (str2 + (!(str2 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriseSettings.mDateType);
-                                                if (this.mTimeSeriseSettings.mDateType == 1)
+                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriesSettings.mDateType);
+                                                if (this.mTimeSeriesSettings.mDateType == 1)
                                                 {
-                                                    str2 = str2 + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriseSettings.mExchangeId);
+                                                    header = header + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriesSettings.mExchangeId);
                                                 }
-                                                str2 = str2 + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriseSettings.mBeginDate);
-                                                str2 = str2 + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriseSettings.mEndDate);
-                                                str2 = str2 + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriseSettings.mFillType);
-                                                str2 = str2 + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriseSettings.mDateInterval);
+                                                header = header + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriesSettings.mBeginDate);
+                                                header = header + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriesSettings.mEndDate);
+                                                header = header + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriesSettings.mFillType);
+                                                header = header + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriesSettings.mDateInterval);
                                                 if (this.mIndicatorParams != null)
                                                 {
                                                     object mParam = param.mParam;
                                                     if (mParam != null)
                                                     {
                                                         Array array = (Array) mParam;
-                                                        int num13 = array.GetUpperBound(0) + 1;
+                                                        int paramCount = array.GetUpperBound(0) + 1;
                                                         if (array.GetUpperBound(1) + 1 == 2)
                                                         {
-                                                            for (int j = 0; j < num13; j++)
+                                                            for (int j = 0; j < paramCount; j++)
                                                             {
-                                                                string str3 = array.GetValue(j, 0).ToString();
-                                                                ParamsInfo info2 = null;
-                                                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str3 != string.Empty) ? int.Parse(str3) : -1, out info2);
-                                                                if (info2 != null)
+                                                                string paramId = array.GetValue(j, 0).ToString();
+                                                                ParamsInfo paramInfo = null;
+                                                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                                if (paramInfo != null)
                                                                 {
-                                                                    str2 = (str2 + (!(str2 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info2.Name, array.GetValue(j, 1));
+                                                                    header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(j, 1));
                                                                 }
                                                             }
                                                         }
                                                     }
                                                 }
                                             }
-                                            if (num8 == -1)
+                                            if (fifthRow == -1)
                                             {
-                                                num8 = this.dataGridView.Rows.Add();
+                                                fifthRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num8].Cells[columnIndex].Value = str2;
+                                            this.dataGridView.Rows[fifthRow].Cells[columnIndex].Value = header;
                                         }
                                     }
                                     columnIndex++;
@@ -1367,115 +1367,115 @@ namespace WelteRio
                     }
                     else if (outputSetting.mGroupingMethod == GroupingMethod.GroupCodes)
                     {
-                        num11 = 0;
-                        foreach (IndexParam param2 in this.mIndicatorParams)
+                        shownCodePairs = 0;
+                        foreach (IndexParam param in this.mIndicatorParams)
                         {
-                            if (param2.mId != string.Empty)
+                            if (param.mId != string.Empty)
                             {
-                                foreach (SelectionData data3 in this.mCodeList)
+                                foreach (SelectionData data in this.mCodeList)
                                 {
-                                    num11++;
-                                    if (num11 > 10)
+                                    shownCodePairs++;
+                                    if (shownCodePairs > 10)
                                     {
                                         break;
                                     }
                                     if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                     {
-                                        IndexInfo info3;
-                                        PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param2.mId), out info3);
-                                        if (info3 != null)
+                                        IndexInfo info;
+                                        PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param.mId), out info);
+                                        if (info != null)
                                         {
-                                            string str4 = "";
+                                            string header = "";
                                             if (outputSetting.mShowIndicatorName)
                                             {
-                                                str4 = str4 + info3.Name;
+                                                header = header + info.Name;
                                             }
                                             if (outputSetting.mShowUnit)
                                             {
-                                                str4 = (str4 + (!(str4 == string.Empty) ? "\r\n" : "")) + "[单位]" + info3.Unit;
+                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                             }
                                             if (outputSetting.mShowParams)
                                             {
-                                                str4 = (str4 + (!(str4 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriseSettings.mDateType);
-                                                if (this.mTimeSeriseSettings.mDateType == 1)
+                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriesSettings.mDateType);
+                                                if (this.mTimeSeriesSettings.mDateType == 1)
                                                 {
-                                                    str4 = str4 + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriseSettings.mExchangeId);
+                                                    header = header + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriesSettings.mExchangeId);
                                                 }
-                                                str4 = str4 + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriseSettings.mBeginDate);
-                                                str4 = str4 + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriseSettings.mEndDate);
-                                                str4 = str4 + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriseSettings.mFillType);
-                                                str4 = str4 + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriseSettings.mDateInterval);
+                                                header = header + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriesSettings.mBeginDate);
+                                                header = header + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriesSettings.mEndDate);
+                                                header = header + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriesSettings.mFillType);
+                                                header = header + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriesSettings.mDateInterval);
                                                 if (this.mIndicatorParams != null)
                                                 {
-                                                    object obj3 = param2.mParam;
-                                                    if (obj3 != null)
+                                                    object mParam = param.mParam;
+                                                    if (mParam != null)
                                                     {
-                                                        Array array2 = (Array) obj3;
-                                                        int num14 = array2.GetUpperBound(0) + 1;
-                                                        if (array2.GetUpperBound(1) + 1 == 2)
+                                                        Array array = (Array) mParam;
+                                                        int paramCount = array.GetUpperBound(0) + 1;
+                                                        if (array.GetUpperBound(1) + 1 == 2)
                                                         {
-                                                            for (int j = 0; j < num14; j++)
+                                                            for (int j = 0; j < paramCount; j++)
                                                             {
-                                                                string str5 = array2.GetValue(j, 0).ToString();
-                                                                ParamsInfo info4 = null;
-                                                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str5 != string.Empty) ? int.Parse(str5) : -1, out info4);
-                                                                if (info4 != null)
+                                                                string paramId = array.GetValue(j, 0).ToString();
+                                                                ParamsInfo paramInfo = null;
+                                                                PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                                if (paramInfo != null)
                                                                 {
-                                                                    str4 = (str4 + (!(str4 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info4.Name, array2.GetValue(j, 1));
+                                                                    header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(j, 1));
                                                                 }
                                                             }
                                                         }
                                                     }
                                                 }
                                             }
-                                            // GroupCodes adds the header row first as num4 and the
+                                            // GroupCodes adds the header row first as firstRow and the
                                             // code/name rows after it, again matching GetFillData.
                                             // The same index variables therefore mean different
                                             // rows in the two groupings.
-                                            if (num4 == -1)
+                                            if (firstRow == -1)
                                             {
-                                                num4 = this.dataGridView.Rows.Add();
+                                                firstRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num4].Cells[columnIndex].Value = str4;
+                                            this.dataGridView.Rows[firstRow].Cells[columnIndex].Value = header;
                                         }
                                     }
                                     if (outputSetting.mShowCodeAndName)
                                     {
                                         if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                         {
-                                            if (num5 == -1)
+                                            if (secondRow == -1)
                                             {
-                                                num5 = this.dataGridView.Rows.Add();
+                                                secondRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num6 == -1)
+                                            if (thirdRow == -1)
                                             {
-                                                num6 = this.dataGridView.Rows.Add();
+                                                thirdRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num7 == -1)
+                                            if (fourthRow == -1)
                                             {
-                                                num7 = this.dataGridView.Rows.Add();
+                                                fourthRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num8 == -1)
+                                            if (fifthRow == -1)
                                             {
-                                                num8 = this.dataGridView.Rows.Add();
+                                                fifthRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num5].Cells[columnIndex].Value = data3.Code;
-                                            this.dataGridView.Rows[num6].Cells[columnIndex].Value = data3.Name;
-                                            this.dataGridView.Rows[num7].Cells[columnIndex].Value = data3.Code2;
-                                            this.dataGridView.Rows[num8].Cells[columnIndex].Value = data3.Name2;
+                                            this.dataGridView.Rows[secondRow].Cells[columnIndex].Value = data.Code;
+                                            this.dataGridView.Rows[thirdRow].Cells[columnIndex].Value = data.Name;
+                                            this.dataGridView.Rows[fourthRow].Cells[columnIndex].Value = data.Code2;
+                                            this.dataGridView.Rows[fifthRow].Cells[columnIndex].Value = data.Name2;
                                         }
                                         else
                                         {
-                                            if (num5 == -1)
+                                            if (secondRow == -1)
                                             {
-                                                num5 = this.dataGridView.Rows.Add();
+                                                secondRow = this.dataGridView.Rows.Add();
                                             }
-                                            if (num6 == -1)
+                                            if (thirdRow == -1)
                                             {
-                                                num6 = this.dataGridView.Rows.Add();
+                                                thirdRow = this.dataGridView.Rows.Add();
                                             }
-                                            this.dataGridView.Rows[num5].Cells[columnIndex].Value = data3.Code;
-                                            this.dataGridView.Rows[num6].Cells[columnIndex].Value = data3.Name;
+                                            this.dataGridView.Rows[secondRow].Cells[columnIndex].Value = data.Code;
+                                            this.dataGridView.Rows[thirdRow].Cells[columnIndex].Value = data.Name;
                                         }
                                     }
                                     columnIndex++;
@@ -1488,8 +1488,8 @@ namespace WelteRio
                         return;
                     }
                     // Both dates must be exactly yyyy-MM-dd, or ParseExact throws FormatException.
-                    DateTime time = DateTime.ParseExact(this.mTimeSeriseSettings.mBeginDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
-                    DateTime time2 = DateTime.ParseExact(this.mTimeSeriseSettings.mEndDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
+                    DateTime beginDate = DateTime.ParseExact(this.mTimeSeriesSettings.mBeginDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
+                    DateTime endDate = DateTime.ParseExact(this.mTimeSeriesSettings.mEndDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
                     index = 0;
                     // Dates run down column 0 below the label rows, one per calendar day, at most
                     // 10. Sort 1 runs ascending from the begin date, sort 2 runs descending from
@@ -1501,18 +1501,18 @@ namespace WelteRio
                         {
                             return;
                         }
-                        for (DateTime time3 = time2.AddDays(0.0); (time3 >= time) && (index < 10); time3 = time3.AddDays(-1.0))
+                        for (DateTime date = endDate; (date >= beginDate) && (index < 10); date = date.AddDays(-1.0))
                         {
-                            num12 = this.dataGridView.Rows.Add();
-                            this.dataGridView.Rows[num12].Cells[0].Value = time3.ToString("yyyy-MM-dd");
+                            dateRow = this.dataGridView.Rows.Add();
+                            this.dataGridView.Rows[dateRow].Cells[0].Value = date.ToString("yyyy-MM-dd");
                             index++;
                         }
                         return;
                     }
-                    for (DateTime time4 = time.AddDays(0.0); (time4 <= time2) && (index < 10); time4 = time4.AddDays(1.0))
+                    for (DateTime date = beginDate; (date <= endDate) && (index < 10); date = date.AddDays(1.0))
                     {
-                        num12 = this.dataGridView.Rows.Add();
-                        this.dataGridView.Rows[num12].Cells[0].Value = time4.ToString("yyyy-MM-dd");
+                        dateRow = this.dataGridView.Rows.Add();
+                        this.dataGridView.Rows[dateRow].Cells[0].Value = date.ToString("yyyy-MM-dd");
                         index++;
                     }
                     return;
@@ -1521,52 +1521,52 @@ namespace WelteRio
                 {
                     return;
                 }
-                int num = 0;
+                int labelColumns = 0;
                 if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                 {
-                    num++;
+                    labelColumns++;
                 }
                 if (outputSetting.mShowCodeAndName)
                 {
                     if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                     {
-                        num += 4;
+                        labelColumns += 4;
                     }
                     else
                     {
-                        num += 2;
+                        labelColumns += 2;
                     }
                 }
                 // At least one column is kept, because a DataGridView cannot add a row while it
                 // has no columns.
-                this.dataGridView.ColumnCount = (num == 0) ? 1 : num;
+                this.dataGridView.ColumnCount = (labelColumns == 0) ? 1 : labelColumns;
                 if (outputSetting.mShowDate)
                 {
-                    DateTime time5 = DateTime.ParseExact(this.mTimeSeriseSettings.mBeginDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
-                    DateTime time6 = DateTime.ParseExact(this.mTimeSeriseSettings.mEndDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
+                    DateTime beginDate = DateTime.ParseExact(this.mTimeSeriesSettings.mBeginDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
+                    DateTime endDate = DateTime.ParseExact(this.mTimeSeriesSettings.mEndDate, "yyyy-MM-dd", CultureInfo.CurrentCulture);
                     int index = 0;
                     // Dates run along one row to the right of the label columns, widening the grid
                     // one column per date, at most 10.
-                    int columnIndex = num;
-                    int num3 = this.dataGridView.Rows.Add();
+                    int columnIndex = labelColumns;
+                    int dateRow = this.dataGridView.Rows.Add();
                     if (outputSetting.mDateSort == 1)
                     {
                         // index counts the dates; the date itself steps inside the loop body.
-                        for (DateTime time7 = time5.AddDays(0.0); (time7 <= time6) && (index < 10); index++)
+                        for (DateTime date = beginDate; (date <= endDate) && (index < 10); index++)
                         {
                             this.dataGridView.ColumnCount = columnIndex + 1;
-                            this.dataGridView.Rows[num3].Cells[columnIndex].Value = time7.ToString("yyyy-MM-dd");
-                            time7 = time7.AddDays(1.0);
+                            this.dataGridView.Rows[dateRow].Cells[columnIndex].Value = date.ToString("yyyy-MM-dd");
+                            date = date.AddDays(1.0);
                             columnIndex++;
                         }
                     }
                     else if (outputSetting.mDateSort == 2)
                     {
-                        for (DateTime time8 = time6.AddDays(0.0); (time8 >= time5) && (index < 10); index++)
+                        for (DateTime date = endDate; (date >= beginDate) && (index < 10); index++)
                         {
                             this.dataGridView.ColumnCount = columnIndex + 1;
-                            this.dataGridView.Rows[num3].Cells[columnIndex].Value = time8.ToString("yyyy-MM-dd");
-                            time8 = time8.AddDays(-1.0);
+                            this.dataGridView.Rows[dateRow].Cells[columnIndex].Value = date.ToString("yyyy-MM-dd");
+                            date = date.AddDays(-1.0);
                             columnIndex++;
                         }
                     }
@@ -1575,87 +1575,87 @@ namespace WelteRio
                 // and the header goes in the column after them.
                 if (outputSetting.mGroupingMethod == GroupingMethod.GroupIndicators)
                 {
-                    int num13 = 0;
-                    foreach (SelectionData data4 in this.mCodeList)
+                    int shownPairs = 0;
+                    foreach (SelectionData data in this.mCodeList)
                     {
-                        foreach (IndexParam param3 in this.mIndicatorParams)
+                        foreach (IndexParam param in this.mIndicatorParams)
                         {
-                            if (param3.mId != string.Empty)
+                            if (param.mId != string.Empty)
                             {
-                                num13++;
-                                if (num13 > 10)
+                                shownPairs++;
+                                if (shownPairs > 10)
                                 {
                                     break;
                                 }
-                                int num14 = this.dataGridView.Rows.Add();
-                                int num16 = 0;
+                                int row = this.dataGridView.Rows.Add();
+                                int headerColumn = 0;
                                 if (outputSetting.mShowCodeAndName)
                                 {
                                     if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                     {
-                                        this.dataGridView.Rows[num14].Cells[0].Value = data4.Code;
-                                        this.dataGridView.Rows[num14].Cells[1].Value = data4.Name;
-                                        this.dataGridView.Rows[num14].Cells[2].Value = data4.Code2;
-                                        this.dataGridView.Rows[num14].Cells[3].Value = data4.Name2;
-                                        num16 = 4;
+                                        this.dataGridView.Rows[row].Cells[0].Value = data.Code;
+                                        this.dataGridView.Rows[row].Cells[1].Value = data.Name;
+                                        this.dataGridView.Rows[row].Cells[2].Value = data.Code2;
+                                        this.dataGridView.Rows[row].Cells[3].Value = data.Name2;
+                                        headerColumn = 4;
                                     }
                                     else
                                     {
-                                        this.dataGridView.Rows[num14].Cells[0].Value = data4.Code;
-                                        this.dataGridView.Rows[num14].Cells[1].Value = data4.Name;
-                                        num16 = 2;
+                                        this.dataGridView.Rows[row].Cells[0].Value = data.Code;
+                                        this.dataGridView.Rows[row].Cells[1].Value = data.Name;
+                                        headerColumn = 2;
                                     }
                                 }
                                 if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                 {
-                                    IndexInfo info5;
-                                    PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param3.mId), out info5);
-                                    if (info5 != null)
+                                    IndexInfo info;
+                                    PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param.mId), out info);
+                                    if (info != null)
                                     {
-                                        string str6 = "";
+                                        string header = "";
                                         if (outputSetting.mShowIndicatorName)
                                         {
-                                            str6 = str6 + info5.Name;
+                                            header = header + info.Name;
                                         }
                                         if (outputSetting.mShowUnit)
                                         {
-                                            str6 = (str6 + (!(str6 == string.Empty) ? "\r\n" : "")) + "[单位]" + info5.Unit;
+                                            header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                         }
                                         if (outputSetting.mShowParams)
                                         {
-                                            str6 = (str6 + (!(str6 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriseSettings.mDateType);
-                                            if (this.mTimeSeriseSettings.mDateType == 1)
+                                            header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriesSettings.mDateType);
+                                            if (this.mTimeSeriesSettings.mDateType == 1)
                                             {
-                                                str6 = str6 + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriseSettings.mExchangeId);
+                                                header = header + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriesSettings.mExchangeId);
                                             }
-                                            str6 = str6 + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriseSettings.mBeginDate);
-                                            str6 = str6 + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriseSettings.mEndDate);
-                                            str6 = str6 + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriseSettings.mFillType);
-                                            str6 = str6 + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriseSettings.mDateInterval);
+                                            header = header + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriesSettings.mBeginDate);
+                                            header = header + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriesSettings.mEndDate);
+                                            header = header + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriesSettings.mFillType);
+                                            header = header + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriesSettings.mDateInterval);
                                             if (this.mIndicatorParams != null)
                                             {
-                                                object mParam = param3.mParam;
+                                                object mParam = param.mParam;
                                                 if (mParam != null)
                                                 {
-                                                    Array array3 = (Array) mParam;
-                                                    int num17 = array3.GetUpperBound(0) + 1;
-                                                    if (array3.GetUpperBound(1) + 1 == 2)
+                                                    Array array = (Array) mParam;
+                                                    int paramCount = array.GetUpperBound(0) + 1;
+                                                    if (array.GetUpperBound(1) + 1 == 2)
                                                     {
-                                                        for (int j = 0; j < num17; j++)
+                                                        for (int j = 0; j < paramCount; j++)
                                                         {
-                                                            string str7 = array3.GetValue(j, 0).ToString();
-                                                            ParamsInfo info6 = null;
-                                                            PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str7 != string.Empty) ? int.Parse(str7) : -1, out info6);
-                                                            if (info6 != null)
+                                                            string paramId = array.GetValue(j, 0).ToString();
+                                                            ParamsInfo paramInfo = null;
+                                                            PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                            if (paramInfo != null)
                                                             {
-                                                                str6 = (str6 + (!(str6 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info6.Name, array3.GetValue(j, 1));
+                                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(j, 1));
                                                             }
                                                         }
                                                     }
                                                 }
                                             }
                                         }
-                                        this.dataGridView.Rows[num14].Cells[num16].Value = str6;
+                                        this.dataGridView.Rows[row].Cells[headerColumn].Value = header;
                                     }
                                 }
                             }
@@ -1666,86 +1666,86 @@ namespace WelteRio
                 {
                     // The header takes column 0 only when the indicator is known. Only in that
                     // case do the code/name columns shift right by one.
-                    int num18 = 0;
-                    foreach (IndexParam param4 in this.mIndicatorParams)
+                    int shownPairs = 0;
+                    foreach (IndexParam param in this.mIndicatorParams)
                     {
-                        if (param4.mId != string.Empty)
+                        if (param.mId != string.Empty)
                         {
-                            foreach (SelectionData data5 in this.mCodeList)
+                            foreach (SelectionData data in this.mCodeList)
                             {
-                                num18++;
-                                if (num18 > 10)
+                                shownPairs++;
+                                if (shownPairs > 10)
                                 {
                                     break;
                                 }
-                                int num19 = this.dataGridView.Rows.Add();
-                                int num21 = 0;
+                                int row = this.dataGridView.Rows.Add();
+                                int codeColumn = 0;
                                 if ((outputSetting.mShowIndicatorName || outputSetting.mShowParams) || outputSetting.mShowUnit)
                                 {
-                                    IndexInfo info7;
-                                    PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param4.mId), out info7);
-                                    if (info7 != null)
+                                    IndexInfo info;
+                                    PriroTra.protoSrc.ConfigData.IndexInfoDic.TryGetValue(long.Parse(param.mId), out info);
+                                    if (info != null)
                                     {
-                                        string str8 = "";
+                                        string header = "";
                                         if (outputSetting.mShowIndicatorName)
                                         {
-                                            str8 = str8 + info7.Name;
+                                            header = header + info.Name;
                                         }
                                         if (outputSetting.mShowUnit)
                                         {
-                                            str8 = (str8 + (!(str8 == string.Empty) ? "\r\n" : "")) + "[单位]" + info7.Unit;
+                                            header = (header + (!(header == string.Empty) ? "\r\n" : "")) + "[单位]" + info.Unit;
                                         }
                                         if (outputSetting.mShowParams)
                                         {
-                                            str8 = (str8 + (!(str8 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriseSettings.mDateType);
-                                            if (this.mTimeSeriseSettings.mDateType == 1)
+                                            header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", "日期类型", this.mTimeSeriesSettings.mDateType);
+                                            if (this.mTimeSeriesSettings.mDateType == 1)
                                             {
-                                                str8 = str8 + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriseSettings.mExchangeId);
+                                                header = header + string.Format("\r\n[{0}]{1}", "交易所", this.mTimeSeriesSettings.mExchangeId);
                                             }
-                                            str8 = str8 + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriseSettings.mBeginDate);
-                                            str8 = str8 + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriseSettings.mEndDate);
-                                            str8 = str8 + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriseSettings.mFillType);
-                                            str8 = str8 + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriseSettings.mDateInterval);
+                                            header = header + string.Format("\r\n[{0}]{1}", "起始日期", this.mTimeSeriesSettings.mBeginDate);
+                                            header = header + string.Format("\r\n[{0}]{1}", "截止日期", this.mTimeSeriesSettings.mEndDate);
+                                            header = header + string.Format("\r\n[{0}]{1}", "填充方式", this.mTimeSeriesSettings.mFillType);
+                                            header = header + string.Format("\r\n[{0}]{1}", "日期间隔", this.mTimeSeriesSettings.mDateInterval);
                                             if (this.mIndicatorParams != null)
                                             {
-                                                object obj3 = param4.mParam;
-                                                if (obj3 != null)
+                                                object mParam = param.mParam;
+                                                if (mParam != null)
                                                 {
-                                                    Array array4 = (Array) obj3;
-                                                    int num22 = array4.GetUpperBound(0) + 1;
-                                                    if (array4.GetUpperBound(1) + 1 == 2)
+                                                    Array array = (Array) mParam;
+                                                    int paramCount = array.GetUpperBound(0) + 1;
+                                                    if (array.GetUpperBound(1) + 1 == 2)
                                                     {
-                                                        for (int j = 0; j < num22; j++)
+                                                        for (int j = 0; j < paramCount; j++)
                                                         {
-                                                            string str9 = array4.GetValue(j, 0).ToString();
-                                                            ParamsInfo info8 = null;
-                                                            PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((str9 != string.Empty) ? int.Parse(str9) : -1, out info8);
-                                                            if (info8 != null)
+                                                            string paramId = array.GetValue(j, 0).ToString();
+                                                            ParamsInfo paramInfo = null;
+                                                            PriroTra.protoSrc.ConfigData.ParamsInfoDic.TryGetValue((paramId != string.Empty) ? int.Parse(paramId) : -1, out paramInfo);
+                                                            if (paramInfo != null)
                                                             {
-                                                                str8 = (str8 + (!(str8 == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", info8.Name, array4.GetValue(j, 1));
+                                                                header = (header + (!(header == string.Empty) ? "\r\n" : "")) + string.Format("[{0}]{1}", paramInfo.Name, array.GetValue(j, 1));
                                                             }
                                                         }
                                                     }
                                                 }
                                             }
                                         }
-                                        this.dataGridView.Rows[num19].Cells[0].Value = str8;
-                                        num21 = 1;
+                                        this.dataGridView.Rows[row].Cells[0].Value = header;
+                                        codeColumn = 1;
                                     }
                                 }
                                 if (outputSetting.mShowCodeAndName)
                                 {
                                     if (this.mReportType == ReportConfigType.TimeSeriesEX2)
                                     {
-                                        this.dataGridView.Rows[num19].Cells[num21].Value = data5.Code;
-                                        this.dataGridView.Rows[num19].Cells[num21 + 1].Value = data5.Name;
-                                        this.dataGridView.Rows[num19].Cells[num21 + 2].Value = data5.Code2;
-                                        this.dataGridView.Rows[num19].Cells[num21 + 3].Value = data5.Name2;
+                                        this.dataGridView.Rows[row].Cells[codeColumn].Value = data.Code;
+                                        this.dataGridView.Rows[row].Cells[codeColumn + 1].Value = data.Name;
+                                        this.dataGridView.Rows[row].Cells[codeColumn + 2].Value = data.Code2;
+                                        this.dataGridView.Rows[row].Cells[codeColumn + 3].Value = data.Name2;
                                     }
                                     else
                                     {
-                                        this.dataGridView.Rows[num19].Cells[num21].Value = data5.Code;
-                                        this.dataGridView.Rows[num19].Cells[num21 + 1].Value = data5.Name;
+                                        this.dataGridView.Rows[row].Cells[codeColumn].Value = data.Code;
+                                        this.dataGridView.Rows[row].Cells[codeColumn + 1].Value = data.Name;
                                     }
                                 }
                             }
