@@ -23,7 +23,7 @@ namespace VelriRa
         public event E_KeyEvent KeyEnter;
 
         private readonly GGTextBox textBox;
-        private readonly CheckBox puoteCheck;
+        private readonly CheckBox quoteCheck;
         private string mId = "";
         private bool mClearAfterSelected;
         private bool mBlockEvent;
@@ -31,9 +31,9 @@ namespace VelriRa
         public SearchTextBox()
         {
             textBox = new GGTextBox { Dock = DockStyle.Fill };
-            puoteCheck = new CheckBox { Text = "引用", Dock = DockStyle.Right, Width = 56 };
+            quoteCheck = new CheckBox { Text = "引用", Dock = DockStyle.Right, Width = 56 };
             Controls.Add(textBox);
-            Controls.Add(puoteCheck);
+            Controls.Add(quoteCheck);
             Size = new Size(200, 24);
             textBox.TextChanged += (s, e) =>
             {
@@ -79,14 +79,14 @@ namespace VelriRa
             textBox.PlaceHolderStr = tips;
         }
 
-        public void SetPuoteVisible(bool visible)
+        public void SetQuoteVisible(bool visible)
         {
-            puoteCheck.Visible = visible;
+            quoteCheck.Visible = visible;
         }
 
-        public bool IsPuote()
+        public bool IsQuote()
         {
-            return puoteCheck.Visible && puoteCheck.Checked;
+            return quoteCheck.Visible && quoteCheck.Checked;
         }
 
         public void SetClearAfterSelected(bool clear)

@@ -279,16 +279,16 @@ namespace WelteRio
 
         public void OnFreshAreaClick(IRibbonControl control)
         {
-            GGExcelCore.mRequsetData.RefreshSelectedCell();
+            GGExcelCore.mRequestData.RefreshSelectedCell();
         }
 
         public void OnFreshSheetClick(IRibbonControl control)
         {
-            GGExcelCore.mRequsetData.RefreshActiveSheet();
+            GGExcelCore.mRequestData.RefreshActiveSheet();
         }
         public void OnFreshBookClick(IRibbonControl control)
         {
-            GGExcelCore.mRequsetData.RefreshActiveBook();
+            GGExcelCore.mRequestData.RefreshActiveBook();
         }
 
         /// <summary>
@@ -635,7 +635,7 @@ namespace WelteRio
                 // clears the token, so no status event arrives for a logged-out session.
                 if (result == DialogResult.Cancel)
                 {
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mWebSocket.CloseConnect();
                     Common.mToken = "";
                     return;
@@ -649,7 +649,7 @@ namespace WelteRio
                     }
                     // The status handler is attached only after a successful login. Every teardown
                     // path removes it again, so repeated log-ins do not stack handlers.
-                    Common.mWebSocket.WebsocketStatusEvent += OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent += OnHandleWebsocketStatus;
                 }
                 // Invalidate makes the ribbon query OnGetLabelName and OnGetEnable again, so the
                 // button label and the enabled state follow the new token.
@@ -662,7 +662,7 @@ namespace WelteRio
                 Common.mToken = "";
                 if (Common.mWebSocket != null)
                 {
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mWebSocket.CloseConnect();
                 }
                 ribbon.Invalidate();
@@ -1008,7 +1008,7 @@ namespace WelteRio
                 default:
                     break;
                 case ConnectStatus.RELIST_FAIL:
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mToken = "";
                     if (Common.mWebSocket != null)
                     {
@@ -1020,13 +1020,13 @@ namespace WelteRio
                 // On this status the connection is not closed here, only the local session state
                 // is cleared.
                 case ConnectStatus.TIME_OUT:
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mToken = "";
                     ribbon.Invalidate();
                     MessageBox.Show("抱歉, 您的权限到期了!", "提示", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                     break;
                 case ConnectStatus.KICK_OUT:
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mToken = "";
                     if (Common.mWebSocket != null)
                     {
@@ -1047,7 +1047,7 @@ namespace WelteRio
                     }
                     break;
                 case ConnectStatus.RETRY_OUT:
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     Common.mToken = "";
                     if (Common.mWebSocket != null)
                     {
@@ -1062,7 +1062,7 @@ namespace WelteRio
         /// <summary>
         /// 处理websocket状态回调
         /// </summary>
-        private void OnHandleWesocketStatus(object sender, WebsocketConnectEventArgs e)
+        private void OnHandleWebsocketStatus(object sender, WebsocketConnectEventArgs e)
         {
             Common.mExcelContext.Send(SetInfoTips, e.Status);
         }

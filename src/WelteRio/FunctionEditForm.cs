@@ -289,7 +289,7 @@ namespace WelteRio
                     }
                     else
                     {
-                        // When the search box's IsPuote() is true the value goes in bare.
+                        // When the search box's IsQuote() is true the value goes in bare.
                         // Otherwise, and for any other control, it is wrapped in double quotes.
                         bool isSplitByBlank = false;
                         Control dynamicControl = null;
@@ -300,7 +300,7 @@ namespace WelteRio
                             SearchTextBox searchTextBox = dynamicControl as SearchTextBox;
                             if (searchTextBox != null)
                             {
-                                isSplitByBlank = searchTextBox.IsPuote();
+                                isSplitByBlank = searchTextBox.IsQuote();
                             }
                         }
 

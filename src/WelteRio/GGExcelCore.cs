@@ -19,7 +19,7 @@ namespace WelteRio
     {
         public const string RtdProgId = "WelteRio.GGExcelCore";
 
-        public static RequestData mRequsetData = CreateRequestData();
+        public static RequestData mRequestData = CreateRequestData();
         private static IRTDUpdateEvent mCallback;
 
         private static RequestData CreateRequestData()
@@ -106,7 +106,7 @@ namespace WelteRio
                     data.DateParamsList.Add(arg);
                 }
             }
-            mRequsetData.AddRequestData(TopicID, data);
+            mRequestData.AddRequestData(TopicID, data);
             GetNewValues = true;
             return string.IsNullOrEmpty(Common.mToken) ? Common.ADDIN_UNLOGIN : Common.DATA_LOADING;
         }
@@ -117,8 +117,8 @@ namespace WelteRio
         /// </summary>
         public Array RefreshData(ref int TopicCount)
         {
-            var fresh = mRequsetData.GetFreshData();
-            fresh.AddRange(mRequsetData.GetFreshErrorData());
+            var fresh = mRequestData.GetFreshData();
+            fresh.AddRange(mRequestData.GetFreshErrorData());
             object[,] ret = new object[2, fresh.Count];
             for (int i = 0; i < fresh.Count; i++)
             {
@@ -135,7 +135,7 @@ namespace WelteRio
 
         public void DisconnectData(int TopicID)
         {
-            mRequsetData.ReduceRequestData(TopicID);
+            mRequestData.ReduceRequestData(TopicID);
         }
 
         public int Heartbeat()

@@ -25,7 +25,7 @@ namespace WelteRio
             labelSelectedCount.Text = "";
             labelSelectedCount.ForeColor = Color.FromArgb(0, 0, 255);
 
-            searchTextBox.SetPuoteVisible(false);
+            searchTextBox.SetQuoteVisible(false);
             searchTextBox.SetClearAfterSelected(true);
             searchTextBox.TextChange += OnCodeTextBoxTextChanged;
             searchTextBox.SelectFinish += IndicatorSelectFinished;

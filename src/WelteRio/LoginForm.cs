@@ -138,7 +138,7 @@ namespace WelteRio
                     // A handler is added on every successful login. SetInfoTips removes it for
                     // each status it acts on, so a retry after an error does not leave two
                     // handlers.
-                    Common.mWebSocket.WebsocketStatusEvent += OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent += OnHandleWebsocketStatus;
                     Common.mWebSocket.StartConnect(true);
                 });
             }
@@ -339,29 +339,29 @@ namespace WelteRio
             {
                 case ConnectStatus.ConnectSuccessful:
                     Thread.Sleep(300);
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     // Setting DialogResult closes the form when it was shown with ShowDialog.
                     DialogResult = DialogResult.OK;
                     break;
                 case ConnectStatus.LeagueExpired:
                     Common.mToken = "";
                     ShowMsg("抱歉，您没有使用权限！");
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     break;
                 case ConnectStatus.ConnectJsonParsingError:
                     ShowMsg("抱歉，出现解析错误，请尝试重新登录！");
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     break;
                 case ConnectStatus.UserKicked:
                     Common.mToken = "";
-                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                    Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
                     ShowMsg("抱歉，您被踢出了！");
                     break;
                 default:
                     break;
             }
         }
-        private void OnHandleWesocketStatus(object sender, WebsocketConnectEventArgs e)
+        private void OnHandleWebsocketStatus(object sender, WebsocketConnectEventArgs e)
         {
             // Send waits until SetInfoTips has finished, so the socket's thread blocks while the
             // controls are updated.
@@ -439,7 +439,7 @@ namespace WelteRio
             // A form closed before the socket reported leaves no handler behind.
             if (disposing && Common.mWebSocket != null)
             {
-                Common.mWebSocket.WebsocketStatusEvent -= OnHandleWesocketStatus;
+                Common.mWebSocket.WebsocketStatusEvent -= OnHandleWebsocketStatus;
             }
             base.Dispose(disposing);
         }

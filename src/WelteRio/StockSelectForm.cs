@@ -46,7 +46,7 @@ namespace WelteRio
             labelToBeElected2Count.ForeColor = System.Drawing.Color.FromArgb(0, 0, 255);
 
 
-            searchTextBox.SetPuoteVisible(false);
+            searchTextBox.SetQuoteVisible(false);
             searchTextBox.SetClearAfterSelected(true);
             searchTextBox.SetTipsText("输入代码/名称");
             searchTextBox.TextChange += OnCodeTextBoxTextChanged;
@@ -224,7 +224,7 @@ namespace WelteRio
                     this.InitResearcherData();
                     break;
                 case ReportConfigType.BrokerPredictEps:
-                    this.InitRegonData(); // 机构一致预期
+                    this.InitOrganData(); // 机构一致预期
                     break;
                 default:
                     {
@@ -331,7 +331,7 @@ namespace WelteRio
         /// "所有机构" is always present, while type nodes appear only for types present in
         /// OrganInfoDic.
         /// </summary>
-        private void InitRegonData()
+        private void InitOrganData()
         {
             // Resetting mCurrentNode stops an optionCheck toggle from reloading a node from the
             // previous tree.
@@ -457,7 +457,7 @@ namespace WelteRio
                     int.TryParse(code, out nCode);
                     if (mReportType == ReportConfigType.BrokerPredictEps)
                     {
-                        // Only the organ-type nodes built by InitRegonData load anything.
+                        // Only the organ-type nodes built by InitOrganData load anything.
                         // mCurrentNode is kept so that toggling optionCheck can rebuild the list
                         // for the same node.
                         if (nCode == (int)SP_OrganType.SP_OT_TOT ||
