@@ -1,73 +1,29 @@
 namespace WelteRio
 {
     /// <summary>
-    /// What a report, fill or selection page is for. The files name each job differently; the
-    /// names of one job are one value.
+    /// What a report, fill or selection page is for.
     /// </summary>
     public enum ReportConfigType
     {
         // 股票截面
         Stock_Point_Data = 1,
-        Stock_IndicatorData = Stock_Point_Data,
-        EpsSection = Stock_Point_Data,
-        R_SECTION = Stock_Point_Data,
-        EnumConfigByDate = Stock_Point_Data,
-        FinaliData = Stock_Point_Data,
-        StockType = Stock_Point_Data,
         // 行业截面
         Industry_Point_Data = 2,
-        Industry_IndicatorData = Industry_Point_Data,
-        FinanceSection = Industry_Point_Data,
-        R_FUND_SECTION = Industry_Point_Data,
-        EnumConfigByFixedCode = Industry_Point_Data,
-        Quote = Industry_Point_Data,
-        EstateIndustryType = Industry_Point_Data,
         // 指数截面
         Index_Point_Data = 3,
-        IndexMarket_IndicatorData = Index_Point_Data,
-        DerivativeSection = Index_Point_Data,
-        R_REPORT = Index_Point_Data,
-        EnumConfigByDateDict = Index_Point_Data,
-        KlineQuote = Index_Point_Data,
-        StockIndexType = Index_Point_Data,
         // 指数行业截面
         IndexIndustry_Point_Data = 4,
-        IndexIndustry_IndicatorData = IndexIndustry_Point_Data,
-        EarningReportSection = IndexIndustry_Point_Data,
-        R_PERFORMANCE = IndexIndustry_Point_Data,
-        EnumConfigByFixedCodeDict = IndexIndustry_Point_Data,
-        IndexSingleStockAndSingleBlock = IndexIndustry_Point_Data,
         // 股票序列
         Stock_Time_Data = 5,
-        REPORT_TS_STOCK = Stock_Time_Data,
-        Eps = Stock_Time_Data,
-        R_TIME_SERIES = Stock_Time_Data,
-        TimeSeriesIndex = Stock_Time_Data,
         // 行业序列
         Industry_Time_Data = 6,
-        REPORT_TS_SECTOR_STOCK = Industry_Time_Data,
-        Finance = Industry_Time_Data,
-        R_FUND_TIME_SERIES = Industry_Time_Data,
-        TimeSeriesIndex2 = Industry_Time_Data,
-        Profit = Industry_Time_Data,
         // 指数序列
         Index_Time_Data = 7,
-        REPORT_TS_MARKET_STOCK = Index_Time_Data,
-        DerivativeDetail = Index_Time_Data,
-        R_MACRO = Index_Time_Data,
-        TimeSeriesEX = Index_Time_Data,
-        BackTest = Index_Time_Data,
         // 指数行业序列
         IndexIndustry_Time_Data = 8,
-        REPORT_TS_INDEXSECTOR_STOCK = IndexIndustry_Time_Data,
-        EarningReport = IndexIndustry_Time_Data,
-        R_MACRO_KEY = IndexIndustry_Time_Data,
-        TimeSeriesEX2 = IndexIndustry_Time_Data,
         // 研究员、机构
-        ConFeCompre = 9,
-        AnalystType = ConFeCompre,
-        BrokerPredictEps = 10,
-        InstitutionType = BrokerPredictEps,
+        AnalystType = 9,
+        InstitutionType = 10,
 
         Stock_IndicatorCurve = 11,
         Industry_IndicatorCurve,

@@ -55,7 +55,7 @@ namespace WelteRio
                         codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true,true,true);
-                    form.SetReportConfigType(ReportConfigType.StockType);
+                    form.SetReportConfigType(ReportConfigType.Stock_Point_Data);
                     fillPanel.Controls.Add(form);
                     break;
                 case FillDataType.EstateIndustryCodeType:
@@ -67,7 +67,7 @@ namespace WelteRio
                         codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true, true, true);
-                    form.SetReportConfigType(ReportConfigType.EstateIndustryType);
+                    form.SetReportConfigType(ReportConfigType.Industry_Point_Data);
                     fillPanel.Controls.Add(form);
                     break;
                 case FillDataType.StockIndexCodeType:
@@ -79,7 +79,7 @@ namespace WelteRio
                         codeSelWndDic[type] = form;
                     }
                     InitOptionCheck(true, true, true);
-                    form.SetReportConfigType(ReportConfigType.StockIndexType);
+                    form.SetReportConfigType(ReportConfigType.Index_Point_Data);
                     fillPanel.Controls.Add(form);
                     break;
                 case FillDataType.ResearchCodeType:

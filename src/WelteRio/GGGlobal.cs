@@ -352,10 +352,10 @@ namespace WelteRio
         /// </summary>
         public static bool IsSectionReportType(ReportConfigType type)
         {
-            if (type == ReportConfigType.R_SECTION ||
-                type == ReportConfigType.R_FUND_SECTION ||
-                type == ReportConfigType.R_REPORT ||
-                type == ReportConfigType.R_PERFORMANCE)
+            if (type == ReportConfigType.Stock_Point_Data ||
+                type == ReportConfigType.Industry_Point_Data ||
+                type == ReportConfigType.Index_Point_Data ||
+                type == ReportConfigType.IndexIndustry_Point_Data)
             {
                 return true;
             }
@@ -365,10 +365,10 @@ namespace WelteRio
 
         public static bool IsTimeSeriesReportType(ReportConfigType type)
         {
-            if (type == ReportConfigType.R_TIME_SERIES ||
-                type == ReportConfigType.R_FUND_TIME_SERIES ||
-                type == ReportConfigType.R_MACRO ||
-                type == ReportConfigType.R_MACRO_KEY)
+            if (type == ReportConfigType.Stock_Time_Data ||
+                type == ReportConfigType.Industry_Time_Data ||
+                type == ReportConfigType.Index_Time_Data ||
+                type == ReportConfigType.IndexIndustry_Time_Data)
             {
                 return true;
             }

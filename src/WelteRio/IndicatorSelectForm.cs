@@ -140,20 +140,20 @@ namespace WelteRio
             Dictionary<long, Dictionary<double, IndexLevel>> indexLevelDic = null;
             switch (mReportType)
             {
-                case ReportConfigType.Eps:
-                case ReportConfigType.EpsSection:
+                case ReportConfigType.Stock_Time_Data:
+                case ReportConfigType.Stock_Point_Data:
                     ConfigData.IndexLevelOrderDic.TryGetValue(1, out indexLevelDic);
                     break;
-                case ReportConfigType.Finance:
-                case ReportConfigType.FinanceSection:
+                case ReportConfigType.Industry_Time_Data:
+                case ReportConfigType.Industry_Point_Data:
                     ConfigData.IndexLevelOrderDic.TryGetValue(11, out indexLevelDic);
                     break;
-                case ReportConfigType.DerivativeDetail:
-                case ReportConfigType.DerivativeSection:
+                case ReportConfigType.Index_Time_Data:
+                case ReportConfigType.Index_Point_Data:
                     ConfigData.IndexLevelOrderDic.TryGetValue(3, out indexLevelDic);
                     break;
-                case ReportConfigType.EarningReport:
-                case ReportConfigType.EarningReportSection:
+                case ReportConfigType.IndexIndustry_Time_Data:
+                case ReportConfigType.IndexIndustry_Point_Data:
                     ConfigData.IndexLevelOrderDic.TryGetValue(32, out indexLevelDic);
                     break;
                 default:
@@ -277,10 +277,10 @@ namespace WelteRio
                         // In section reports, empty entries, time-series fixed parameters and
                         // local parameter ids are hidden from editing. int.Parse throws on any
                         // other non-numeric entry.
-                        if (mReportType == ReportConfigType.EpsSection ||
-                            mReportType == ReportConfigType.FinanceSection ||
-                            mReportType == ReportConfigType.DerivativeSection ||
-                            mReportType == ReportConfigType.EarningReportSection)
+                        if (mReportType == ReportConfigType.Stock_Point_Data ||
+                            mReportType == ReportConfigType.Industry_Point_Data ||
+                            mReportType == ReportConfigType.Index_Point_Data ||
+                            mReportType == ReportConfigType.IndexIndustry_Point_Data)
                         {
                             foreach (string param in indexInfo.ParamList)
                             {

@@ -91,10 +91,10 @@ namespace WelteRio
         {
             switch (this.mReportType)
             {
-                case ReportConfigType.TimeSeriesIndex:
-                case ReportConfigType.TimeSeriesIndex2:
-                case ReportConfigType.TimeSeriesEX:
-                case ReportConfigType.TimeSeriesEX2:
+                case ReportConfigType.Stock_Time_Data:
+                case ReportConfigType.Industry_Time_Data:
+                case ReportConfigType.Index_Time_Data:
+                case ReportConfigType.IndexIndustry_Time_Data:
                     if ((this.mSectionOutput != null) && !this.mSectionOutput.IsDisposed)
                     {
                         this.mSectionOutput.Hide();
@@ -178,7 +178,7 @@ namespace WelteRio
                         {
                             // This report type also carries Code2 and Name2, so it needs four
                             // leading columns instead of two.
-                            if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                            if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                             {
                                 length += 4;
                             }
@@ -209,7 +209,7 @@ namespace WelteRio
                                 int index = count - this.mCodeList.Count;
                                 foreach (SelectionData stock in this.mCodeList)
                                 {
-                                    if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                                    if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                                     {
                                         // In the sheet a leading apostrophe keeps the code as
                                         // text. A code made only of digits then keeps its leading
@@ -256,7 +256,7 @@ namespace WelteRio
                     length = (this.mIndicatorParams.Count == 0) ? 1 : this.mIndicatorParams.Count;
                     if (outputSetting.mShowCodeAndName)
                     {
-                        if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                        if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                         {
                             length += 4;
                         }
@@ -280,7 +280,7 @@ namespace WelteRio
                             int column = count - this.mCodeList.Count;
                             foreach (SelectionData stock in this.mCodeList)
                             {
-                                if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                                if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                                 {
                                     sourceArray.SetValue("'" + stock.Code, 0, column);
                                     sourceArray.SetValue(stock.Name, 1, column);
@@ -346,9 +346,9 @@ namespace WelteRio
                     int rowCount = 1;
                     if (outputSetting.mShowCodeAndName)
                     {
-                        // TimeSeriesEX2 carries Code2 and Name2, so it takes four code/name rows
+                        // IndexIndustry_Time_Data carries Code2 and Name2, so it takes four code/name rows
                         // instead of two.
-                        if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                        if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                         {
                             rowCount += 4;
                         }
@@ -381,7 +381,7 @@ namespace WelteRio
                             int formulaRow = rowCount - 1;
                             if (outputSetting.mShowCodeAndName)
                             {
-                                if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                 {
                                     headerRow = 4;
                                 }
@@ -402,7 +402,7 @@ namespace WelteRio
                                     {
                                         if (outputSetting.mShowCodeAndName)
                                         {
-                                            if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                            if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                             {
                                                 sourceArray.SetValue("'" + stock.Code, 0, column);
                                                 sourceArray.SetValue(stock.Name, 1, column);
@@ -449,7 +449,7 @@ namespace WelteRio
                                     {
                                         if (outputSetting.mShowCodeAndName)
                                         {
-                                            if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                            if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                             {
                                                 sourceArray.SetValue("'" + stock.Code, codeRow, column);
                                                 sourceArray.SetValue(stock.Name, codeRow + 1, column);
@@ -487,7 +487,7 @@ namespace WelteRio
                 length = 1;
                 if (outputSetting.mShowCodeAndName)
                 {
-                    if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                    if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                     {
                         length += 4;
                     }
@@ -510,7 +510,7 @@ namespace WelteRio
                 if ((length > 0) && (pairRowCount > 0))
                 {
                     sourceArray = Array.CreateInstance(typeof(object), new int[] { pairRowCount, length });
-                    // Code/name go in columns 0 to 1, or 0 to 3 for TimeSeriesEX2. The header
+                    // Code/name go in columns 0 to 1, or 0 to 3 for IndexIndustry_Time_Data. The header
                     // column comes right after them.
                     if (outputSetting.mGroupingMethod == GroupingMethod.GroupIndicators)
                     {
@@ -519,7 +519,7 @@ namespace WelteRio
                         int row = outputSetting.mShowDate ? 1 : 0;
                         if (outputSetting.mShowCodeAndName)
                         {
-                            if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                            if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                             {
                                 headerColumn = 4;
                             }
@@ -537,7 +537,7 @@ namespace WelteRio
                                 {
                                     if (outputSetting.mShowCodeAndName)
                                     {
-                                        if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                        if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                         {
                                             sourceArray.SetValue("'" + stock.Code, row, 0);
                                             sourceArray.SetValue(stock.Name, row, 1);
@@ -583,7 +583,7 @@ namespace WelteRio
                                 {
                                     if (outputSetting.mShowCodeAndName)
                                     {
-                                        if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                        if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                         {
                                             sourceArray.SetValue("'" + stock.Code, row, codeColumn);
                                             sourceArray.SetValue(stock.Name, row, codeColumn + 1);
@@ -677,7 +677,7 @@ namespace WelteRio
                     {
                         formula = formula + string.Format("\"{0}\"", info.Ename);
                     }
-                    else if ((code == LocalParamCode.BlockCode) && ((this.mReportType == ReportConfigType.TimeSeriesEX2) || (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)))
+                    else if ((code == LocalParamCode.BlockCode) && ((this.mReportType == ReportConfigType.IndexIndustry_Time_Data) || (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)))
                     {
                         // For the two dual-code report types the block argument takes Code2. For
                         // other types BlockCode falls through to Code.
@@ -959,7 +959,7 @@ namespace WelteRio
                     }
                     if (outputSetting.mShowCodeAndName)
                     {
-                        if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                        if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                         {
                             count += 4;
                         }
@@ -974,7 +974,7 @@ namespace WelteRio
                         position = 0;
                         if (outputSetting.mShowCodeAndName)
                         {
-                            if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                            if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                             {
                                 position = 4;
                             }
@@ -1047,7 +1047,7 @@ namespace WelteRio
                         position = 0;
                         foreach (SelectionData data in this.mCodeList)
                         {
-                            if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                            if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                             {
                                 position++;
                                 if (position > 10)
@@ -1104,14 +1104,14 @@ namespace WelteRio
                         int nameRow = this.dataGridView.Rows.Add();
                         int code2Row = nameRow;
                         int name2Row = nameRow;
-                        if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                        if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                         {
                             code2Row = this.dataGridView.Rows.Add();
                             name2Row = this.dataGridView.Rows.Add();
                         }
                         foreach (SelectionData data in this.mCodeList)
                         {
-                            if (this.mReportType == ReportConfigType.IndexSingleStockAndSingleBlock)
+                            if (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)
                             {
                                 shownCodes++;
                                 if (shownCodes > 10)
@@ -1262,7 +1262,7 @@ namespace WelteRio
                                     }
                                     if (outputSetting.mShowCodeAndName)
                                     {
-                                        if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                        if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                         {
                                             // GroupIndicators adds the code/name rows before the
                                             // header row (fifthRow), matching the row order
@@ -1441,7 +1441,7 @@ namespace WelteRio
                                     }
                                     if (outputSetting.mShowCodeAndName)
                                     {
-                                        if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                        if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                         {
                                             if (secondRow == -1)
                                             {
@@ -1528,7 +1528,7 @@ namespace WelteRio
                 }
                 if (outputSetting.mShowCodeAndName)
                 {
-                    if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                    if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                     {
                         labelColumns += 4;
                     }
@@ -1591,7 +1591,7 @@ namespace WelteRio
                                 int headerColumn = 0;
                                 if (outputSetting.mShowCodeAndName)
                                 {
-                                    if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                    if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                     {
                                         this.dataGridView.Rows[row].Cells[0].Value = data.Code;
                                         this.dataGridView.Rows[row].Cells[1].Value = data.Name;
@@ -1735,7 +1735,7 @@ namespace WelteRio
                                 }
                                 if (outputSetting.mShowCodeAndName)
                                 {
-                                    if (this.mReportType == ReportConfigType.TimeSeriesEX2)
+                                    if (this.mReportType == ReportConfigType.IndexIndustry_Time_Data)
                                     {
                                         this.dataGridView.Rows[row].Cells[codeColumn].Value = data.Code;
                                         this.dataGridView.Rows[row].Cells[codeColumn + 1].Value = data.Name;

@@ -49,8 +49,8 @@ namespace WelteRio
             {
                 // 取值列表中可能存储的是参数的code，也可能是参数的name，在生成图形菜单后，重新获取值列表
                 List<string> paramList = new List<string>();
-                if (mReportType == ReportConfigType.EnumConfigByDate || mReportType == ReportConfigType.EnumConfigByFixedCode
-                    || mReportType == ReportConfigType.EnumConfigByDateDict || mReportType == ReportConfigType.EnumConfigByFixedCodeDict)
+                if (mReportType == ReportConfigType.Stock_Point_Data || mReportType == ReportConfigType.Industry_Point_Data
+                    || mReportType == ReportConfigType.Index_Point_Data || mReportType == ReportConfigType.IndexIndustry_Point_Data)
                 {
                     // For these report types, empty entries, fixed time-series params and IDs in
                     // LocalParamIdList are dropped. Each non-empty entry must parse as an int or

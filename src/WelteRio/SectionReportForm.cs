@@ -85,7 +85,7 @@ namespace WelteRio
 
             switch (mReportType)
             {
-                case ReportConfigType.Industry_IndicatorData:
+                case ReportConfigType.Industry_Point_Data:
                 case ReportConfigType.Industry_IndicatorCurve:
                     {
                         this.Text = "行业选择";
@@ -97,7 +97,7 @@ namespace WelteRio
                         }
                     }
                     break;                
-                case ReportConfigType.IndexMarket_IndicatorData:
+                case ReportConfigType.Index_Point_Data:
                 case ReportConfigType.IndexMarket_IndicatorCurve:
                     {
                         this.Text = "指数选择";
@@ -109,7 +109,7 @@ namespace WelteRio
                         }
                     }
                     break;
-                case ReportConfigType.IndexIndustry_IndicatorData:
+                case ReportConfigType.IndexIndustry_Point_Data:
                 case ReportConfigType.IndexIndustry_IndicatorCurve:
                     {
                         this.Text = "指数分行业选择";
@@ -121,7 +121,7 @@ namespace WelteRio
                         }
                     }
                     break;
-                case ReportConfigType.Stock_IndicatorData:
+                case ReportConfigType.Stock_Point_Data:
                 case ReportConfigType.Stock_IndicatorCurve:
                 default:
                     {
@@ -216,25 +216,25 @@ namespace WelteRio
 
                     switch (mReportType)
                     {
-                        case ReportConfigType.Industry_IndicatorData:
+                        case ReportConfigType.Industry_Point_Data:
                         case ReportConfigType.Industry_IndicatorCurve:
                             {
                                 this.Text = "行业选择";
                             }
                             break;
-                        case ReportConfigType.IndexMarket_IndicatorData:
+                        case ReportConfigType.Index_Point_Data:
                         case ReportConfigType.IndexMarket_IndicatorCurve:
                             {
                                 this.Text = "指数选择";
                             }
                             break;
-                        case ReportConfigType.IndexIndustry_IndicatorData:
+                        case ReportConfigType.IndexIndustry_Point_Data:
                         case ReportConfigType.IndexIndustry_IndicatorCurve:
                             {
                                 this.Text = "指数分行业选择";
                             }
                             break;
-                        case ReportConfigType.Stock_IndicatorData:
+                        case ReportConfigType.Stock_Point_Data:
                         case ReportConfigType.Stock_IndicatorCurve:
                         default:
                             {

@@ -60,7 +60,7 @@ namespace WelteRio
 
             // The organ report uses one name column because AddOrganPreSel builds single-text
             // rows. Every other report shows code and name at half width each, so 196 / 2 = 98.
-            if (mReportType == ReportConfigType.BrokerPredictEps)
+            if (mReportType == ReportConfigType.InstitutionType)
             {
                 ColumnHeader name = new ColumnHeader()
                 {
@@ -187,8 +187,8 @@ namespace WelteRio
 
             switch (mReportType)
             {
-                case ReportConfigType.KlineQuote:
-                case ReportConfigType.BackTest:
+                case ReportConfigType.Index_Point_Data:
+                case ReportConfigType.Index_Time_Data:
                     {
                         TreeNode index = new TreeNode("指数");
                         index.Name = ((int)KeySpiritType.ALL_INDEX).ToString();
@@ -197,8 +197,8 @@ namespace WelteRio
                         treeViewToBeElected1.SelectedNode = index;
                         break;
                     }
-                case ReportConfigType.Profit:
-                case ReportConfigType.Quote:
+                case ReportConfigType.Industry_Time_Data:
+                case ReportConfigType.Industry_Point_Data:
                     {
                         int gics1 = (int)KeySpiritType.GICS1;
                         int gics2 = (int)KeySpiritType.GICS2;
@@ -220,10 +220,10 @@ namespace WelteRio
                         treeViewToBeElected1.Nodes.Add(all);
                         break;
                     }
-                case ReportConfigType.ConFeCompre:
+                case ReportConfigType.AnalystType:
                     this.InitResearcherData();
                     break;
-                case ReportConfigType.BrokerPredictEps:
+                case ReportConfigType.InstitutionType:
                     this.InitOrganData(); // 机构一致预期
                     break;
                 default:
@@ -455,7 +455,7 @@ namespace WelteRio
                     // If parsing fails, nCode stays 0. The final branch still looks up the raw
                     // string code, so that branch does not depend on nCode.
                     int.TryParse(code, out nCode);
-                    if (mReportType == ReportConfigType.BrokerPredictEps)
+                    if (mReportType == ReportConfigType.InstitutionType)
                     {
                         // Only the organ-type nodes built by InitOrganData load anything.
                         // mCurrentNode is kept so that toggling optionCheck can rebuild the list
@@ -471,7 +471,7 @@ namespace WelteRio
                             this.AddOrganPreSel(nCode);
                         }
                     }
-                    else if (mReportType == ReportConfigType.ConFeCompre) // 核心研究员
+                    else if (mReportType == ReportConfigType.AnalystType) // 核心研究员
                     {
                         if (e.Node.Parent != null)
                         {
@@ -564,10 +564,10 @@ namespace WelteRio
             List<KeySpiritType> searTypelist = new List<KeySpiritType>();
             switch (mReportType)
             {
-                case ReportConfigType.Quote:
-                case ReportConfigType.Profit:
-                case ReportConfigType.FinaliData:
-                case ReportConfigType.REPORT_TS_STOCK:
+                case ReportConfigType.Industry_Point_Data:
+                case ReportConfigType.Industry_Time_Data:
+                case ReportConfigType.Stock_Point_Data:
+                case ReportConfigType.Stock_Time_Data:
                     {
                         searTypelist.Add(KeySpiritType.ALL_SH_SZ_STOCK);
                         break;
@@ -582,8 +582,8 @@ namespace WelteRio
                         break;
                     }
                 //k线 回测
-                case ReportConfigType.KlineQuote:
-                case ReportConfigType.BackTest:
+                case ReportConfigType.Index_Point_Data:
+                case ReportConfigType.Index_Time_Data:
                     {
                         searTypelist.Add(KeySpiritType.ALL_SH_SZ_STOCK);
                         break;
@@ -872,7 +872,7 @@ namespace WelteRio
 
         private void optionCheck_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.mReportType == ReportConfigType.ConFeCompre) // 核心研究员
+            if (this.mReportType == ReportConfigType.AnalystType) // 核心研究员
             {
                 // With no current node the candidate list is left alone, and only the count is
                 // refreshed.
@@ -883,7 +883,7 @@ namespace WelteRio
                     this.AddResearcherPreSel(mCurrentNode);
                 }
             }
-            else if (mReportType == ReportConfigType.BrokerPredictEps)
+            else if (mReportType == ReportConfigType.InstitutionType)
             {
                 if (mCurrentNode != -1)
                 {

@@ -13,7 +13,7 @@ namespace WelteRio {
 		/// </summary>
 		int steps = 0;
 
-        ReportConfigType mReportType = ReportConfigType.REPORT_TS_STOCK;
+        ReportConfigType mReportType = ReportConfigType.Stock_Time_Data;
         /// <summary>
         /// One code-selection control per report type, so returning to a type reuses its control
         /// and its picks.
@@ -57,7 +57,7 @@ namespace WelteRio {
             // The sector and member variants of each type share one title and one kind of
             // selection control.
             switch (mReportType) {
-                case ReportConfigType.REPORT_TS_SECTOR_STOCK:
+                case ReportConfigType.Industry_Time_Data:
                 case ReportConfigType.REPORT_TS_SECTOR_MEM: {
                     this.Text = "行业选择";
                     if (stockForm == null || stockForm.IsDisposed) {
@@ -67,7 +67,7 @@ namespace WelteRio {
                     }
                 }
                     break;
-                case ReportConfigType.REPORT_TS_MARKET_STOCK:
+                case ReportConfigType.Index_Time_Data:
                 case ReportConfigType.REPORT_TS_MARKET_MEM: {
                     this.Text = "指数选择";
                     if (stockForm == null || stockForm.IsDisposed) {
@@ -77,7 +77,7 @@ namespace WelteRio {
                     }
                 }
                     break;
-                case ReportConfigType.REPORT_TS_INDEXSECTOR_STOCK:
+                case ReportConfigType.IndexIndustry_Time_Data:
                 case ReportConfigType.REPORT_TS_INDEXSECTOR_MEM: {
                     this.Text = "指数分行业选择";
                     if (stockForm == null || stockForm.IsDisposed) {
@@ -164,19 +164,19 @@ namespace WelteRio {
 					panel.Controls.Add(stockForm);
 
                     switch (mReportType) {
-                        case ReportConfigType.REPORT_TS_SECTOR_STOCK:
+                        case ReportConfigType.Industry_Time_Data:
                         case ReportConfigType.REPORT_TS_SECTOR_MEM: {
                             this.Text = "行业选择";
                         }
                             break;
 
-                        case ReportConfigType.REPORT_TS_MARKET_STOCK:
+                        case ReportConfigType.Index_Time_Data:
                         case ReportConfigType.REPORT_TS_MARKET_MEM: {
                             this.Text = "指数选择";
                         }
                             break;
 
-                        case ReportConfigType.REPORT_TS_INDEXSECTOR_STOCK:
+                        case ReportConfigType.IndexIndustry_Time_Data:
                         case ReportConfigType.REPORT_TS_INDEXSECTOR_MEM: {
                             this.Text = "指数分行业选择";
                         }
