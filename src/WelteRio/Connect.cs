@@ -849,7 +849,7 @@ namespace WelteRio
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
 
-            fillDataForm.Init(FillDataType.Stock_Data);
+            fillDataForm.Init(FillDataType.StockCodeType);
             fillDataForm.Show();
         }
 
@@ -860,7 +860,7 @@ namespace WelteRio
                 fillDataForm = new FillDataForm();
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
-            fillDataForm.Init(FillDataType.Industry_Data);
+            fillDataForm.Init(FillDataType.EstateIndustryCodeType);
             fillDataForm.Show();
         }
 
@@ -871,7 +871,7 @@ namespace WelteRio
                 fillDataForm = new FillDataForm();
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
-            fillDataForm.Init(FillDataType.Index_Data);
+            fillDataForm.Init(FillDataType.StockIndexCodeType);
             fillDataForm.Show();
         }
 
@@ -897,7 +897,7 @@ namespace WelteRio
                 fillDataForm = new FillDataForm();
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
-            fillDataForm.Init(FillDataType.Date_Data);
+            fillDataForm.Init(FillDataType.DateFillType);
             fillDataForm.Show();
         }
 
@@ -908,7 +908,7 @@ namespace WelteRio
                 fillDataForm = new FillDataForm();
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
-            fillDataForm.Init(FillDataType.Organ_Data);
+            fillDataForm.Init(FillDataType.OrgCodeType);
             fillDataForm.Show();
         }
 
@@ -919,7 +919,7 @@ namespace WelteRio
                 fillDataForm = new FillDataForm();
                 fillDataForm.ConfigComplete += new FillDataForm.E_ConfigComplete(OnConfigComplete);
             }
-            fillDataForm.Init(FillDataType.ResearcherInfo_Data);
+            fillDataForm.Init(FillDataType.ResearchCodeType);
             fillDataForm.Show();
         }
 

@@ -39,17 +39,11 @@ namespace WelteRio
     public enum FillDataType
     {
         StockCodeType,
-        Stock_Data = StockCodeType,
         EstateIndustryCodeType,
-        Industry_Data = EstateIndustryCodeType,
         StockIndexCodeType,
-        Index_Data = StockIndexCodeType,
         DateFillType,
-        Date_Data = DateFillType,
         OrgCodeType,
-        Organ_Data = OrgCodeType,
-        ResearchCodeType,
-        ResearcherInfo_Data = ResearchCodeType
+        ResearchCodeType
     }
 
     /// <summary>
@@ -59,8 +53,7 @@ namespace WelteRio
     {
         AllDateType,
         ShanghaiDateType,
-        ShenzhenDateType,
-        SZDateType = ShenzhenDateType
+        ShenzhenDateType
     }
 
     public enum DateIntervalType
@@ -81,18 +74,12 @@ namespace WelteRio
     public enum LocalParamCode
     {
         StockId = 1,
-        UserStockGroup = StockId,
         IndustryId = 2,
-        BlockCode = IndustryId,
-        StockSummary = IndustryId,
         IndexId = 3,
         FundId = 4,
-        FundCode = FundId,
         InsId = 5,
         PrivateIdxId = 6,
-        FieldName = 7,
-        IndexName = FieldName,
-        Date = FieldName,
+        IndexName = 7,
         LoginUser = 8
     }
 
@@ -184,11 +171,7 @@ namespace WelteRio
     public enum Orientatio
     {
         Horizontally,
-        HORIZONTAL = Horizontally,
-        Horizontal = Horizontally,
-        Vertically,
-        VERTICAL = Vertically,
-        Vertical = Vertically
+        Vertically
     }
 
     /// <summary>
@@ -197,9 +180,7 @@ namespace WelteRio
     public enum GroupingMethod
     {
         GroupCodes,
-        ByCode = GroupCodes,
-        GroupIndicators,
-        ByIndicator = GroupIndicators
+        GroupIndicators
     }
 
     /// <summary>

@@ -323,9 +323,9 @@ namespace WelteRio
             else
             {
                 Dictionary<string, DateInfo> dateItemDic;
-                // SZDateType selects one key in ConfigData.TradeInfoDic and every other
+                // ShenzhenDateType selects one key in ConfigData.TradeInfoDic and every other
                 // non-calendar type selects the other. When the key is absent, nothing is added.
-                var tradeId = type == DateType.SZDateType ? "001002" : "001001";
+                var tradeId = type == DateType.ShenzhenDateType ? "001002" : "001001";
                 if (ConfigData.TradeInfoDic.TryGetValue(tradeId, out dateItemDic))
                 {
                     if (tmpDate > endDate)
@@ -552,7 +552,7 @@ namespace WelteRio
                 else
                 {
                     Dictionary<string, DateInfo> dateItemDic;
-                    var tradeId = mTimeSetting.TypeId == DateType.SZDateType ? "001002" : "001001";
+                    var tradeId = mTimeSetting.TypeId == DateType.ShenzhenDateType ? "001002" : "001001";
                     if (ConfigData.TradeInfoDic.TryGetValue(tradeId, out dateItemDic))
                     {
                         // With one calendar entry or none, no series is built and ConfigComplete

@@ -71,7 +71,7 @@ namespace WelteRio
                     {
                         // Date gets no input control, because its slot in the formula is filled
                         // from the indicator itself.
-                        if (param == LocalParamCode.Date)
+                        if (param == LocalParamCode.IndexName)
                         {
                             continue;
                         }
@@ -122,7 +122,7 @@ namespace WelteRio
 
                         // Every local parameter except Date is entered through a search box; Date
                         // keeps the Text format.
-                        if (paramId != (int)LocalParamCode.Date)
+                        if (paramId != (int)LocalParamCode.IndexName)
                         {
                             paramsInfo.Format = (int)PriroTra.protoSrc.ConfigData.ParamsFormat.SearchTextBox;
                         }
@@ -283,7 +283,7 @@ namespace WelteRio
                     }
                     // The Date local slot is filled with the indicator's English name, not a user
                     // value; that is why SetIndicator builds no input for it.
-                    if (paramId == LocalParamCode.Date)
+                    if (paramId == LocalParamCode.IndexName)
                     {
                         pathString += string.Format("\"{0}\"", indexInfo.Ename);
                     }
@@ -479,7 +479,7 @@ namespace WelteRio
                 paramInfo.DefaultType = (int)PriroTra.protoSrc.ConfigData.ParamsDefaultType.Normal;
                 paramInfo.Name = GGGlobal.GetLocalParamName((LocalParamCode)paramId);
 
-                if (paramId != (int)LocalParamCode.Date)
+                if (paramId != (int)LocalParamCode.IndexName)
                 {
                     paramInfo.Format = (int)PriroTra.protoSrc.ConfigData.ParamsFormat.SearchTextBox;
                 }
@@ -605,16 +605,16 @@ namespace WelteRio
                     case LocalParamCode.IndexId:
                     case LocalParamCode.LoginUser:
                         break;
-                    case LocalParamCode.UserStockGroup:
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.UserStockGroup);
+                    case LocalParamCode.StockId:
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.StockCode);
                         break;
-                    case LocalParamCode.StockSummary:
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.SwIndex);
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.sw3rd);
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.zjhSector);
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.zjhsub);
+                    case LocalParamCode.IndustryId:
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.IndustrySw1);
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.IndustrySw2);
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.Gics1);
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.Gics2);
                         break;
-                    case LocalParamCode.FundCode:
+                    case LocalParamCode.FundId:
                         keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.FundCode);
                         break;
                 }

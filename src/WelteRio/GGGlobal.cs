@@ -232,8 +232,8 @@ namespace WelteRio
         }
 
         /// <summary>
-        /// Lists the local parameters a formula name needs, always ending with FieldName. An
-        /// unknown name yields just FieldName and an empty name yields null.
+        /// Lists the local parameters a formula name needs, always ending with IndexName. An
+        /// unknown name yields just IndexName and an empty name yields null.
         /// </summary>
         public static List<LocalParamCode> GetLocalParamList(string funName)
         {
@@ -275,7 +275,7 @@ namespace WelteRio
                     localParamList.Add(LocalParamCode.PrivateIdxId);
                     break;
             }
-            localParamList.Add(LocalParamCode.FieldName);
+            localParamList.Add(LocalParamCode.IndexName);
 
             return localParamList;
         }
@@ -307,7 +307,7 @@ namespace WelteRio
                 case LocalParamCode.PrivateIdxId:
                     paramName = "私募指数代码";
                     break;
-                case LocalParamCode.FieldName:
+                case LocalParamCode.IndexName:
                     paramName = "指标名称";
                     break;
             }
@@ -328,7 +328,7 @@ namespace WelteRio
                 paramId == (int)LocalParamCode.FundId ||
                 paramId == (int)LocalParamCode.InsId ||
                 paramId == (int)LocalParamCode.PrivateIdxId ||
-                paramId == (int)LocalParamCode.FieldName)
+                paramId == (int)LocalParamCode.IndexName)
             {
                 isLocalParam = true;
             }

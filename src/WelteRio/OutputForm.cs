@@ -677,10 +677,10 @@ namespace WelteRio
                     {
                         formula = formula + string.Format("\"{0}\"", info.Ename);
                     }
-                    else if ((code == LocalParamCode.BlockCode) && ((this.mReportType == ReportConfigType.IndexIndustry_Time_Data) || (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)))
+                    else if ((code == LocalParamCode.IndustryId) && ((this.mReportType == ReportConfigType.IndexIndustry_Time_Data) || (this.mReportType == ReportConfigType.IndexIndustry_Point_Data)))
                     {
                         // For the two dual-code report types the block argument takes Code2. For
-                        // other types BlockCode falls through to Code.
+                        // other types IndustryId falls through to Code.
                         formula = formula + string.Format("\"{0}\"", stockData.Code2);
                     }
                     else

@@ -31,12 +31,12 @@ namespace WelteRio
             OutputSettings ret = new OutputSettings();
             if(this.radioButtonHorizontal.Checked)
             {
-                ret.mOrientatio = Orientatio.HORIZONTAL;
+                ret.mOrientatio = Orientatio.Horizontally;
             }
             // If neither radio is checked, mOrientatio keeps the OutputSettings default.
             if (this.radioButtonVertical.Checked)
             {
-                ret.mOrientatio = Orientatio.VERTICAL;
+                ret.mOrientatio = Orientatio.Vertically;
             }
             ret.mShowCodeAndName = this.checkBoxCode.Checked;
             ret.mShowIndicatorName = this.checkBoxIndicatorName.Checked;

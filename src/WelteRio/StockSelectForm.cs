@@ -191,7 +191,7 @@ namespace WelteRio
                 case ReportConfigType.Index_Time_Data:
                     {
                         TreeNode index = new TreeNode("指数");
-                        index.Name = ((int)KeySpiritType.ALL_INDEX).ToString();
+                        index.Name = ((int)KeySpiritType.StockIndex).ToString();
 
                         treeViewToBeElected1.Nodes.Add(index);
                         treeViewToBeElected1.SelectedNode = index;
@@ -200,10 +200,10 @@ namespace WelteRio
                 case ReportConfigType.Industry_Time_Data:
                 case ReportConfigType.Industry_Point_Data:
                     {
-                        int gics1 = (int)KeySpiritType.GICS1;
-                        int gics2 = (int)KeySpiritType.GICS2;
-                        int sws1 = (int)KeySpiritType.SWS1;
-                        int sws2 = (int)KeySpiritType.SWS2;
+                        int gics1 = (int)KeySpiritType.Gics1;
+                        int gics2 = (int)KeySpiritType.Gics2;
+                        int sws1 = (int)KeySpiritType.IndustrySw1;
+                        int sws2 = (int)KeySpiritType.IndustrySw2;
                         TreeNode industry = new TreeNode("GICS一级");
                         industry.Name = gics1.ToString();
                         TreeNode industry2 = new TreeNode("GICS二级");
@@ -230,7 +230,7 @@ namespace WelteRio
                     {
                         TreeNode root = new TreeNode("市场");
                         TreeNode node = new TreeNode("全部A股");
-                        int allcode = (int)KeySpiritType.ALL_SH_SZ_STOCK;
+                        int allcode = (int)KeySpiritType.StockCode;
                         node.Name = allcode.ToString();
                         root.Nodes.Add(node);
                         treeViewToBeElected1.Nodes.Add(root);
@@ -238,7 +238,7 @@ namespace WelteRio
                         // A category missing from StockInfoDic is skipped, so its group node
                         // simply does not appear in the tree.
                         Dictionary<string, StockCodeInfo> indexlist = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.ALL_INDEX, out indexlist);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.StockIndex, out indexlist);
                         if (indexlist != null)
                         {
                             TreeNode indexnode = new TreeNode("指数");
@@ -255,7 +255,7 @@ namespace WelteRio
                         TreeNode allindustry = new TreeNode("行业");
 
                         Dictionary<string, StockCodeInfo> gics1dic = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.GICS1, out gics1dic);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.Gics1, out gics1dic);
                         if (gics1dic != null)
                         {
                             TreeNode gics1node = new TreeNode("GICS一级");
@@ -270,7 +270,7 @@ namespace WelteRio
                         }
 
                         Dictionary<string, StockCodeInfo> gics2dic = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.GICS2, out gics2dic);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.Gics2, out gics2dic);
                         if (gics2dic != null)
                         {
                             TreeNode gics1node = new TreeNode("GICS二级");
@@ -284,7 +284,7 @@ namespace WelteRio
                         }
 
                         Dictionary<string, StockCodeInfo> sws1dic = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.SWS1, out sws1dic);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.IndustrySw1, out sws1dic);
                         if (sws1dic != null)
                         {
                             TreeNode sws1dicnode = new TreeNode("申银万国一级");
@@ -298,7 +298,7 @@ namespace WelteRio
                         }
 
                         Dictionary<string, StockCodeInfo> sws2dic = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.SWS2, out sws2dic);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.IndustrySw2, out sws2dic);
                         if (sws2dic != null)
                         {
                             TreeNode sws2dicnode = new TreeNode("申银万国二级");
@@ -484,12 +484,12 @@ namespace WelteRio
                         AddPrivateGroupStocks(nCode);
                     }
                     else if (
-                             nCode == (int)KeySpiritType.ALL_SH_SZ_STOCK ||
-                             nCode == (int)KeySpiritType.ALL_INDEX ||
-                             nCode == (int)KeySpiritType.GICS1 ||
-                             nCode == (int)KeySpiritType.GICS2 ||
-                             nCode == (int)KeySpiritType.SWS1 ||
-                             nCode == (int)KeySpiritType.SWS2)
+                             nCode == (int)KeySpiritType.StockCode ||
+                             nCode == (int)KeySpiritType.StockIndex ||
+                             nCode == (int)KeySpiritType.Gics1 ||
+                             nCode == (int)KeySpiritType.Gics2 ||
+                             nCode == (int)KeySpiritType.IndustrySw1 ||
+                             nCode == (int)KeySpiritType.IndustrySw2)
                     {
                         Dictionary<string, StockCodeInfo> list = null;
                         ConfigData.StockInfoDic.TryGetValue(nCode, out list);
@@ -569,23 +569,23 @@ namespace WelteRio
                 case ReportConfigType.Stock_Point_Data:
                 case ReportConfigType.Stock_Time_Data:
                     {
-                        searTypelist.Add(KeySpiritType.ALL_SH_SZ_STOCK);
+                        searTypelist.Add(KeySpiritType.StockCode);
                         break;
                     }
                 case ReportConfigType.GICS:
                 case ReportConfigType.Broker:
                     {
-                        searTypelist.Add(KeySpiritType.GICS1);
-                        searTypelist.Add(KeySpiritType.GICS2);
-                        searTypelist.Add(KeySpiritType.SWS1);
-                        searTypelist.Add(KeySpiritType.SWS2);
+                        searTypelist.Add(KeySpiritType.Gics1);
+                        searTypelist.Add(KeySpiritType.Gics2);
+                        searTypelist.Add(KeySpiritType.IndustrySw1);
+                        searTypelist.Add(KeySpiritType.IndustrySw2);
                         break;
                     }
                 //k线 回测
                 case ReportConfigType.Index_Point_Data:
                 case ReportConfigType.Index_Time_Data:
                     {
-                        searTypelist.Add(KeySpiritType.ALL_SH_SZ_STOCK);
+                        searTypelist.Add(KeySpiritType.StockCode);
                         break;
                     }
             }

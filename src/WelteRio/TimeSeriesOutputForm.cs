@@ -34,14 +34,14 @@ namespace WelteRio {
         public OutputSettings GetOutputSettings() {
             OutputSettings setting = new OutputSettings();
             if (radioButtonHorizontal.Checked) {
-                setting.mOrientatio = Orientatio.Horizontal;
+                setting.mOrientatio = Orientatio.Horizontally;
             } else if (radioButtonVertical.Checked) {
-                setting.mOrientatio = Orientatio.Vertical;
+                setting.mOrientatio = Orientatio.Vertically;
             }
             if (radioButtonGroupByCode.Checked) {
-                setting.mGroupingMethod = GroupingMethod.ByCode;
+                setting.mGroupingMethod = GroupingMethod.GroupCodes;
             } else if (radioButtonGroupByIndicator.Checked) {
-                setting.mGroupingMethod = GroupingMethod.ByIndicator;
+                setting.mGroupingMethod = GroupingMethod.GroupIndicators;
             }
             if (radioButtonAscendingOrder.Checked) {
                 // Date sort is coded 1 for ascending and 2 for descending.

@@ -825,21 +825,9 @@ namespace PriroTra.protoSrc
             StockCode = 101,
             StockIndex = 102,
             IndustrySw1 = 202,
-            IndextrySw2 = 203,
+            IndustrySw2 = 203,
             Gics1 = 205,
             Gics2 = 206,
-            // The names the forms use for the same types.
-            ALL_SH_SZ_STOCK = StockCode,
-            UserStockGroup = StockCode,
-            ALL_INDEX = StockIndex,
-            SWS1 = IndustrySw1,
-            SwIndex = IndustrySw1,
-            SWS2 = IndextrySw2,
-            sw3rd = IndextrySw2,
-            GICS1 = Gics1,
-            zjhSector = Gics1,
-            GICS2 = Gics2,
-            zjhsub = Gics2,
             FundCode = 301,
         }
         /// <summary>
