@@ -85,7 +85,6 @@ namespace WelteRio
                         TextBox textBox = (TextBox)control;
                         if (textBox != null)
                         {
-                            string value = paramInfo.DefaultValue;
                             // Only a Fixed default is written, and other default types leave the
                             // box as it was.
                             if (paramInfo.DefaultType == (int)DefaultType.Fixed)

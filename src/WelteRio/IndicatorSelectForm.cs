@@ -557,7 +557,6 @@ namespace WelteRio
             ListView.SelectedListViewItemCollection itemCollection = listViewSelected.SelectedItems;
             if (itemCollection.Count == 1)
             {
-                int total = listViewSelected.Items.Count;
                 int index = listViewSelected.Items.IndexOf(itemCollection[0]);
                 if (index <= 0)
                 {
