@@ -345,30 +345,30 @@ namespace WelteRio
                     // one-dimensional array. The +1 turns upper bounds into counts and assumes
                     // zero-based bounds.
                     int rows = Result.GetUpperBound(0) + 1;
-                    int clos = Result.GetUpperBound(1) + 1;
+                    int columns = Result.GetUpperBound(1) + 1;
 
-                    if (columnIndex + clos > maxColumnCount)
+                    if (columnIndex + columns > maxColumnCount)
                     {
                         MessageBox.Show(string.Format("抱歉，本文件类型最多插入{0}", maxColumnCount));
                         return false;
                     }
-                    if (clos > 10000)
+                    if (columns > 10000)
                     {
-                        var mResult = MessageBox.Show("单次插入列不能超过1w列！");
+                        MessageBox.Show("单次插入列不能超过1w列！");
                         return false;
                     }
                     if (rows > 1000000)
                     {
-                        var mResult = MessageBox.Show("单次插入行不能超过100w行！");
+                        MessageBox.Show("单次插入行不能超过100w行！");
                         return false;
                     }
 
                     // Below half of Common.MaxCount cells, one Resize/Value2 assignment is used.
                     // For example, if MaxCount were 1000, then 20 rows by 24 columns (480 cells)
                     // would be written in a single call.
-                    if (rows * clos < Common.MaxCount / 2)
+                    if (rows * columns < Common.MaxCount / 2)
                     {
-                        mRange.Resize[rows, clos].Value2 = Result;
+                        mRange.Resize[rows, columns].Value2 = Result;
                     }
                     else
                     {
@@ -377,43 +377,42 @@ namespace WelteRio
                         // again, so it needs a prior login on the UI thread.
                         var t = Task.Run(() =>
                         {
-                            long tmp = 0;
-                            long tmpcolum = 0;
+                            long chunkRow = 0;
+                            long chunkColumn = 0;
                             // Chunks are cut along the longer side, so each chunk keeps the full
                             // width of the shorter side. Tall data is cut into row bands and wide
                             // data into column bands.
-                            if (rows >= clos)
+                            if (rows >= columns)
                             {
-                                int t2 = clos;
                                 // Rows per chunk is MaxCount divided by the column count, with a
                                 // floor of 1 so a very wide row still makes progress. For example,
                                 // MaxCount 1000 and 30 columns gives 33 rows per chunk, and 100
                                 // rows become chunks of 33, 33, 33 and 1.
-                                int tmp2 = (Common.MaxCount / t2) == 0 ? 1 : (Common.MaxCount / t2);
+                                int rowsPerChunk = (Common.MaxCount / columns) == 0 ? 1 : (Common.MaxCount / columns);
                                 for (int i = 0; i < rows; i++)
                                 {
-                                    // A new chunk starts every tmp2 rows. tmp resets to 0 so it
-                                    // indexes rows inside the current chunk, and the last chunk is
-                                    // sized to the remainder.
-                                    if (i % tmp2 == 0)
+                                    // A new chunk starts every rowsPerChunk rows. chunkRow resets
+                                    // to 0 so it indexes rows inside the current chunk, and the
+                                    // last chunk is sized to the remainder.
+                                    if (i % rowsPerChunk == 0)
                                     {
                                         Array mCellValue = null;
-                                        if (rows - i < tmp2)
+                                        if (rows - i < rowsPerChunk)
                                         {
-                                            mCellValue = Array.CreateInstance(typeof(object), rows - i, clos);
+                                            mCellValue = Array.CreateInstance(typeof(object), rows - i, columns);
                                         }
                                         else
                                         {
-                                            mCellValue = Array.CreateInstance(typeof(object), tmp2, clos);
+                                            mCellValue = Array.CreateInstance(typeof(object), rowsPerChunk, columns);
                                         }
-                                        tmp = 0;
+                                        chunkRow = 0;
                                         mInsertList.Add(mCellValue);
                                     }
-                                    for (int j = 0; j < clos; j++)
+                                    for (int j = 0; j < columns; j++)
                                     {
-                                        mInsertList.Last().SetValue(Result.GetValue(i, j), tmp, j);
+                                        mInsertList.Last().SetValue(Result.GetValue(i, j), chunkRow, j);
                                     }
-                                    tmp++;
+                                    chunkRow++;
                                 }
                             }
                             else
@@ -421,35 +420,34 @@ namespace WelteRio
                                 // This mirrors the row case for wide data. Columns per chunk is
                                 // MaxCount divided by the row count, with a minimum of 1, and
                                 // every chunk holds all rows.
-                                int t2 = (Common.MaxCount / rows) == 0 ? 1 : (Common.MaxCount / rows);
-                                int tmp2 = rows;
-                                for (int i = 0; i < clos; i++)
+                                int columnsPerChunk = (Common.MaxCount / rows) == 0 ? 1 : (Common.MaxCount / rows);
+                                for (int i = 0; i < columns; i++)
                                 {
-                                    if (i % t2 == 0)
+                                    if (i % columnsPerChunk == 0)
                                     {
                                         Array mCellValue = null;
-                                        if (clos - i < t2)
+                                        if (columns - i < columnsPerChunk)
                                         {
-                                            mCellValue = Array.CreateInstance(typeof(object), tmp2, clos - i);
+                                            mCellValue = Array.CreateInstance(typeof(object), rows, columns - i);
                                         }
                                         else
                                         {
-                                            mCellValue = Array.CreateInstance(typeof(object), tmp2, t2);
+                                            mCellValue = Array.CreateInstance(typeof(object), rows, columnsPerChunk);
                                         }
-                                        tmpcolum = 0;
+                                        chunkColumn = 0;
                                         mInsertList.Add(mCellValue);
                                     }
                                     for (int j = 0; j < rows; j++)
                                     {
-                                        mInsertList.Last().SetValue(Result.GetValue(j, i), j, tmpcolum);
+                                        mInsertList.Last().SetValue(Result.GetValue(j, i), j, chunkColumn);
                                     }
-                                    tmpcolum++;
+                                    chunkColumn++;
                                 }
                             }
 
-                            if (rows >= clos)
+                            if (rows >= columns)
                             {
-                                int mColum = 0;
+                                int offset = 0;
                                 int index = 0;
                                 bool success = true;
                                 // Chunks are written strictly in order. The index advances only
@@ -463,9 +461,9 @@ namespace WelteRio
                                     // height twice.
                                     if (index > 0 && success)
                                     {
-                                        mColum += mInsertList[index - 1].GetUpperBound(0) + 1;
+                                        offset += mInsertList[index - 1].GetUpperBound(0) + 1;
                                     }
-                                    ExcelPutValue mExcelValue = new ExcelPutValue(mInsertList[index], true, mColum);
+                                    ExcelPutValue mExcelValue = new ExcelPutValue(mInsertList[index], true, offset);
                                     // Send blocks this worker until the write has run on the Excel
                                     // thread. success is therefore already set when it is checked
                                     // on the next line.
@@ -481,7 +479,7 @@ namespace WelteRio
                             }
                             else
                             {
-                                int mColum = 0;
+                                int offset = 0;
                                 int index = 0;
                                 bool success = true;
                                 while (index < mInsertList.Count)
@@ -491,9 +489,9 @@ namespace WelteRio
                                         // In the column case the running offset counts columns,
                                         // using dimension 1 of the previous chunk instead of
                                         // dimension 0.
-                                        mColum += mInsertList[index - 1].GetUpperBound(1) + 1;
+                                        offset += mInsertList[index - 1].GetUpperBound(1) + 1;
                                     }
-                                    ExcelPutValue mExcelValue = new ExcelPutValue(mInsertList[index], false, mColum);
+                                    ExcelPutValue mExcelValue = new ExcelPutValue(mInsertList[index], false, offset);
                                     Common.mExcelContext.Send(state => { mRange = anchor; success = SendToCurThread(mExcelValue); }, null);
                                     if (success)
                                     {
@@ -516,7 +514,6 @@ namespace WelteRio
                 // Errors are logged with the current frame and reported as false. The caller gets
                 // no exception.
                 StackTrace ss = new StackTrace();
-                ss.GetFrame(0).ToString();
                 GGLogger.AddMsg(ss.GetFrame(0).ToString() + ": " + ex.ToString(), "Error");
                 return false;
             }
@@ -535,7 +532,6 @@ namespace WelteRio
             catch (Exception ex)
             {
                 StackTrace ss = new StackTrace();
-                ss.GetFrame(0).ToString();
                 GGLogger.AddMsg(ss.GetFrame(0).ToString() + ": " + ex.ToString(), "Error");
                 // A write that fails ends the chunk loop; only a refusal while Excel is not Ready
                 // is retried.
@@ -992,7 +988,6 @@ namespace WelteRio
                 catch (Exception ex)
                 {
                     StackTrace ss = new StackTrace();
-                    ss.GetFrame(0).ToString();
                     GGLogger.AddMsg(ss.GetFrame(0).ToString() + ": " + ex.ToString(), "Error");
                 }
             }
