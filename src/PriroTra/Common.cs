@@ -414,7 +414,7 @@ namespace PriroTra
         }
 
 
-        private static int IsMax(int a ,int b)
+        private static int ComparePart(int a ,int b)
         {
             if (a > b)
             {
@@ -438,21 +438,21 @@ namespace PriroTra
            
                 if(locVerList.Count ==3 && verList.Count == 3)
                {
-                   int result = IsMax(int.Parse(verList[0]), int.Parse(locVerList[0]));
+                   int result = ComparePart(int.Parse(verList[0]), int.Parse(locVerList[0]));
                    if(result ==2)
                    {
                        return true;
                    }
                    else if(result ==1)
                    {
-                       result = IsMax(int.Parse(verList[1]), int.Parse(locVerList[1]));
+                       result = ComparePart(int.Parse(verList[1]), int.Parse(locVerList[1]));
                        if(result ==2)
                        {
                            return true;
                        }
                        else if(result ==1)
                        {
-                            result = IsMax(int.Parse(verList[2]), int.Parse(locVerList[2]));
+                            result = ComparePart(int.Parse(verList[2]), int.Parse(locVerList[2]));
                             if (result == 2)
                             {
                                 return true;

@@ -266,14 +266,14 @@ namespace PriroTra
             }
         }
 
-        public void SendTextMsg(PushRequest req)
+        public void SendRequest(PushRequest req)
         {
             ws.Send(req.ToByteArray());
         }
 
         public void SendUpdateEvent(object req)
         {
-            SendTextMsg((PushRequest)req);
+            SendRequest((PushRequest)req);
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.IndexLevelTimestamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mIndexLevelId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 
 		}
 
@@ -329,7 +329,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.IndexInfoTimestamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mIndexInfoId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         //请求证券代码文件
@@ -344,7 +344,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.StockInfoTimestamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mStockCodeId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         //请求归属字段
@@ -359,7 +359,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.BelongCodeTimeStamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mBelongCodeId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         //交易日文件
@@ -374,7 +374,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.DateInfoTimeStamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mTradeDateId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         //权限数据
@@ -389,7 +389,7 @@ namespace PriroTra
 				Timestamp = 0
 			};
 			mRequestCheckSum.AddOrUpdate(this.mPermissionId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         //参数表
@@ -404,7 +404,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.ParamsTimeStamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mParamsId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
         private void RequestOrganFile()
@@ -418,7 +418,7 @@ namespace PriroTra
 				Timestamp = PriroTra.protoSrc.ConfigData.OrganTimeStamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mOrganId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
 		private void RequestResearcherFile()
@@ -432,7 +432,7 @@ namespace PriroTra
 				Timestamp =  PriroTra.protoSrc.ConfigData.ResearcherTimeStamp
 			};
 			mRequestCheckSum.AddOrUpdate(this.mResearcherId, req, (k, v) => { return req; });
-			SendTextMsg(req);
+			SendRequest(req);
 		}
 
 
@@ -442,7 +442,7 @@ namespace PriroTra
 		/// same tick still get distinct checksums. The lock keeps increments from interleaving
 		/// between threads.
 		/// </summary>
-		private string GetLocalTime()
+		private string NextChecksum()
         {
             string ret = "";
             lock (mSocketLock)
@@ -507,7 +507,7 @@ namespace PriroTra
 				var funcParams = funcnames[1];
                 foreach (var indexValue in keyValue.Value)
                 {
-                    var checksum = GetLocalTime();
+                    var checksum = NextChecksum();
 
 					PushRequest req = new PushRequest
 					{
@@ -546,7 +546,7 @@ namespace PriroTra
 					// The reply counter starts at 0, and each reply part increments it.
 					this.mIndexValueRequestCount.AddOrUpdate(req.ReqId, 0, (k, v) => { return 0; });
 
-					SendTextMsg(req);
+					SendRequest(req);
                 }              
             }
         }
