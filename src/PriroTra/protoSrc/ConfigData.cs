@@ -160,8 +160,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         indexLevelPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\IndexLevel.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\IndexLevel.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -200,10 +200,10 @@ namespace PriroTra.protoSrc
                 // first, the older local copy is not applied over it.
                 if (ConfigData.IndexLevelTimestamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\IndexLevel.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\IndexLevel.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisIndexLevelData(fileStream, true);
                         }
@@ -244,14 +244,14 @@ namespace PriroTra.protoSrc
                 // changes.
                 if (ConfigData.IndexLevelTimestamp != indexLevel.Timestamp && indexLevel.Timestamp != 0)
                 {
-                    var gatherType = indexLevel.IsFull;
+                    var isFull = indexLevel.IsFull;
                     for (int i = 0; i < count; i++)
                     {
                         // A missing IsValid entry counts as -1, that is, not valid. In a full
                         // payload such rows are skipped. In an incremental payload they delete the
                         // id.
-                        var isVaild = indexLevel.IsValid.Count > i ? indexLevel.IsValid[i] : -1;
-                        if (isVaild != 1 && gatherType == 1)
+                        var isValid = indexLevel.IsValid.Count > i ? indexLevel.IsValid[i] : -1;
+                        if (isValid != 1 && isFull == 1)
                             continue;
                         var id = indexLevel.Id[i];
                         // The parallel repeated fields may be shorter than Id. Missing values fall
@@ -262,8 +262,8 @@ namespace PriroTra.protoSrc
                         var functionType = indexLevel.FunctionType.Count > i ? indexLevel.FunctionType[i] : "";
                         var order = indexLevel.Order.Count > i ? indexLevel.Order[i] : -1;
                         var level = indexLevel.Level.Count > i ? indexLevel.Level[i] : -1;
-                        IndexLevel il = new IndexLevel(id, name, parentId, securityType, functionType, order, level, isVaild);
-                        if (isVaild == 1)
+                        IndexLevel il = new IndexLevel(id, name, parentId, securityType, functionType, order, level, isValid);
+                        if (isValid == 1)
                         {
                             ConfigData.indexLevelDic[id] = il;
                         }
@@ -279,7 +279,7 @@ namespace PriroTra.protoSrc
                         {
                             if (tmpLevelDic[securityType].ContainsKey(parentId))
                             {
-                                if (isVaild == 1)
+                                if (isValid == 1)
                                 {
                                     tmpLevelDic[securityType][parentId][order] = il;
                                 }
@@ -293,7 +293,7 @@ namespace PriroTra.protoSrc
                             }
                             else
                             {
-                                if (isVaild == 1)
+                                if (isValid == 1)
                                 {
                                     var newLevelDic = new Dictionary<double, IndexLevel>() { { order, il } };
                                     tmpLevelDic[securityType].Add(parentId, newLevelDic);
@@ -302,7 +302,7 @@ namespace PriroTra.protoSrc
                         }
                         else
                         {
-                            if(isVaild == 1)
+                            if(isValid == 1)
                             {
                                 var newLevelDic = new Dictionary<long, Dictionary<double, IndexLevel>>();
                                 var newLevelDic2 = new Dictionary<double, IndexLevel>() { { order, il } };
@@ -320,9 +320,9 @@ namespace PriroTra.protoSrc
                     ConfigData.IndexLevelTimestamp = indexLevel.Timestamp;
                     if (isFromLocal == false)
                     {
-                        // gatherType decides whether the raw payload is copied or the merged state
+                        // isFull decides whether the raw payload is copied or the merged state
                         // is re-serialized.
-                        SaveLocalIndexLevelData(gatherType,stream);
+                        SaveLocalIndexLevelData(isFull,stream);
                     }
                 }
                 return;
@@ -542,8 +542,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         indexInfoPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\IndexInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\IndexInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -579,10 +579,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.IndexInfoTimestamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\IndexInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\IndexInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisIndexInfoData(fileStream, true);
                         }
@@ -624,8 +624,8 @@ namespace PriroTra.protoSrc
                     {
                         var id = indexInfo.Id[i];
                         // A missing IsValid entry counts as 0, which is not valid.
-                        var isVaild = indexInfo.IsValid.Count > i ? indexInfo.IsValid[i] : 0;
-                        if (isVaild != 1 && updateType == 1)
+                        var isValid = indexInfo.IsValid.Count > i ? indexInfo.IsValid[i] : 0;
+                        if (isValid != 1 && updateType == 1)
                             continue;
                         var name = indexInfo.Name.Count > i ? indexInfo.Name[i] : "";
                         var enumerate = indexInfo.Ename.Count > i ? indexInfo.Ename[i] : "";
@@ -666,7 +666,7 @@ namespace PriroTra.protoSrc
 
 
                         var range = indexInfo.Range.Count > i ? indexInfo.Range[i] : "";
-                        IndexInfo standarInxinfo = new IndexInfo(id, name, enumerate, paramList, unit, parentId, order, isVaild, pbType, Decimal, description, functionName);
+                        IndexInfo standarInxinfo = new IndexInfo(id, name, enumerate, paramList, unit, parentId, order, isValid, pbType, Decimal, description, functionName);
                         if (!string.IsNullOrWhiteSpace(range))
                         {
                             // A malformed range drops only this row's value names.
@@ -695,7 +695,7 @@ namespace PriroTra.protoSrc
 
                         }
 
-                        if (isVaild != 1)
+                        if (isValid != 1)
                         {
                             indexInfoDic.Remove(id);
                         }
@@ -708,7 +708,7 @@ namespace PriroTra.protoSrc
                         // cleared beforehand.
                         if (indexNameSearchDic.ContainsKey(functionName))
                         {
-                            if (isVaild != 1 && updateType == 0)
+                            if (isValid != 1 && updateType == 0)
                             {
                                 indexNameSearchDic[functionName].Remove(enumerate);
                             }
@@ -720,7 +720,7 @@ namespace PriroTra.protoSrc
                         }
                         else
                         {
-                            if (isVaild == 1)
+                            if (isValid == 1)
                             {
                                 Dictionary<string, IndexInfo> nsdic = new Dictionary<string, IndexInfo>(StringComparer.OrdinalIgnoreCase) { { enumerate, standarInxinfo } };
                                 indexNameSearchDic.Add(functionName, nsdic);
@@ -737,7 +737,7 @@ namespace PriroTra.protoSrc
                         }
                         if (tmpLevelDic.ContainsKey(parentId))
                         {
-                            if (isVaild != 1 && updateType == 0)
+                            if (isValid != 1 && updateType == 0)
                                 tmpLevelDic[parentId].Remove(order);
                             else
                             {
@@ -746,7 +746,7 @@ namespace PriroTra.protoSrc
                         }
                         else
                         {
-                            if (isVaild == 1)
+                            if (isValid == 1)
                             {
                                 Dictionary<double, IndexInfo> dic = new Dictionary<double, IndexInfo>() { { order, standarInxinfo } };
                                 tmpLevelDic.Add(parentId, dic);
@@ -987,8 +987,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         securityCodePb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\StockInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\StockInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -1007,10 +1007,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.StockInfoTimestamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\StockInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\StockInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisStockInfoData(fileStream, true);
 
@@ -1215,8 +1215,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         belongCodePb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\BelongCode.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\BelongCode.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -1235,10 +1235,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.BelongCodeTimeStamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\BelongCode.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\BelongCode.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisBelongCodeData(fileStream, true);
 
@@ -1276,8 +1276,8 @@ namespace PriroTra.protoSrc
                 var uncompressData = Common.DecompressParseFromStream(stream);
                 Constituent belongCode = Constituent.Parser.ParseFrom(uncompressData);
                 var count = belongCode.SecCode.Count;
-                var gatherType = belongCode.IsFull;
-                if (gatherType == 1 && BelongCodeTimeStamp != belongCode.Timestamp && belongCode.Timestamp != 0)
+                var isFull = belongCode.IsFull;
+                if (isFull == 1 && BelongCodeTimeStamp != belongCode.Timestamp && belongCode.Timestamp != 0)
                 {
                     belongCodeDic.Clear();
                 }
@@ -1287,7 +1287,7 @@ namespace PriroTra.protoSrc
                     for (int i = 0; i < count; i++)
                     {
                         var status = belongCode.Status.Count > i ? belongCode.Status[i] : 1;//状态
-                        if (status != 1 && gatherType == 1)
+                        if (status != 1 && isFull == 1)
                             continue;
                         var code = belongCode.SecCode[i];
                         var type = belongCode.SecType.Count > i ? belongCode.SecType[i] : -1;
@@ -1299,7 +1299,7 @@ namespace PriroTra.protoSrc
                         {
                             // Removal happens only in incremental payloads. In a full payload,
                             // inactive rows were already skipped.
-                            if (status != 1 && gatherType == 0)
+                            if (status != 1 && isFull == 0)
                             {
                                 tmpDic[code].Remove(stockCode);
                             }
@@ -1407,10 +1407,10 @@ namespace PriroTra.protoSrc
             {
                 if (DateInfoTimeStamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\DateInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\DateInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisDateInfoData(fileStream, true);
                         }
@@ -1454,8 +1454,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         TradingDayPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\DateInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\DateInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -1655,8 +1655,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         paramsPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\ParamsInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\ParamsInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -1674,10 +1674,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.ParamsTimeStamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\ParamsInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\ParamsInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisParamsInfoData(fileStream, true);
 
@@ -1873,8 +1873,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         organInfoPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\OrganInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\OrganInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -1892,10 +1892,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.OrganTimeStamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\OrganInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\OrganInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisOrganData(fileStream, true);
 
@@ -2054,8 +2054,8 @@ namespace PriroTra.protoSrc
                     using (var ms = new MemoryStream())
                     {
                         researcherInfoPb.WriteTo(ms);
-                        var gatherConfigFile = Common.GetDataDirPath() + "\\ResearcherInfo.data";
-                        Common.CompressSerializeToFile(ms, gatherConfigFile);
+                        var dataFile = Common.GetDataDirPath() + "\\ResearcherInfo.data";
+                        Common.CompressSerializeToFile(ms, dataFile);
                     }
                 }
                 catch (Exception ex)
@@ -2073,10 +2073,10 @@ namespace PriroTra.protoSrc
             {
                 if (ConfigData.ResearcherTimeStamp == 0)
                 {
-                    var gatherConfigFile = Common.GetDataDirPath() + "\\ResearcherInfo.data";
-                    if (File.Exists(gatherConfigFile))
+                    var dataFile = Common.GetDataDirPath() + "\\ResearcherInfo.data";
+                    if (File.Exists(dataFile))
                     {
-                        using (var fileStream = new FileStream(gatherConfigFile, FileMode.Open, FileAccess.ReadWrite))
+                        using (var fileStream = new FileStream(dataFile, FileMode.Open, FileAccess.ReadWrite))
                         {
                             AnalysisResearcherData(fileStream, true);
 
