@@ -1,3 +1,5 @@
+using static PriroTra.protoSrc.ConfigData;
+
 namespace PriroTra
 {
     /// <summary>
@@ -9,17 +11,17 @@ namespace PriroTra
         {
             switch (type)
             {
-                case 101:
+                case (int)KeySpiritType.StockCode:
                     return "股票";
-                case 102:
+                case (int)KeySpiritType.StockIndex:
                     return "指数";
-                case 202:
+                case (int)KeySpiritType.IndustrySw1:
                     return "申万一级行业";
-                case 203:
+                case (int)KeySpiritType.IndustrySw2:
                     return "申万二级行业";
-                case 205:
+                case (int)KeySpiritType.Gics1:
                     return "GICS一级行业";
-                case 206:
+                case (int)KeySpiritType.Gics2:
                     return "GICS二级行业";
                 default:
                     return "";
