@@ -61,16 +61,16 @@ namespace WelteRio
         //选中上一个
         public void SelectPrev()
         {
-            Move(-1);
+            MoveSelection(-1);
         }
 
         //选中下一个
         public void SelectNext()
         {
-            Move(1);
+            MoveSelection(1);
         }
 
-        private void Move(int step)
+        private void MoveSelection(int step)
         {
             if (listViewResult.Items.Count == 0)
             {
