@@ -105,12 +105,12 @@ namespace WelteRio
             isLogining = true;
             LoginButton.Text = "登录中...";
 
-            int s_type;
+            int serverType;
             // The server type changes only when DevelopEnable parses as an integer; otherwise the
             // previous value stays.
-            if (int.TryParse(IniConfig.ReadIniData("main", "DevelopEnable"), out s_type))
+            if (int.TryParse(IniConfig.ReadIniData("main", "DevelopEnable"), out serverType))
             {
-                Common.mServerType = s_type;
+                Common.mServerType = serverType;
             }
 
             if (LoginServer())
@@ -164,7 +164,7 @@ namespace WelteRio
             proxyAddressPanel.BackColor =  enable ? Color.Transparent : Color.FromArgb(240,240,240);
             proxyPortPanel.BackColor = enable ? Color.Transparent : Color.FromArgb(240, 240, 240);
             proxyPasswdPanel.BackColor = enable ? Color.Transparent : Color.FromArgb(240, 240, 240);
-            proxyUserPanel.BackColor = enable ? Color.Transparent : Color.FromArgb(240, 240, 240); ;
+            proxyUserPanel.BackColor = enable ? Color.Transparent : Color.FromArgb(240, 240, 240);
         }
         private void Ui_UseHttp_GGCheckBoxClick(object sender, EventArgs e)
         {
@@ -180,9 +180,8 @@ namespace WelteRio
         {
             string userName = Ui_UserText.Text;
             string passwd = Ui_PasswdText.Text;
-            string mProxyErrMsg = "";
-            bool b = GeneralApi.LoginServer(userName, passwd, ref mProxyErrMsg);
-            if (b)
+            string errorMsg = "";
+            if (GeneralApi.LoginServer(userName, passwd, ref errorMsg))
             {
                 SetConfigData();
                 GGLogger.AddMsg("excel addIn login successfull.....", "info");
@@ -190,7 +189,7 @@ namespace WelteRio
             }
             else
             {
-                ShowMsg(mProxyErrMsg);
+                ShowMsg(errorMsg);
                 return false;
             }
         }
