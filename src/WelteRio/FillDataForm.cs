@@ -124,9 +124,9 @@ namespace WelteRio
         /// Sets only the panels' Enabled state. The radio buttons keep their checked state, and
         /// FillCodeData tests Enabled to decide which options count.
         /// </summary>
-        private void InitOptionCheck(bool hasContect = true, bool hasOrder = true, bool hasLayout = true)
+        private void InitOptionCheck(bool hasContent = true, bool hasOrder = true, bool hasLayout = true)
         {
-            contectPanel.Enabled = hasContect;
+            contectPanel.Enabled = hasContent;
             orderPanel.Enabled = hasOrder;
             layoutPanel.Enabled = hasLayout;
         }

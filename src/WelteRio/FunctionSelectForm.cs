@@ -266,21 +266,21 @@ namespace WelteRio
 
             bool bSelectOnly = this.checkBoxSelectOnly.Checked;
 
-            TreeNode seachNode = null;
+            TreeNode searchNode = null;
             if (bSelectOnly)
             {
-                seachNode = this.treeViewIndicator.SelectedNode;
+                searchNode = this.treeViewIndicator.SelectedNode;
             }
             // With the box checked but nothing selected, the search starts at the first root, and
             // siblings are still not searched.
-            if (seachNode == null)
+            if (searchNode == null)
             {
-                seachNode = this.treeViewIndicator.Nodes[0];
+                searchNode = this.treeViewIndicator.Nodes[0];
             }
             string selectPath = "";
             // Builds the ancestors' texts joined by "|", outermost first, and leaves it empty for
             // a root.
-            TreeNode tpNode = seachNode.Parent;
+            TreeNode tpNode = searchNode.Parent;
             while (tpNode != null)
             {
                 if (selectPath == "")
@@ -302,33 +302,33 @@ namespace WelteRio
             string rootPath = selectPath;
             if (rootPath == "")
             {
-                rootPath = seachNode.Text;              
+                rootPath = searchNode.Text;              
             }
             else
             {
-                rootPath = rootPath + "|" + seachNode.Text;
+                rootPath = rootPath + "|" + searchNode.Text;
             }
 
             // A leaf start node is tested on its own, and its path column shows only its
             // ancestors.
-            if (seachNode.Nodes.Count == 0)
+            if (searchNode.Nodes.Count == 0)
             {
-                if (seachNode.Text.Contains(keyword))
+                if (searchNode.Text.Contains(keyword))
                 {
-                    nameList.Add(seachNode.Name);
-                    resultList.Add(seachNode.Text);
+                    nameList.Add(searchNode.Name);
+                    resultList.Add(searchNode.Text);
                     pathList.Add(selectPath);
                 }
             }
             else
             {
-                SearchSubNode(seachNode.FirstNode, keyword, rootPath, ref nameList, ref resultList, ref pathList );
+                SearchSubNode(searchNode.FirstNode, keyword, rootPath, ref nameList, ref resultList, ref pathList );
             }
             // Unrestricted search also walks the nodes following the start node at its level.
             if (!bSelectOnly)
             {
                 //搜寻自己的兄弟节点
-                SearchBrotherNode(seachNode, keyword, selectPath, ref nameList, ref resultList, ref pathList);
+                SearchBrotherNode(searchNode, keyword, selectPath, ref nameList, ref resultList, ref pathList);
             }
             // All three lists are appended together, so they have the same length.
             for (int i = 0; i < nameList.Count; i++)

@@ -127,11 +127,11 @@ namespace WelteRio
         public override List<string> GetCodeList()
         {
             List<string> list = new List<string>();
-            foreach (ListViewItem itme in listViewSelected.Items)
+            foreach (ListViewItem item in listViewSelected.Items)
             {
-                if (itme != null)
+                if (item != null)
                 {
-                    list.Add(itme.Name);
+                    list.Add(item.Name);
                 }
             }
 
@@ -141,16 +141,16 @@ namespace WelteRio
         public override List<SelectionData> GetSelectionList()
         {
             List<SelectionData> list = new List<SelectionData>();
-            foreach (ListViewItem itme in listViewSelected.Items)
+            foreach (ListViewItem item in listViewSelected.Items)
             {
-                if (itme != null)
+                if (item != null)
                 {
-                    SelectionData data = new SelectionData(itme.Name);
+                    SelectionData data = new SelectionData(item.Name);
                     // Single-column organ rows have no second subitem, so Name is left as the
                     // SelectionData constructor set it.
-                    if (itme.SubItems.Count > 1)
+                    if (item.SubItems.Count > 1)
                     {
-                        data.Name = itme.SubItems[1].Text;
+                        data.Name = item.SubItems[1].Text;
                     }
                     list.Add(data);
                 }
@@ -665,11 +665,11 @@ namespace WelteRio
         private void OnAdd(object sender, EventArgs e)
         {
             ListView.SelectedListViewItemCollection select = listViewToBeElected.SelectedItems;
-            foreach (ListViewItem itme in select)
+            foreach (ListViewItem item in select)
             {
                 // The message appears only when a single row was picked. In a multi-selection,
                 // duplicates are skipped silently.
-                if (mSelectedStockCode.Contains(itme.Name))
+                if (mSelectedStockCode.Contains(item.Name))
                 {
                     if (select.Count == 1)
                     {
@@ -679,14 +679,14 @@ namespace WelteRio
                 }
                 // Name is set on the copy explicitly because GetCodeList and the duplicate checks
                 // read it.
-                ListViewItem itme1 = (ListViewItem)itme.Clone();
-                itme1.Name = itme.Name;
-                this.listViewSelected.Items.Add(itme1);
+                ListViewItem copy = (ListViewItem)item.Clone();
+                copy.Name = item.Name;
+                this.listViewSelected.Items.Add(copy);
                 // The source row was painted blue by OnSelectChange. Deselecting and repainting
                 // keeps the copy from carrying that highlight.
-                itme1.Selected = false;
-                SetItemBackground(itme1);
-                mSelectedStockCode.Add(itme.Name);
+                copy.Selected = false;
+                SetItemBackground(copy);
+                mSelectedStockCode.Add(item.Name);
             }
 
             int count = listViewSelected.Items.Count;
@@ -703,10 +703,10 @@ namespace WelteRio
         private void OnRemove(object sender, EventArgs e)
         {
             bool removed = listViewSelected.SelectedItems.Count > 0;
-            foreach (ListViewItem itme in listViewSelected.SelectedItems)
+            foreach (ListViewItem item in listViewSelected.SelectedItems)
             {
-                mSelectedStockCode.Remove(itme.Name);
-                listViewSelected.Items.Remove(itme);
+                mSelectedStockCode.Remove(item.Name);
+                listViewSelected.Items.Remove(item);
             }
             int count = listViewSelected.Items.Count;
             labelSelectedCount.Text = string.Format("(总数:{0})", count);
@@ -719,19 +719,19 @@ namespace WelteRio
 
         private void OnAddAll(object sender, EventArgs e)
         {
-            foreach (ListViewItem itme in listViewToBeElected.Items)
+            foreach (ListViewItem item in listViewToBeElected.Items)
             {
-                if (mSelectedStockCode.Contains(itme.Name))
+                if (mSelectedStockCode.Contains(item.Name))
                 {
                     continue;
                 }
 
-                ListViewItem itme1 = (ListViewItem)itme.Clone();
-                itme1.Name = itme.Name;
-                this.listViewSelected.Items.Add(itme1);
-                itme1.Selected = false;
-                SetItemBackground(itme1);
-                mSelectedStockCode.Add(itme.Name);
+                ListViewItem copy = (ListViewItem)item.Clone();
+                copy.Name = item.Name;
+                this.listViewSelected.Items.Add(copy);
+                copy.Selected = false;
+                SetItemBackground(copy);
+                mSelectedStockCode.Add(item.Name);
             }
 
             int count = listViewSelected.Items.Count;
