@@ -17,7 +17,7 @@ namespace PriroTra
                     return "指数";
                 case (int)KeySpiritType.IndustrySw1:
                     return "申万一级行业";
-                case (int)KeySpiritType.IndustrySw2:
+                case (int)KeySpiritType.IndextrySw2:
                     return "申万二级行业";
                 case (int)KeySpiritType.Gics1:
                     return "GICS一级行业";

@@ -610,7 +610,7 @@ namespace WelteRio
                         break;
                     case LocalParamCode.IndustryId:
                         keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.IndustrySw1);
-                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.IndustrySw2);
+                        keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.IndextrySw2);
                         keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.Gics1);
                         keyTypeList.Add(protoSrc.ConfigData.KeySpiritType.Gics2);
                         break;

@@ -203,7 +203,7 @@ namespace WelteRio
                         int gics1 = (int)KeySpiritType.Gics1;
                         int gics2 = (int)KeySpiritType.Gics2;
                         int sws1 = (int)KeySpiritType.IndustrySw1;
-                        int sws2 = (int)KeySpiritType.IndustrySw2;
+                        int sws2 = (int)KeySpiritType.IndextrySw2;
                         TreeNode industry = new TreeNode("GICS一级");
                         industry.Name = gics1.ToString();
                         TreeNode industry2 = new TreeNode("GICS二级");
@@ -298,7 +298,7 @@ namespace WelteRio
                         }
 
                         Dictionary<string, StockCodeInfo> sws2dic = null;
-                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.IndustrySw2, out sws2dic);
+                        ConfigData.StockInfoDic.TryGetValue((int)KeySpiritType.IndextrySw2, out sws2dic);
                         if (sws2dic != null)
                         {
                             TreeNode sws2dicnode = new TreeNode("申银万国二级");
@@ -489,7 +489,7 @@ namespace WelteRio
                              nCode == (int)KeySpiritType.Gics1 ||
                              nCode == (int)KeySpiritType.Gics2 ||
                              nCode == (int)KeySpiritType.IndustrySw1 ||
-                             nCode == (int)KeySpiritType.IndustrySw2)
+                             nCode == (int)KeySpiritType.IndextrySw2)
                     {
                         Dictionary<string, StockCodeInfo> list = null;
                         ConfigData.StockInfoDic.TryGetValue(nCode, out list);
@@ -578,7 +578,7 @@ namespace WelteRio
                         searTypelist.Add(KeySpiritType.Gics1);
                         searTypelist.Add(KeySpiritType.Gics2);
                         searTypelist.Add(KeySpiritType.IndustrySw1);
-                        searTypelist.Add(KeySpiritType.IndustrySw2);
+                        searTypelist.Add(KeySpiritType.IndextrySw2);
                         break;
                     }
                 //k线 回测

@@ -825,7 +825,7 @@ namespace PriroTra.protoSrc
             StockCode = 101,
             StockIndex = 102,
             IndustrySw1 = 202,
-            IndustrySw2 = 203,
+            IndextrySw2 = 203,
             Gics1 = 205,
             Gics2 = 206,
             FundCode = 301,
