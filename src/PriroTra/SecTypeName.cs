@@ -1,4 +1,4 @@
-using static PriroTra.protoSrc.ConfigData;
+using KeySpiritType = PriroTra.protoSrc.ConfigData.KeySpiritType;
 
 namespace PriroTra
 {
